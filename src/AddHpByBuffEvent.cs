@@ -1,0 +1,4 @@
+/// <summary>
+/// Only the amount is passed, not which buff or target.
+/// </summary>
+public delegate void AddHpByBuffEvent(int hp);

@@ -1,0 +1,6 @@
+using BrateLix.Scene.VO;
+
+/// <summary>
+/// Handlers get the full NPCVo rather than an id.
+/// </summary>
+public delegate void AddNPCDelegateEvent(NPCVo nPCVo);

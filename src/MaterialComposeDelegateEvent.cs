@@ -1,0 +1,4 @@
+/// <summary>
+/// Carries no arguments, so no composition result reaches handlers.
+/// </summary>
+public delegate void MaterialComposeDelegateEvent();

@@ -1,0 +1,2 @@
+// 任务完成委托
+public delegate void OnFinishTask(int result);

@@ -1,0 +1,4 @@
+/// <summary>
+/// One delegate covers both cases; type, pid and itemId are ints.
+/// </summary>
+public delegate void OnPlayerChangeWeaponOrCloth(int type, int pid, int itemId);

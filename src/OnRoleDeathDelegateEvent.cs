@@ -1,0 +1,4 @@
+/// <summary>
+/// Passes only an int result; the role itself is not identified.
+/// </summary>
+public delegate void OnRoleDeathDelegateEvent(int reslut);

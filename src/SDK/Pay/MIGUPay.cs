@@ -1,0 +1,11 @@
+using BrateLix.Scene;
+
+namespace SDK.Pay
+{
+	public class MIGUPay : BasePay
+	{
+		public MIGUPay()
+		{
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace SDK.Pay
+{
+	public class UniPay : BasePay
+	{
+		public UniPay()
+		{
+		}
+		
+		public override void Pay(string identifier)
+		{
+			if (Application.platform == RuntimePlatform.Android)
+			{
+				AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				object[] args = new object[] { identifier };
+				androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity").Call("onPay", args);
+			}
+		}
+		
+		public override void OnExit()
+		{
+			if (Application.platform == RuntimePlatform.Android)
+			{
+				AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity").Call("onExit", new object[0]);
+			}
+		}
+		
+		private void PayComplete(string str)
+		{
+			Debug.Log("complete >>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>> " + str);
+			BrateLix.Scene.SceneManager.Instance.CurrentSence.OnPayCallBack(1);
+		}
+		
+		private void PayFailed(string str)
+		{
+			Debug.Log("failed >>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>> " + str);
+			BrateLix.Scene.SceneManager.Instance.CurrentSence.OnPayCallBack(0);
+		}
+	}
+}
