@@ -6,8 +6,6 @@ using BrateLix.Scene;
 
 
 
-public delegate void DelegateEvent();
-
 public delegate void ChangeEvent(object nowValue, object lastValue);
 
 public class MainManager : MonoBehaviour

@@ -7,9 +7,10 @@ namespace ProtoBuf.Serializers
     /// </summary>
     internal interface IProtoTypeSerializer : IProtoSerializer
     {
-        bool HasCallbacks(TypeModel.CallbackType callbackType);
+        enum CallbackType { BeforeSerialize, AfterSerialize, BeforeDeserialize, AfterDeserialize }
+        bool HasCallbacks(CallbackType callbackType);
         bool CanCreateInstance();
         object CreateInstance(ProtoReader source);
-        void Callback(object value, TypeModel.CallbackType callbackType, SerializationContext context);
+        void Callback(object value, CallbackType callbackType, SerializationContext context);
     }
 }

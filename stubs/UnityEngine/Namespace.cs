@@ -1,0 +1,2 @@
+// Stands in for the Unity engine: placeholder so the build starts.
+namespace UnityEngine { }
