@@ -4,7 +4,6 @@ using LitJson;
 using BrateLix.Local.DB;
 using BrateLix.Scene.Map;
 using BrateLix.Net.Command;
-using BrateLix.Net.Command.ClientCMD;
 using BrateLix.Scene.VO.map;
 using BrateLix.Scene.VO.TuJian;
 using BralaVio.FightCorpse.VO;
@@ -1317,6 +1316,8 @@ namespace BrateLix.Local
 			{
 				return;
 			}
+			((System.Collections.IList)M("player_fuben2")).Remove(pool);
+			M("player_fuben2").Save();
 			int sDropId = this.intval(pool["drop_id"]);
 			string[] partarr = this.explode("|", pool["items_id"].ToString());
 			int exp_drops = 0;

@@ -400,9 +400,8 @@ namespace BrateLix.Local
                         }
                         break;
                     case "jinengdengji":
-                        // The table name "palyer_skill" is used exactly as written. It must match
-                        // the stored table name or this check never finds a skill.
-                        tmpData = M("palyer_skill");
+                        // The same "skill" table that addPlayerSkill writes.
+                        tmpData = M("skill");
                         for (int j = 0; j < tmpData.Count; j++)
                         {
                             JsonData mTmp = tmpData[j];

@@ -2,7 +2,6 @@ using System.IO;
 using Welrinex.GameBase.SDK;
 using LitJson;
 using UnityEngine;
-using BrateLix.Core;
 namespace BrateLix.LocalData
 {
 	/// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using MiniGame.FrameWork;
 using ProtoBuf;
 
 namespace SDK.Pay

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Egametang;
 using SDK;
 
 namespace BralaVio.FightCorpse.Platform

@@ -11,18 +11,12 @@ using BrateLix.HUD;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.VO.Role;
 using BrateLix.HUD.Windows;
-using BralaVio.FightCorpse.Factory.Effect;
 using BrateLix.Scene.VO.map;
 using UnityEngine.UI;
-using BralaVio.FightCorpse.VO.skill;
 using BrateLix.Scene.Characters;
 using BralaVio.FightCorpse.Utils;
-using BrateLix.Scene.VO.character;
 using BralaVio.FightCorpse.Scene.State;
 using BralaVio.FightCorpse.Audio;
-using BralaVio.FightCorpse.Common.Json;
-using BralaVio.FightCorpse.VO.guide;
-using BralaVio.FightCorpse.VO.voice;
 using SDK.Reference;
 using SDK.UMeng;
 
@@ -387,7 +381,7 @@ namespace BralaVio.FightCorpse.Scene
                 trans = RoleUtils.CreateRole(roleVO, trans);
                 trans.transform.localPosition = Vector3.zero;
                 trans.transform.localRotation = Quaternion.Euler(Vector3.zero);
-                trans.transform.localScale = Vector3.one;
+                trans.transform.localScale = Vector3.one * 1.3f;
                 Animator animator = trans.GetComponent<Animator>();
                 if (animator != null)
                 {
@@ -1112,6 +1106,13 @@ namespace BralaVio.FightCorpse.Scene
                 cameraTrans.localPosition = cameraPos;
                 cameraTrans.localRotation = Quaternion.Euler(cameraRot);
             }
+        }
+
+        public void GetChangeCamera(out Vector3 from, out Vector3 to, bool isClose)
+        {
+            Vector3 changePos = new Vector3(-0.21f, 0.4f, 2.6f);
+            from = isClose ? changePos : cameraPos;
+            to = isClose ? cameraPos : changePos;
         }
 
         public void ChangeCamera()

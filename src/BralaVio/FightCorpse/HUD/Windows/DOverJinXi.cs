@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using BralaVio.FightCorpse.Common;
-using BralaVio.FightCorpse.Manager;
 using BralaVio.FightCorpse.Main;
 using BralaVio.FightCorpse.Scene;
 using BralaVio.FightCorpse.Scene.State;
 using BralaVio.FightCorpse.VO.drop;
 using BrateLix.Constant;
-using BrateLix.Display;
 using BrateLix.HUD.Windows;
 using BrateLix.Net;
 using BrateLix.Net.Command;

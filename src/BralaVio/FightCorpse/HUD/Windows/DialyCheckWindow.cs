@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using LitJson;
-using SDK.Common;
-using SDK.Lib;
 using UnityEngine;
 using BralaVio.FightCorpse.Common;
-using BralaVio.FightCorpse.Controller;
 using BralaVio.FightCorpse.Main;
 using BralaVio.FightCorpse.Scene;
 
-using BrateLix.Debuger;
 using BrateLix.HUD.Windows;
 using BrateLix.Local;
 using BrateLix.Net;
@@ -16,7 +12,6 @@ using BrateLix.Net.Command;
 using BrateLix.Resources;
 using BrateLix.Scene;
 using BrateLix.Scene.Characters;
-using BrateLix.Scene.Collection;
 using BrateLix.Scene.DialyCheck;
 
 namespace BralaVio.FightCorpse.HUD.Windows

@@ -1,22 +1,17 @@
 using System.Collections.Generic;
 using LitJson;
-using SDK.Common;
 using UnityEngine;
 using BralaVio.FightCorpse.Common;
-using BralaVio.FightCorpse.Controller;
-using BralaVio.FightCorpse.HUD.Common;
 using BralaVio.FightCorpse.Main;
 using BralaVio.FightCorpse.Scene;
 using BralaVio.FightCorpse.Utils;
 using BralaVio.FightCorpse.VO.drop;
-using BrateLix.Debuger;
 using BrateLix.HUD.Windows;
 using BrateLix.Local;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using BrateLix.Resources;
 using BrateLix.Scene;
-using BrateLix.Scene.Collection;
 using SDK.Reference;
 
 namespace BralaVio.FightCorpse.HUD.Windows
@@ -359,15 +354,15 @@ namespace BralaVio.FightCorpse.HUD.Windows
         
 		private DropDelegate _doDelegate;
 		
-		private static DOverDelegate _instance;
+		private static DropBoxDelegate _instance;
 		
-		public static DOverDelegate Instance
+		public static DropBoxDelegate Instance
 		{
 			get
 			{
 				if (_instance == null)
 				{
-					_instance = new DOverDelegate();
+					_instance = new DropBoxDelegate();
 			
 				}
 				return _instance;

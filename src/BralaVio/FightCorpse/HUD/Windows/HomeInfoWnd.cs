@@ -1,18 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using GameBase.Debug;
-using SDK.Base;
-using SDK.Lib;
 using SDK.Reference;
 using SDK.UMeng;
 using UnityEngine;
 using BralaVio.FightCorpse.Audio;
-using BralaVio.FightCorpse.Classes;
 using BralaVio.FightCorpse.Common;
-using BralaVio.FightCorpse.HUD.Components;
 using BralaVio.FightCorpse.Main;
-using BralaVio.FightCorpse.Managers;
-using BralaVio.FightCorpse.Model.MainPlayer;
 using BralaVio.FightCorpse.Scene;
 using BralaVio.FightCorpse.Utils;
 using BrateLix.HUD.Windows;
@@ -367,6 +360,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
         }
 
         public int _openid;
+
+        public void OpenNewFunction(int id)
+        {
+            Scene.OpenFunction.OpenFunctionManager.Instance.ShowFunctionOpenEffect();
+        }
 
         /// <summary>
         /// Invoke looks the method up by its name as a string, so renaming delayOpenWin breaks this

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using BralaVio.FightCorpse.VO.FightCorpse.Common;
 using BralaVio.FightCorpse.Common;
 using BrateLix.Scene.Task;
-using Protocol.Message;
 using BrateLix.Scene.VO.BackPack;
 using BrateLix.Scene.BackPack;
 using BralaVio.FightCorpse.Utils;

@@ -3,7 +3,6 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
     using BrateLix.Net;
     using BrateLix.Net.Command;
-    using BrateLix.Net.CrossDomain;
     using BrateLix.Scene;
     using BrateLix.Scene.VO.BackPack;
     using BrateLix.Scene.Shop;
@@ -16,7 +15,6 @@ namespace BralaVio.FightCorpse.HUD.Windows
     using BralaVio.FightCorpse.Scene;
     using System;
     using BralaVio.FightCorpse.VO.LiBao;
-    using BrateLix.Utils;
     using BralaVio.FightCorpse.Main;
     using BralaVio.FightCorpse.Common;
     using BralaVio.FightCorpse.Scene.NewStep;

@@ -1,14 +1,9 @@
 using UnityEngine;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.Configs;
-using BralaVio.FightCorpse.Services.Battles;
 using BralaVio.FightCorpse.VO;
-using BralaVio.FightCorpse.Services.Friends;
 using BrateLix.Net;
-using BralaVio.FightCorpse.Services.UserInventory;
-using BralaVio.FightCorpse.Services.UsersInfo;
 using BralaVio.FightCorpse.Scene;
-using BralaVio.FightCorpse.Scene.Factory;
 using BrateLix.HUD.Windows;
 
 namespace BralaVio.FightCorpse.HUD.Windows

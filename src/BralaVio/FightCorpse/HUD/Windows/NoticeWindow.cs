@@ -1,10 +1,8 @@
 using BrateLix.HUD.Windows;
 using UnityEngine;
 using BralaVio.FightCorpse.Common;
-using BralaVio.FightCorpse.Services.Task;
 using BrateLix.Scene;
 using BralaVio.FightCorpse.Scene;
-using BralaVio.FightCorpse.Services.UsersInfo;
 
 namespace BralaVio.FightCorpse.HUD.Windows
 {
@@ -70,7 +68,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         public override void OnClose(GameObject button)
         {
             // Home scene needs PlayPosition(false) when this closes; other scenes need nothing.
-            if (SceneManager.Instance.CurrentSence.SceneType == SceneType.Home)
+            if (SceneManager.Instance.CurrentSence.SceneType == 0)
             {
                 HomeScene homeScene = (HomeScene)SceneManager.Instance.CurrentSence;
                 homeScene.PlayPosition(false);

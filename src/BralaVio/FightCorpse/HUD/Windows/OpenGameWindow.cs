@@ -77,9 +77,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
             // the end of WaitText.
             _index = _texts.Length;
             var result = string.Empty;
-            // StopCoroutine with a fresh iterator does not match the running one, so the old
-            // typing coroutine may keep running alongside the new one.
-            StopCoroutine(WaitText());
+            // Stops the running typing coroutine before the next line starts.
+            StopAllCoroutines();
             for (var i = 0; i < _texts.Length; i++)
             {
                 result = result + _texts[i];

@@ -1,6 +1,5 @@
 using BrateLix.Scene.VO.Player;
 using UnityEngine;
-using BralaVio.FightCorpse.Scene.VO;
 
 namespace BralaVio.FightCorpse.HUD.Windows
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BrateLix.Utility;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.Utils;
 using BrateLix.HUD;

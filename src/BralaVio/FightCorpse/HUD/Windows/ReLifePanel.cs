@@ -13,7 +13,6 @@ using BrateLix.Resources;
 using BrateLix.Scene;
 using BralaVio.FightCorpse.Scene.Characters.Player;
 using BralaVio.FightCorpse.Utils;
-using BrateLix.Utility;
 using SDK.Reference;
 using SDK.UMeng;
 using BralaVio.FightCorpse.VO.drop;

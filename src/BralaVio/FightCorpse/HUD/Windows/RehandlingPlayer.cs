@@ -6,7 +6,6 @@ using BralaVio.FightCorpse.VO.Role;
 using BralaVio.FightCorpse.Configs;
 using BralaVio.FightCorpse.Utils;
 using BralaVio.FightCorpse.VO.Equip;
-using BrateLix.Utility;
 
 namespace BralaVio.FightCorpse.HUD.Windows
 {

@@ -4,7 +4,6 @@ using BrateLix.HUD.Windows;
 using BrateLix.Scene.Task;
 using BrateLix.Scene;
 using BrateLix.Scene.BackPack;
-using BrateLix.Scene.VO.Task;
 using BrateLix.Net.Command;
 using BrateLix.Net;
 using System;

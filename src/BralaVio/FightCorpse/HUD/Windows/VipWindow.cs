@@ -224,10 +224,6 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 distanceText = distanceText.Replace("#", nextLevelVO.att_distan.ToString());
                 sb.Append(distanceText);
                 sb.Append("\n");
-                string distanceText2 = LanguageManager.Instance.GetValueByKey("VIP_TEQUAN_ATT_DISTAN");
-                distanceText2 = distanceText2.Replace("#", nextLevelVO.att_distan.ToString());
-                sb.Append(distanceText2);
-                sb.Append("\n");
 
                 labMessage.text = sb.ToString();
 

@@ -2,14 +2,12 @@ using UnityEngine;
 using BrateLix.HUD.Windows;
 using BrateLix.Scene.VO.map;
 using BrateLix.Scene.Map;
-using BralaVio.FightCorpse.Scene.Map;
 using BralaVio.FightCorpse.Common;
 using BrateLix.Scene.Characters;
 using BrateLix.Scene;
 using BrateLix.HUD;
 using System.Collections.Generic;
 using BralaVio.FightCorpse.Scene;
-using BralaVio.FightCorpse.Scene.Hero;
 using BralaVio.FightCorpse.Scene.NewStep;
 using BralaVio.FightCorpse.Configs;
 

@@ -9,14 +9,9 @@ using BrateLix.Scene.Skill.Buff;
 using BralaVio.FightCorpse.Scene.Flight;
 using BralaVio.FightCorpse.Audio;
 using BralaVio.FightCorpse.Scene.Weapon;
-using BrateLix.Scene.VO.weapon;
-using BralaVio.FightCorpse.Scene.Arena;
 using BrateLix.Scene.VO.map;
 using BrateLix.Scene.Map;
-using BralaVio.FightCorpse.Scene.LifeExercise;
-using BralaVio.FightCorpse.Scene.Pile;
 using BrateLix.Scene.CameraControll;
-using BralaVio.FightCorpse.Scene.interAction;
 
 
 

@@ -74,7 +74,7 @@ namespace BralaVio.FightCorpse.Scene.Action
             foreach (Collider col in hitcols)
             {
                 target = GetTargetCharacter(col.gameObject);
-                if (target.CharacterType == CharacterTypeEnum.Player)
+                if (target.CharacterType == CharacterType.PLAYER)
                 {
                     if (isPlayer)
                     {

@@ -80,7 +80,7 @@ namespace BralaVio.FightCorpse.Scene.Action
                 character = GetTargetCharacter(col.gameObject);
                 if (character != null)
                 {
-                    if (character.CharacterType == CharacterTypeEnum.Player)
+                    if (character.CharacterType == CharacterType.PLAYER)
                     {
                         if (isPlayer)
                         {

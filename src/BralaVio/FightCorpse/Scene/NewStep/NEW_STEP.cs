@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BrateLix.Scene;
-using BrateLix.UI.Vo;
 using BrateLix.Scene.VO;
 using BrateLix.Scene.Characters;
 using BralaVio.FightCorpse.HUD.Windows;
@@ -15,7 +14,6 @@ using BralaVio.FightCorpse.VO.drop;
 using BralaVio.FightCorpse.Audio;
 using BrateLix.Net.Command;
 using BrateLix.Local;
-using BrateLix.Quality;
 using BrateLix.Scene.CameraControll;
 
 namespace BralaVio.FightCorpse.Scene.NewStep
@@ -149,7 +147,7 @@ namespace BralaVio.FightCorpse.Scene.NewStep
 					newStepWindow.CurNewStepVO = _dictNewStepVO[_curStep];
 				}
 			} else {
-				Debug.Log("NO STEP:"+_curStep);
+				Debug.Log("NO STEP:"+key);
 				return false;
 			}
 

@@ -6,18 +6,12 @@ using BrateLix.LocalData;
 using System.IO;
 using BrateLix.Scene.Characters;
 using BrateLix.Scene.VO;
-using BralaVio.FightCorpse.VO.communication.mail;
 using BralaVio.FightCorpse.Utils;
 using BralaVio.FightCorpse.VO.Role;
 using BrateLix.Scene;
-using BrateLix.Config.VO;
 using BrateLix.Local;
 using BralaVio.FightCorpse.HUD.Windows;
-using BrateLix.Store;
-using BralaVio.FightCorpse.VO.task;
 using UnityEngine;
-using BralaVio.FightCorpse.VO.donaction;
-using BralaVio.FightCorpse.HUD.Windows.communication;
 
 namespace BralaVio.FightCorpse.Scene.OpenFunction
 {
@@ -115,7 +109,7 @@ namespace BralaVio.FightCorpse.Scene.OpenFunction
 					if (window != null && window.transform != null) {
 						// Any other active window postpones the unlock and leaves the queue
 						// untouched.
-						if(window.activeInHierarchy&&key != "MainInfoWindow" && key != "HomeInfoWindow" && key != "LockHomeWindow" && key != "NewStepWindow"){
+						if(window.activeInHierarchy&&key != "MainInfoWindow" && key != "HomeInfoWnd" && key != "LockHomeWindow" && key != "NewStepWindow"){
 							UnLockHome();
 							return false;
 						}
@@ -134,7 +128,7 @@ namespace BralaVio.FightCorpse.Scene.OpenFunction
 				if (lockHomeWindow == null) {
 					lockHomeWindow = homeScene.ShowWindow ( "LockHomeWindow" ).GetComponent<BralaVio.FightCorpse.HUD.Windows.LockHomeWindow>();
 				}
-				HomeInfoWindow homeInfoWin = (HomeInfoWindow) GameObject.FindObjectOfType(typeof(HomeInfoWindow));
+				HomeInfoWnd homeInfoWin = (HomeInfoWnd) GameObject.FindObjectOfType(typeof(HomeInfoWnd));
 				homeInfoWin.OpenNewFunction( funcitonLockVOEffect.id );
 				return true;
 			} else {

@@ -1,0 +1,22 @@
+using System;
+
+namespace BralaVio.FightCorpse.Common
+{
+    public class SociatyManager
+    {
+        private static readonly SociatyManager _instance = new SociatyManager();
+
+        public static SociatyManager Instance
+        {
+            get
+            {
+                return SociatyManager._instance;
+            }
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace BralaVio.FightCorpse.Configs
+{
+    public class BetGoodsConfig
+    {
+        private static readonly BetGoodsConfig _instance = new BetGoodsConfig();
+
+        public static BetGoodsConfig Instance
+        {
+            get
+            {
+                return BetGoodsConfig._instance;
+            }
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

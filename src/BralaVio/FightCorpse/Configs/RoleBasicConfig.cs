@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using BralaVio.FightCorpse.VO.Role;
+
+namespace BralaVio.FightCorpse.Configs
+{
+    public class RoleBasicConfig
+    {
+        private static readonly RoleBasicConfig _instance = new RoleBasicConfig();
+
+        public static RoleBasicConfig Instance
+        {
+            get
+            {
+                return RoleBasicConfig._instance;
+            }
+        }
+
+        public Dictionary<int, RoleVO> RoleDic = new Dictionary<int, RoleVO>();
+
+        public IEnumerable<RoleVO> AllRoles
+        {
+            get { return RoleDic.Values; }
+        }
+
+        public RoleVO GetBasicRoleById(int career)
+        {
+            RoleVO vo;
+            RoleDic.TryGetValue(career, out vo);
+            return vo;
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

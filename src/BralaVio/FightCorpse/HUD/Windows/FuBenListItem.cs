@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace BralaVio.FightCorpse.HUD.Windows
+{
+    public class FuBenListItem : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BralaVio.FightCorpse.Scene
+{
+    public class ChallengeScene : NGameSence
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using BrateLix.Scene;
+
+namespace BralaVio.FightCorpse.Scene
+{
+    public class CreateRoleScene : GameScene
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace BralaVio.FightCorpse.Scene
+{
+    public class PlayerDrag : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BralaVio.FightCorpse.Scene.State
+{
+    public class BaseAIController : MonoBehaviour
+    {
+        public static bool isStop;
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrateLix.Constant
+{
+    public enum SceneTypeID
+    {
+        CITY = 0
+    }
+}

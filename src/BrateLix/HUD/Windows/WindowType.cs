@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BrateLix.HUD.Windows
+{
+    public class WindowType : MonoBehaviour
+    {
+        public BaseWindow windowType;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using BrateLix.Scene.Task;
+
+namespace BrateLix.Net.Command
+{
+    public class BaseCommand
+    {
+        public Dictionary<int, int> gotGoodsDic = new Dictionary<int, int>();
+        public List<TaskVO> huoDongList = new List<TaskVO>();
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrateLix.Net.Command
+{
+    public class CCMD15030 : BaseCommand
+    {
+        public int gid;
+    }
+}

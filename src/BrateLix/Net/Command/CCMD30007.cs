@@ -1,0 +1,7 @@
+namespace BrateLix.Net.Command
+{
+    public class CCMD30007 : BaseCommand
+    {
+        public int id;
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrateLix.Net.Command
+{
+    public class CCMD61000 : BaseCommand
+    {
+        public int id;
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrateLix.Net.Command
+{
+    public class CCMD61001 : BaseCommand
+    {
+        public int id;
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrateLix.Net.Command
+{
+    public enum ProtocolCommand
+    {
+        CMD_30001 = 30001
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using BrateLix.Scene.VO.BackPack;
+using BrateLix.Scene.VO.TuJian;
+
+namespace BrateLix.Scene.BackPack
+{
+    public class GoodsListManage
+    {
+        private static readonly GoodsListManage _instance = new GoodsListManage();
+
+        public static GoodsListManage Instance
+        {
+            get
+            {
+                return GoodsListManage._instance;
+            }
+        }
+
+        public Dictionary<int, GoodsBasic> GoodsBasicDic = new Dictionary<int, GoodsBasic>();
+        public Dictionary<int, GoodsInfo> GoodsList = new Dictionary<int, GoodsInfo>();
+        public Dictionary<int, GoodsInfo> CurEquipGoodsList = new Dictionary<int, GoodsInfo>();
+        public Dictionary<int, GoodsInfo> BackPackGoodsList = new Dictionary<int, GoodsInfo>();
+        public Dictionary<string, TuJianVO> TuJianDic = new Dictionary<string, TuJianVO>();
+
+        public GoodsBasic getBasicGood(int goodsId)
+        {
+            GoodsBasic vo;
+            GoodsBasicDic.TryGetValue(goodsId, out vo);
+            return vo;
+        }
+
+        public GoodsInfo getOneTypeGoods(int goodsId)
+        {
+            foreach (GoodsInfo info in GoodsList.Values)
+            {
+                if (info.goods_id == goodsId)
+                {
+                    return info;
+                }
+            }
+            return null;
+        }
+
+        public GoodsInfo getOneTypeGoodsAndStar(int goodsId, int star)
+        {
+            foreach (GoodsInfo info in GoodsList.Values)
+            {
+                if (info.goods_id == goodsId && info.star == star)
+                {
+                    return info;
+                }
+            }
+            return null;
+        }
+
+        public GoodsInfo MakeGoodsInfoByTypeId(int goodsId)
+        {
+            GoodsBasic basic = getBasicGood(goodsId);
+            GoodsInfo info = new GoodsInfo();
+            info.goods_id = goodsId;
+            info.type = basic.type;
+            info.name = basic.goods_name;
+            return info;
+        }
+
+        public GoodsInfo getGoodsInfo(int id)
+        {
+            GoodsInfo vo;
+            GoodsList.TryGetValue(id, out vo);
+            return vo;
+        }
+
+        public int GoodsNumByGoodsId(int goodsId)
+        {
+            throw new NotImplementedException("home scene");
+        }
+
+        public TuJianVO GetTuJianVO(string key)
+        {
+            TuJianVO vo;
+            TuJianDic.TryGetValue(key, out vo);
+            return vo;
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

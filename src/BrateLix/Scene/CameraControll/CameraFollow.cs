@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace BrateLix.Scene.CameraControll
+{
+    public class CameraFollow : MonoBehaviour
+    {
+        public DelegateEffCamera EffCameraDelegate;
+
+        void LateUpdate()
+        {
+            if (EffCameraDelegate != null)
+            {
+                EffCameraDelegate();
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace BrateLix.Scene.Characters
+{
+    public class NPCManager
+    {
+        private static readonly NPCManager _instance = new NPCManager();
+
+        public static NPCManager Instance
+        {
+            get
+            {
+                return NPCManager._instance;
+            }
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

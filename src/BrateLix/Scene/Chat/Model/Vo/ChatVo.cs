@@ -1,0 +1,6 @@
+namespace BrateLix.Scene.Chat.Model.Vo
+{
+    public class ChatVo
+    {
+    }
+}

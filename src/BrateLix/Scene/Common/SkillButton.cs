@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace BrateLix.Scene.Common
+{
+    public class SkillButton : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace BrateLix.Scene.Fight
+{
+    public class ActHitManager
+    {
+        private static readonly ActHitManager _instance = new ActHitManager();
+
+        public static ActHitManager Instance
+        {
+            get
+            {
+                return ActHitManager._instance;
+            }
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

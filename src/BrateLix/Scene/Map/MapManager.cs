@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using BrateLix.Scene.VO.map;
+using BralaVio.FightCorpse.VO.Player;
+
+namespace BrateLix.Scene.Map
+{
+    public class MapManager
+    {
+        private static readonly MapManager _instance = new MapManager();
+
+        public static MapManager Instance
+        {
+            get
+            {
+                return MapManager._instance;
+            }
+        }
+
+        public Dictionary<int, CityVO> CityDic = new Dictionary<int, CityVO>();
+        public Dictionary<string, FuBenAwardVO> FuBenAwardDic = new Dictionary<string, FuBenAwardVO>();
+        public Dictionary<int, CareerVO> CareerDic = new Dictionary<int, CareerVO>();
+
+        public CityVO GetCityVOById(int cityId)
+        {
+            CityVO vo;
+            CityDic.TryGetValue(cityId, out vo);
+            return vo;
+        }
+
+        public MapVO GeMapVOById(int cityId, int mapId)
+        {
+            CityVO city = GetCityVOById(cityId);
+            return city == null ? null : city.GetMapVo(mapId);
+        }
+
+        public FuBenAwardVO GetFuBenAwardVO(string key)
+        {
+            FuBenAwardVO vo;
+            FuBenAwardDic.TryGetValue(key, out vo);
+            return vo;
+        }
+
+        public CareerVO GetCareerInfo(int career)
+        {
+            CareerVO vo;
+            CareerDic.TryGetValue(career, out vo);
+            return vo;
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace BrateLix.Scene.Monster
+{
+    public class MonsterManager
+    {
+        private static readonly MonsterManager _instance = new MonsterManager();
+
+        public static MonsterManager Instance
+        {
+            get
+            {
+                return MonsterManager._instance;
+            }
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

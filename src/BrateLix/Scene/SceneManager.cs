@@ -1,0 +1,99 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using BrateLix.HUD;
+using BrateLix.HUD.Windows;
+using BrateLix.Scene.VO;
+using BralaVio.FightCorpse.Scene.Weapon;
+using BralaVio.FightCorpse.VO.drop;
+
+namespace BrateLix.Scene
+{
+    public class SceneManager
+    {
+        private static readonly SceneManager _instance = new SceneManager();
+
+        public GameScene CurrentSence;
+        public SceneInfoVo CurSceneInfoVo;
+        public Dictionary<int, SceneInfoVo> senceDic = new Dictionary<int, SceneInfoVo>();
+        public NWeaponManager WeaponManager;
+        public LoadingSenceProgressDelegateEvent OnLoadingSenceDelegateEvent;
+        public List<TDropVO> overDropList = new List<TDropVO>();
+        public int openId;
+        public bool sceneLoadingRandBG;
+        public bool isBack;
+        public bool isDeath;
+        public float price;
+        public int reviveCost;
+        public int CurMapId;
+        public int CurFubenLevel;
+
+        public static SceneManager Instance
+        {
+            get
+            {
+                return SceneManager._instance;
+            }
+        }
+
+        public void LoadingSenceProgres(string txtMessage, int percent)
+        {
+            if (OnLoadingSenceDelegateEvent != null)
+            {
+                OnLoadingSenceDelegateEvent(txtMessage, percent);
+            }
+        }
+
+        public void ShowLoading(bool isShow)
+        {
+            HUDManager.Instance.ShowLoading(isShow);
+        }
+
+        public void EnterHomeScence()
+        {
+            CurSceneInfoVo = new SceneInfoVo();
+            CurSceneInfoVo.resId = "home";
+            MainManager.Instance.OnEntedSence(0, 0);
+        }
+
+        public void RequestEnterScence(int cityId, int mapId)
+        {
+            throw new NotImplementedException("tutorial and fight");
+        }
+
+        public IEnumerator LoadSence(GameScene scene)
+        {
+            string text = HUDManager.Instance.LOADING_TEXT_DEFUALT;
+            BaseWindow loading = HUDManager.Instance.ShowWindow("SceneLoadingWindow").GetComponent<BaseWindow>();
+            LoadingSenceProgres(text, 0);
+            yield return null;
+            int id = MainManager.Instance.CurentSenceId;
+            if (senceDic.ContainsKey(id))
+            {
+                CurSceneInfoVo = senceDic[id];
+            }
+            else if (CurSceneInfoVo == null || CurSceneInfoVo.id != id)
+            {
+                CurSceneInfoVo = new SceneInfoVo();
+                CurSceneInfoVo.id = id;
+            }
+            AsyncOperation operation = Application.LoadLevelAsync(CurSceneInfoVo.resId ?? id.ToString());
+            while (!operation.isDone)
+            {
+                LoadingSenceProgres(text, 10 + (int)(operation.progress * 80));
+                yield return null;
+            }
+            LoadingSenceProgres(text, 100);
+            GameScene oldScene = CurrentSence;
+            CurrentSence = scene;
+            if (oldScene != null)
+            {
+                oldScene.RemoveSceneEventListent();
+                oldScene.Dispose();
+            }
+            scene.OnSceneLoaded();
+            loading.Close();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace BrateLix.Scene.Skill.Buff
+{
+    public class BuffEffectManager
+    {
+        private static readonly BuffEffectManager _instance = new BuffEffectManager();
+
+        public static BuffEffectManager Instance
+        {
+            get
+            {
+                return BuffEffectManager._instance;
+            }
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using BrateLix.Scene.VO.Skill;
+
+namespace BrateLix.Scene.Skill
+{
+    public class SkillManager
+    {
+        private static readonly SkillManager _instance = new SkillManager();
+
+        public static SkillManager Instance
+        {
+            get
+            {
+                return SkillManager._instance;
+            }
+        }
+
+        public Dictionary<int, SkillVo> SkillDic = new Dictionary<int, SkillVo>();
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+
+        public SkillVo GetSkillVOByTypeId(int typeId)
+        {
+            SkillVo vo;
+            SkillDic.TryGetValue(typeId, out vo);
+            return vo;
+        }
+    }
+}

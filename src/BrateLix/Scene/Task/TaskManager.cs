@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using BrateLix.Net;
+using BrateLix.Net.Command;
+
+namespace BrateLix.Scene.Task
+{
+    public class TaskManager
+    {
+        private static readonly TaskManager _instance = new TaskManager();
+
+        public static TaskManager Instance
+        {
+            get
+            {
+                return TaskManager._instance;
+            }
+        }
+
+        public Dictionary<int, TaskVO> TaskDic = new Dictionary<int, TaskVO>();
+        public Dictionary<int, TaskVO> HuoDongDic = new Dictionary<int, TaskVO>();
+
+        public TaskVO GetTaskVO(int taskId)
+        {
+            TaskVO vo;
+            TaskDic.TryGetValue(taskId, out vo);
+            return vo;
+        }
+
+        public TaskVO GetHuoDongVO(int id)
+        {
+            TaskVO vo;
+            HuoDongDic.TryGetValue(id, out vo);
+            return vo;
+        }
+
+        public int GetLoginDay()
+        {
+            throw new NotImplementedException("home scene");
+        }
+
+        public TimeSpan GetOnLineTime()
+        {
+            throw new NotImplementedException("home scene");
+        }
+
+        public void GetHuoDongAward(int taskId)
+        {
+            CCMD15608 cmd = new CCMD15608();
+            cmd.type = 1;
+            cmd.task_id = taskId;
+            NetManager.Instance.SendData(Command.CCMD_15608, cmd);
+        }
+
+        public void InitData()
+        {
+            throw new NotImplementedException("config data");
+        }
+    }
+}

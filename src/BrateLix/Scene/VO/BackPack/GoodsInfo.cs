@@ -1,0 +1,12 @@
+namespace BrateLix.Scene.VO.BackPack
+{
+    public class GoodsInfo
+    {
+        public int id;
+        public int goods_id;
+        public int type;
+        public string name;
+        public int star;
+        public int stren_num;
+    }
+}

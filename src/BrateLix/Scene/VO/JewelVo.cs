@@ -1,0 +1,6 @@
+namespace BrateLix.Scene.VO
+{
+    public class JewelVo
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrateLix.Scene.VO
+{
+    public class MonsterVo
+    {
+        public int id;
+        public int type;
+    }
+}

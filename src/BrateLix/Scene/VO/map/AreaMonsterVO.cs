@@ -1,0 +1,7 @@
+namespace BrateLix.Scene.VO.map
+{
+    public class AreaMonsterVO
+    {
+        public int dropId;
+    }
+}

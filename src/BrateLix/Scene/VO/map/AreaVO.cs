@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace BrateLix.Scene.VO.map
+{
+    public class AreaVO
+    {
+        public List<AreaMonsterVO> monsterList = new List<AreaMonsterVO>();
+    }
+}
