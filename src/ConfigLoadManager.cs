@@ -15,12 +15,8 @@ public class ConfigLoadManager
 
     public Stream LoadFileToStream(string fileName)
     {
-        string path = Path.Combine(Host.ResourcesFolder, "Config", fileName);
-        if (!File.Exists(path))
-        {
-            return new MemoryStream();
-        }
-        return File.OpenRead(path);
+        TextAsset asset = Resources.Load<TextAsset>("Config/" + Path.GetFileNameWithoutExtension(fileName));
+        return new MemoryStream(asset != null ? asset.bytes : new byte[0]);
     }
 
     public string LoadFileToString(string fileName)

@@ -53,15 +53,9 @@ public class UIButton : UIButtonColor
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    public bool isEnabled
-    {
-        get { return enabled; }
-        set { enabled = value; }
-    }
-
     private void OnClick()
     {
-        if (isEnabled)
+        if (enabled)
         {
             EventDelegate.Execute(onClick);
         }

@@ -138,7 +138,7 @@ public class SpringPanel : MonoBehaviour
     private void Update()
     {
         Vector3 pos = transform.localPosition;
-        pos += (target - pos) * SpringLerp(strength, Time.deltaTime);
+        pos += (target - pos) * SpringLerp(strength, Time.unscaledDeltaTime);
         if ((target - pos).sqrMagnitude < 0.01f)
         {
             pos = target;

@@ -77,13 +77,6 @@ public abstract class UITweener : MonoBehaviour
         enabled = true;
     }
 
-    public void ResetToBeginning()
-    {
-        mStarted = false;
-        mFactor = mDirection < 0f ? 1f : 0f;
-        Sample(mFactor, false);
-    }
-
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T comp = go.GetComponent<T>();

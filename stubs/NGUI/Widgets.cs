@@ -92,7 +92,6 @@ public class UIPanel : UIRect
     public UIDrawCall.Clipping clipping;
     public Vector4 baseClipRegion;
     public Vector2 clipSoftness = new Vector2(4f, 4f);
-    public Vector2 clipOffset;
 
     public override float alpha
     {

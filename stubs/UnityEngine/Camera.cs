@@ -38,19 +38,20 @@ namespace UnityEngine
         public int cullingMask = -1;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
-        // The first enabled camera tagged "MainCamera", or null.
+        // The first enabled camera tagged "MainCamera", else the first enabled one (placeholder prefabs carry no tags).
         public static Camera main
         {
             get
             {
-                foreach (Camera c in allCameras)
+                Camera[] all = allCameras;
+                foreach (Camera c in all)
                 {
                     if (c.CompareTag("MainCamera"))
                     {
                         return c;
                     }
                 }
-                return null;
+                return all.Length > 0 ? all[0] : null;
             }
         }
 
@@ -61,7 +62,7 @@ namespace UnityEngine
                 List<Camera> list = new List<Camera>();
                 foreach (Camera c in FindObjectsOfType<Camera>())
                 {
-                    if (c.enabled && c.gameObject.activeInHierarchy)
+                    if (c.enabled)
                     {
                         list.Add(c);
                     }
@@ -70,7 +71,7 @@ namespace UnityEngine
             }
         }
 
-        public float aspect
+        private float aspect
         {
             get { return (float)Screen.width / Screen.height; }
         }

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: network reachability. The stand-in has no network (the game's server is local).
+// Stands in for the Unity engine: the network reachability states.
 namespace UnityEngine
 {
     public enum NetworkReachability

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace BralaVio.FightCorpse.Audio
@@ -17,12 +16,27 @@ namespace BralaVio.FightCorpse.Audio
 
         public void PlaySound(AudioVo vo, GameObject go)
         {
-            throw new NotImplementedException("framework and start");
+            if (vo == null)
+            {
+                return;
+            }
+            AudioSource source = go.GetComponent<AudioSource>();
+            if (source == null)
+            {
+                source = go.AddComponent<AudioSource>();
+            }
+            source.clip = Resources.Load<AudioClip>("Sounds/" + vo.name);
+            source.loop = vo.loop;
+            source.Play();
         }
 
         public void StopSound(GameObject go)
         {
-            throw new NotImplementedException("framework and start");
+            AudioSource source = go.GetComponent<AudioSource>();
+            if (source != null)
+            {
+                source.Stop();
+            }
         }
     }
 }

@@ -1,0 +1,72 @@
+// The host's part: plays the Unity player for the game's code. It makes the first scene's
+// "GameMain" object, runs frames and reads typed commands (see README).
+using System;
+using System.IO;
+using BralaVio.FightCorpse.Main;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        Host.Reset(args.Length > 0 ? args[0] : Path.Combine(Environment.CurrentDirectory, "playerdata"));
+        new GameObject("GameMain").AddComponent<GameMain>();
+        Host.RunFrame();
+        string line;
+        while (!Host.IsQuit && (line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', 2);
+            string arg = words.Length > 1 ? words[1].Trim() : "";
+            switch (words[0])
+            {
+                case "frames":
+                    Host.RunFrames(int.Parse(arg));
+                    break;
+                case "click":
+                    GameObject target = GameObject.Find(arg);
+                    if (target == null)
+                    {
+                        Console.WriteLine("no active object " + arg);
+                        break;
+                    }
+                    target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                    Host.RunFrame();
+                    break;
+                case "key":
+                    Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                    Host.RunFrame();
+                    break;
+                case "show":
+                    GameObject root = GameObject.Find("UIRoot");
+                    if (root != null)
+                    {
+                        Show(root.transform, "");
+                    }
+                    break;
+                case "quit":
+                    Application.Quit();
+                    break;
+                case "":
+                    break;
+                default:
+                    Console.WriteLine("commands: frames N, click <object path>, key <KeyCode>, show, quit");
+                    break;
+            }
+        }
+    }
+
+    private static void Show(Transform node, string indent)
+    {
+        if (!node.gameObject.activeSelf)
+        {
+            return;
+        }
+        UILabel label = node.GetComponent<UILabel>();
+        UISprite sprite = node.GetComponent<UISprite>();
+        Console.WriteLine(indent + node.name + (label != null ? " \"" + label.text + "\"" : "") + (sprite != null ? " [" + sprite.spriteName + "]" : ""));
+        foreach (Transform child in node)
+        {
+            Show(child, indent + "  ");
+        }
+    }
+}
