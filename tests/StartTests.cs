@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Reflection;
+using BralaVio.FightCorpse.HUD.Windows;
+using BralaVio.FightCorpse.Main;
+using BralaVio.FightCorpse.Scene;
+using BrateLix.HUD.Windows;
+using BrateLix.Scene;
+using SDK.Pay;
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+    public static GameMain StartGame()
+    {
+        Host.Reset(Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N")));
+        // One game runs per process in Unity: the pay manager keeps the first game's pay component.
+        typeof(PayManager).GetField("_inited", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PayManager.Instance, false);
+        GameMain game = new GameObject("GameMain").AddComponent<GameMain>();
+        Host.RunFrame();
+        return game;
+    }
+
+    [Fact]
+    public void TheStartLoadsTheDataAndEntersTheHome()
+    {
+        int progress = -1;
+        SceneManager.Instance.OnLoadingSenceDelegateEvent += (text, percent) => progress = Math.Max(progress, percent);
+        StartGame();
+        Host.RunFrames(300);
+        Assert.Equal(100, progress);
+        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void EachSceneTypeOpensItsSceneClass()
+    {
+        GameMain game = StartGame();
+        var scenes = new (int type, Type scene)[]
+        {
+            (0, typeof(HomeScene)), (5, typeof(NewStepScene)), (2, typeof(ArenaScene)),
+            (3, typeof(ChallengeScene)), (1, typeof(NGameSence)), (-1, typeof(StartSence)),
+        };
+        foreach (var (type, scene) in scenes)
+        {
+            game.OnEntedSence(100 + type, type);
+            Assert.IsType(scene, game.CurentSence);
+            Host.RunFrames(5);
+            Assert.Equal(100 + type, game.CurentSenceId);
+            Assert.Same(game.CurentSence, SceneManager.Instance.CurrentSence);
+        }
+        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
+    }
+
+    [Fact]
+    public void EscapeQuitsTheGame()
+    {
+        StartGame();
+        Host.PressKey(KeyCode.Escape);
+        Host.RunFrame();
+        Assert.True(Host.IsQuit);
+    }
+
+    [Fact]
+    public void DelayCallFiresItsHandlerOnceAfterTheDelay()
+    {
+        GameMain game = StartGame();
+        int calls = 0;
+        game.OnDelayCallDelegateEvent = () => calls++;
+        game.DelayCall(1f);
+        Host.RunFrames(28);
+        Assert.Equal(0, calls);
+        Host.RunFrames(60);
+        Assert.Equal(1, calls);
+    }
+
+    [Fact]
+    public void ClosingAWindowFiresOnCloseEventAndRemovesIt()
+    {
+        StartGame();
+        int closed = 0;
+        SceneManager.Instance.CurrentSence.AlertConfirm("?", null);
+        AlertWindow window = GameObject.Find("UIRoot/Windows/AlertWindow").GetComponent<AlertWindow>();
+        window.OnCloseEvent = () => closed++;
+        window.btnCancel.SendMessage("OnClick");
+        Host.RunFrame();
+        Assert.Equal(1, closed);
+        Assert.True(window == null);
+    }
+}
