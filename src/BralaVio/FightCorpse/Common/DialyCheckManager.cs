@@ -1,6 +1,6 @@
-using System;
 using System.Collections.Generic;
 using BrateLix.Scene.DialyCheck;
+using Welrinex.GameBase.SDK;
 
 namespace BralaVio.FightCorpse.Common
 {
@@ -27,7 +27,7 @@ namespace BralaVio.FightCorpse.Common
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            dialyCheckList = ConfigDataManager.Instance.LoadFileToList<DialyCheckVO>("dialycheck.txt");
         }
     }
 }

@@ -1,6 +1,6 @@
-using System;
 using System.Collections.Generic;
 using BralaVio.FightCorpse.VO.drop;
+using Welrinex.GameBase.SDK;
 
 namespace BralaVio.FightCorpse.Common
 {
@@ -27,7 +27,10 @@ namespace BralaVio.FightCorpse.Common
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            foreach (DropVO vo in ConfigDataManager.Instance.LoadFileToList<DropVO>("drop.txt"))
+            {
+                DropDic[vo.id] = vo;
+            }
         }
     }
 }

@@ -1,8 +1,8 @@
-using System;
 using System.Collections.Generic;
 using BralaVio.FightCorpse.VO.Equip;
 using BralaVio.FightCorpse.VO.Role;
 using BrateLix.Scene.VO.BackPack;
+using Welrinex.GameBase.SDK;
 
 namespace BralaVio.FightCorpse.Common
 {
@@ -44,7 +44,10 @@ namespace BralaVio.FightCorpse.Common
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            foreach (VIPVO vo in ConfigDataManager.Instance.LoadFileToList<VIPVO>("vip.txt"))
+            {
+                VIPDic[vo.level] = vo;
+            }
         }
     }
 }

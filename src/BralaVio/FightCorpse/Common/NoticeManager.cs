@@ -1,4 +1,6 @@
 using System;
+using LitJson;
+using BrateLix.Local;
 
 namespace BralaVio.FightCorpse.Common
 {
@@ -31,7 +33,10 @@ namespace BralaVio.FightCorpse.Common
 
         public bool CheckTaskNotice()
         {
-            throw new NotImplementedException("home scene");
+            TaskModel m = new TaskModel();
+            JsonData cond = new JsonData();
+            cond["state"] = m.C("TASK_FINISH");
+            return m.M("player_task").where(cond).find() != null;
         }
 
         public bool CheckMailNotice()

@@ -1,5 +1,3 @@
-using System;
-
 namespace BralaVio.FightCorpse.Configs
 {
     public class BetGoodsConfig
@@ -16,7 +14,7 @@ namespace BralaVio.FightCorpse.Configs
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            // Nothing in the game reads a table of this manager.
         }
     }
 }

@@ -1,6 +1,6 @@
-using System;
 using System.Collections.Generic;
 using BralaVio.FightCorpse.VO.Role;
+using Welrinex.GameBase.SDK;
 
 namespace BralaVio.FightCorpse.Configs
 {
@@ -32,7 +32,10 @@ namespace BralaVio.FightCorpse.Configs
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            foreach (RoleVO vo in ConfigDataManager.Instance.LoadFileToList<RoleVO>("role.txt"))
+            {
+                RoleDic[vo.job] = vo;
+            }
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-
 namespace BralaVio.FightCorpse.Global
 {
     public class Coefficient
@@ -18,7 +16,7 @@ namespace BralaVio.FightCorpse.Global
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            // Nothing in the game reads a table of this manager.
         }
     }
 }

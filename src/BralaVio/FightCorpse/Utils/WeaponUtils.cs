@@ -1,5 +1,5 @@
-using System;
 using UnityEngine;
+using BrateLix.Resources;
 using BralaVio.FightCorpse.VO.Equip;
 
 namespace BralaVio.FightCorpse.Utils
@@ -8,7 +8,9 @@ namespace BralaVio.FightCorpse.Utils
     {
         public static void GetWeaponByVO(EquipVO vo, Transform parent)
         {
-            throw new NotImplementedException("equipment and HUD");
+            GameObject body = ResourcesManager.Instance.InstantiateWeapon(vo.modelId, Vector3.zero);
+            body.name = "gunBody";
+            body.transform.parent = parent;
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BrateLix.Scene.VO.BackPack;
 using BrateLix.Scene.VO.TuJian;
+using Welrinex.GameBase.SDK;
 
 namespace BrateLix.Scene.BackPack
 {
@@ -85,7 +86,14 @@ namespace BrateLix.Scene.BackPack
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            foreach (GoodsBasic vo in ConfigDataManager.Instance.LoadFileToList<GoodsBasic>("goods.txt"))
+            {
+                GoodsBasicDic[vo.id] = vo;
+            }
+            foreach (TuJianVO vo in ConfigDataManager.Instance.LoadFileToList<TuJianVO>("tujian.txt"))
+            {
+                TuJianDic[vo.goods_id + "_" + vo.star] = vo;
+            }
         }
     }
 }

@@ -1,3 +1,5 @@
+using LitJson;
+using BrateLix.Local;
 using BrateLix.Scene.VO.Player;
 
 namespace BrateLix.Scene.Characters
@@ -18,6 +20,12 @@ namespace BrateLix.Scene.Characters
 
         public void ResetPlayerData()
         {
+            BaseModle m = new BaseModle();
+            JsonData p = m.PLAYER_INFO;
+            roleBaseInfo.career = m.intval(p["career"]);
+            roleBaseInfo.level = m.intval(p["level"]);
+            roleBaseInfo.vipLevel = m.intval(p["vip"]);
+            roleBaseInfo.isVip = roleBaseInfo.vipLevel > 0;
             roleBaseInfo.hp = roleBaseInfo.maxHp;
         }
     }

@@ -1,7 +1,7 @@
-using System;
 using System.Collections.Generic;
 using BrateLix.Scene.VO.map;
 using BralaVio.FightCorpse.VO.Player;
+using Welrinex.GameBase.SDK;
 
 namespace BrateLix.Scene.Map
 {
@@ -50,7 +50,18 @@ namespace BrateLix.Scene.Map
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            foreach (CityVO vo in ConfigDataManager.Instance.LoadFileToList<CityVO>("map.txt"))
+            {
+                CityDic[vo.id] = vo;
+            }
+            foreach (FuBenAwardVO vo in ConfigDataManager.Instance.LoadFileToList<FuBenAwardVO>("fubenaward.txt"))
+            {
+                FuBenAwardDic[vo.cityid + "_" + vo.star] = vo;
+            }
+            foreach (CareerVO vo in ConfigDataManager.Instance.LoadFileToList<CareerVO>("career.txt"))
+            {
+                CareerDic[vo.id] = vo;
+            }
         }
     }
 }

@@ -1,7 +1,7 @@
-using System;
 using System.Collections.Generic;
 using BralaVio.FightCorpse.HUD.Windows;
 using BralaVio.FightCorpse.VO.LiBao;
+using Welrinex.GameBase.SDK;
 
 namespace BrateLix.Scene.Shop
 {
@@ -21,7 +21,7 @@ namespace BrateLix.Scene.Shop
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            ResetLiBao();
         }
 
         public LiBaoVO GetLiBaoVO(int id)
@@ -33,7 +33,10 @@ namespace BrateLix.Scene.Shop
 
         public void ResetLiBao()
         {
-            throw new NotImplementedException("config data");
+            foreach (LiBaoVO vo in ConfigDataManager.Instance.LoadFileToList<LiBaoVO>("libao.txt"))
+            {
+                LiBaoDic[vo.id] = vo;
+            }
         }
 
         public LiBaoBaseWin ShowLiBaoWin(int id, string name)

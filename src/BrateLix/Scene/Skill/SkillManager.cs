@@ -1,6 +1,6 @@
-using System;
 using System.Collections.Generic;
 using BrateLix.Scene.VO.Skill;
+using Welrinex.GameBase.SDK;
 
 namespace BrateLix.Scene.Skill
 {
@@ -20,7 +20,10 @@ namespace BrateLix.Scene.Skill
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            foreach (SkillVo vo in ConfigDataManager.Instance.LoadFileToList<SkillVo>("skill.txt"))
+            {
+                SkillDic[vo.skill_id] = vo;
+            }
         }
 
         public SkillVo GetSkillVOByTypeId(int typeId)

@@ -1,5 +1,3 @@
-using System;
-
 namespace BrateLix.Scene.Skill
 {
     public class Type2SkillIdManager
@@ -16,7 +14,7 @@ namespace BrateLix.Scene.Skill
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            // Nothing in the game reads a table of this manager.
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BrateLix.Net;
 using BrateLix.Net.Command;
+using Welrinex.GameBase.SDK;
 
 namespace BrateLix.Scene.Task
 {
@@ -54,7 +55,14 @@ namespace BrateLix.Scene.Task
 
         public void InitData()
         {
-            throw new NotImplementedException("config data");
+            foreach (TaskVO vo in ConfigDataManager.Instance.LoadFileToList<TaskVO>("task.txt"))
+            {
+                TaskDic[vo.task_id] = vo;
+            }
+            foreach (TaskVO vo in ConfigDataManager.Instance.LoadFileToList<TaskVO>("huodong.txt"))
+            {
+                HuoDongDic[vo.task_id] = vo;
+            }
         }
     }
 }

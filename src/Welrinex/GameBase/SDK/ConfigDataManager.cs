@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LitJson;
 
 namespace Welrinex.GameBase.SDK
@@ -17,6 +18,12 @@ namespace Welrinex.GameBase.SDK
         public JsonData LoadFileToJson(string fileName)
         {
             return LoadStringToJson(ConfigLoadManager.Instance.LoadFileToString(fileName));
+        }
+
+        public List<T> LoadFileToList<T>(string fileName)
+        {
+            JsonData data = LoadFileToJson(fileName);
+            return data == null ? new List<T>() : JsonMapper.ToObject<List<T>>(data.ToJson());
         }
 
         public JsonData LoadStringToJson(string content)
