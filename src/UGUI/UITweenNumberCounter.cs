@@ -78,7 +78,7 @@ namespace UGUI
                 double num = (double)to - (double)from;
                 num *= progress;
                 num += (num > 0.0) ? 0.5 : -0.5;
-                num += from;
+                num = Math.Truncate(num) + from;
                 // A result below zero clamps to 0. A failed conversion is logged and the target is
                 // returned.
                 if (num >= 0.0)
