@@ -446,7 +446,8 @@ namespace BrateLix.Local
                 for (int i = 0; i < tasks.Count; i++)
                 {
                     JsonData t = tasks[i];
-                    if (intval(t["state"]) >= intval(C("TASK_FINISH")) || t["op"].ToString() != args[0])
+                    // goods and wanmeitongguan are states, not counts: CheckTaskBefore checks them.
+                    if (intval(t["state"]) >= intval(C("TASK_FINISH")) || t["op"].ToString() != args[0] || op == "goods" || op == "wanmeitongguan")
                     {
                         continue;
                     }
@@ -465,7 +466,9 @@ namespace BrateLix.Local
                 }
             }
             tasks.Save();
-            return new TaskModel().GetAllTaskInfo();
+            TaskModel model = new TaskModel();
+            model.CheckTaskBefore();
+            return model.GetAllTaskInfo();
         }
 
         public bool CheckTotalPay(float price)

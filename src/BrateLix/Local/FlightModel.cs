@@ -754,7 +754,7 @@ namespace BrateLix.Local
 						energy_time = energy_time_pip * 60;
 					}
 					PLAYER_INFO["energy"] = energy;
-					PLAYER_INFO["last_energy_time"] = time();
+					PLAYER_INFO["last_energy_time"] = this.intval(PLAYER_INFO["last_energy_time"]) + getencry * energy_time_pip * 60;
 					M("player").Save();
 				}
 				else
@@ -978,7 +978,7 @@ namespace BrateLix.Local
 			//领取本次奖励
 
 			CityVO city = MapManager.Instance.GetCityVOById(_cityId);
-			MapVO map = city.GetMapVo(_mapId);
+			MapVO map = city.GetMapVo(data.mapId);
 			int Pexp = map.gold;
 			string[] ards = this.explode(",", map.exp);
 			int expp = 0;
@@ -1289,6 +1289,10 @@ namespace BrateLix.Local
 				}
 				return true;
 			}
+			if (this.intval(info.order("map_id")[0]["status_1"]) < 1)
+			{
+				info.order("map_id")[0]["status_1"] = 1;
+			}
 			return false;
 		}
 
@@ -1396,7 +1400,7 @@ namespace BrateLix.Local
 							int getid = 0;
 							if (goodsbasic2.type != 1)
 							{
-								getid = this.give_goods(goods_id + "|" + goods_star, C("IN_BACKPACK"), 1);
+								getid = this.give_goods(goods_id + "|" + goods_star, C("IN_BACKPACK"), num);
 							}
 							else
 							{

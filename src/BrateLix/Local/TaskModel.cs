@@ -359,7 +359,7 @@ namespace BrateLix.Local
         /// <summary>
         /// 检查前置任务任务
         /// </summary>
-        private void CheckTaskBefore()
+        internal void CheckTaskBefore()
         {
             // Marks unfinished quests whose goal is already met by current state (goods, skills,
             // maps), since no progress event will ever fire for those.
@@ -424,9 +424,8 @@ namespace BrateLix.Local
                             JsonData mTmp = tmpData[j];
                             if (intval(mTmp["city_id"]) == intval(condition[1]))
                             {
-                                // Finishes as soon as any of the three star fields of the matching
-                                // city is below 3.
-                                if (intval(mTmp["star_1"]) < 3 || intval(mTmp["star_2"]) < 3 || intval(mTmp["star_3"]) < 3)
+                                // Finishes once a map of the city has 3 stars on all three difficulties.
+                                if (intval(mTmp["star_1"]) >= 3 && intval(mTmp["star_2"]) >= 3 && intval(mTmp["star_3"]) >= 3)
                                 {
                                     task["num"] = 1;
                                     task["state"] = C("TASK_FINISH");
@@ -532,10 +531,11 @@ namespace BrateLix.Local
                 condition["id"] = id;
                 condition["state"] = C("TASK_FINISH");
                 JsonData task = M("player_task").where(condition).find();
-                if (task != null)
+                if (task != null && AwardFits(task["award"].ToString()))
                 {
                     // 发放奖励
                     string[] awards = explode(",", task["award"]);
+                    List<int> packIds = new List<int>();
                     foreach (string award in awards)
                     {
                         string[] a = explode("|", award);
@@ -592,30 +592,18 @@ namespace BrateLix.Local
                                 num = a[2];
                             }
 
-                            GoodsBasic info = GoodsListManage.Instance.getBasicGood(intval(goods_id));
-                            int ntype = info.type;
-                            int subtype = info.subtype;
-                            // A full backpack only sets an error; the item is still given below.
-                            if (!CheckIsMaterial(ntype, subtype) && !CheckPlayerBackPack(intval(num)))
-                            {
-                                RETURN_DATA["error"] = L("BACKPACK_IS_FULL"); //背包已满
-                            }
-
                             _gotGood = new JsonData();
                             _gotGood["goods_id"] = goods_id;
                             _gotGood["num"] = num;
                             gotGoods.Add(_gotGood);
                             int give = give_goods(goods_id + "|" + star, C("IN_BACKPACK"), intval(num), 0);
-                            List<int> packIds = new List<int>();
                             array_push(packIds, give);
-                            // Each goods award overwrites RETURN_DATA["goods"], so only the last
-                            // item's pack entry is returned.
-                            RETURN_DATA["goods"] = getPlayerGoodsList(packIds);
                         }
                         // Set inside the loop. An empty award string still yields one item and so
                         // still reaches this line.
                         task["state"] = C("TASK_AWARD");
                     }
+                    RETURN_DATA["goods"] = getPlayerGoodsList(packIds);
                     RETURN_DATA["gotGoods"] = gotGoods;
                     RETURN_DATA["task"] = GetAllTaskInfo(task);
                     // Player state is sent and saved before the task table; both Save calls run
@@ -631,6 +619,29 @@ namespace BrateLix.Local
             {
                 Debug.Log(e.Message);
             }
+        }
+
+        /// <summary>
+        /// Sets the backpack-full error, before anything is given, when a goods award has no room.
+        /// </summary>
+        private bool AwardFits(string award)
+        {
+            int count = 0;
+            foreach (string item in explode(",", award))
+            {
+                string[] a = explode("|", item);
+                GoodsBasic info = a[0] == "goods" ? GoodsListManage.Instance.getBasicGood(intval(a[1])) : null;
+                if (info != null && !CheckIsMaterial(info.type, info.subtype))
+                {
+                    count += intval(a[a.Length - 1]);
+                }
+            }
+            if (CheckPlayerBackPack(count))
+            {
+                return true;
+            }
+            RETURN_DATA["error"] = L("BACKPACK_IS_FULL"); //背包已满
+            return false;
         }
 
         #endregion
@@ -664,15 +675,15 @@ namespace BrateLix.Local
             JsonData huodong = M("player_huodong").where(condition).find();
             // An already awarded event row blocks a second claim except for redeem codes, where
             // the code table prevents reuse.
-            if (huodong != null && tvo.type != 3)
+            if (huodong != null && tvo.type != 3 || !AwardFits(tvo.award))
             {
                 return;
             }
 
             if (tvo.type == 3)
             {
-                // condition lists the valid codes separated by '|'. The match ignores case, but
-                // the used-code lookup below uses the code exactly as sent.
+                // condition lists the valid codes separated by '|'. The match ignores case, and so
+                // does the used-code lookup below.
                 string[] tmpArr = tvo.condition.Split('|');
                 bool flag = false;
                 foreach (string code in tmpArr)
@@ -688,7 +699,7 @@ namespace BrateLix.Local
                     return;
                 }
                 condition.Clear();
-                condition["code"] = data.code;
+                condition["code"] = data.code.ToLower();
                 JsonData duiHuanCode = M("player_huodong_code").where(condition).find();
                 if (duiHuanCode != null)
                 {
@@ -709,7 +720,10 @@ namespace BrateLix.Local
                 // For type 2 the cost is condition units of goods 20012. packIds collects that
                 // material's stacks so the client gets their new counts.
                 int material_id = 20012;
-                CostPlayerMaterial(material_id, int.Parse(tvo.condition));
+                if (!CostPlayerMaterial(material_id, int.Parse(tvo.condition)))
+                {
+                    return;
+                }
                 JsonData goodsData = M("goods");
                 for (int i = 0; i < goodsData.Count; i++)
                 {
@@ -777,14 +791,6 @@ namespace BrateLix.Local
                         num = a[2];
                     }
 
-                    GoodsBasic info = GoodsListManage.Instance.getBasicGood(intval(goods_id));
-                    int ntype = info.type;
-                    int subtype = info.subtype;
-                    if (!CheckIsMaterial(ntype, subtype) && !CheckPlayerBackPack(intval(num)))
-                    {
-                        RETURN_DATA["error"] = L("BACKPACK_IS_FULL"); //背包已满
-                    }
-
                     _gotGood = new JsonData();
                     _gotGood["goods_id"] = goods_id;
                     _gotGood["num"] = num;
@@ -827,9 +833,8 @@ namespace BrateLix.Local
 
         #region 统计
         /// <summary>
-        /// A login exactly one whole day (24 to 47 hours) after the stored time adds one to the
-        /// streak. Any other gap, including a same-day login, resets it to 1. The stored time is
-        /// always replaced with now.
+        /// A login on the day after the stored time adds one to the streak, a login on the same
+        /// day keeps it, any longer gap resets it to 1. The stored time is always replaced with now.
         /// </summary>
         public void CountLoginDay()
         {
@@ -840,12 +845,12 @@ namespace BrateLix.Local
             {
                 lastDate = DateTime.Parse(loginDay["date"].ToString());
                 total = int.Parse(loginDay["total"].ToString());
-                if ((DateTime.Now - lastDate).Days == 1)
+                if ((DateTime.Now.Date - lastDate.Date).Days == 1)
                 {
                     lastDate = DateTime.Now;
                     total++;
                 }
-                else
+                else if (lastDate.Date != DateTime.Today)
                 {
                     total = 1;
                 }
