@@ -32,6 +32,15 @@ public static class Program
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                     Host.RunFrame();
                     break;
+                case "tap":
+                    GameObject tapped = GameObject.Find(arg);
+                    if (tapped == null || Camera.main == null)
+                    {
+                        Console.WriteLine("no active object " + arg + " under a main camera");
+                        break;
+                    }
+                    Host.Tap(tapped);
+                    break;
                 case "key":
                     Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
                     Host.RunFrame();
@@ -49,7 +58,7 @@ public static class Program
                 case "":
                     break;
                 default:
-                    Console.WriteLine("commands: frames N, click <object path>, key <KeyCode>, show, quit");
+                    Console.WriteLine("commands: frames N, click <object path>, tap <object path>, key <KeyCode>, show, quit");
                     break;
             }
         }

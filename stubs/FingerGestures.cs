@@ -25,4 +25,12 @@ public static class FingerGestures
     {
         if (OnFingerMoveBegin != null) OnFingerMoveBegin(fingerIndex, fingerPos);
     }
+
+    // A fresh world (Host.Reset) starts with no subscribers.
+    internal static void Reset()
+    {
+        OnFingerDown = null;
+        OnFingerUp = null;
+        OnFingerMoveBegin = null;
+    }
 }

@@ -38,7 +38,7 @@ namespace UnityEngine
         public int cullingMask = -1;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
-        // The first enabled camera tagged "MainCamera", else the first enabled one (placeholder prefabs carry no tags).
+        // The first enabled camera tagged "MainCamera", else null.
         public static Camera main
         {
             get
@@ -51,7 +51,7 @@ namespace UnityEngine
                         return c;
                     }
                 }
-                return all.Length > 0 ? all[0] : null;
+                return null;
             }
         }
 
@@ -95,6 +95,15 @@ namespace UnityEngine
             }
             Vector3 dir = rot * new Vector3(nx, ny, 1f);
             return new Ray(transform.position + dir * nearClipPlane, dir);
+        }
+
+        // The inverse of ScreenPointToRay: pixels, and z the depth in front of the camera.
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector2 half = HalfView();
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float depth = orthographic ? 1f : local.z;
+            return new Vector3((local.x / depth / half.x + 1f) * 0.5f * Screen.width, (local.y / depth / half.y + 1f) * 0.5f * Screen.height, local.z);
         }
     }
 }

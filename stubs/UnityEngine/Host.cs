@@ -42,6 +42,7 @@ namespace UnityEngine
             Resources.cache.Clear();
             Time.Reset();
             Input.Reset();
+            FingerGestures.Reset();
             Application.loadedLevelName = "";
             Application.loadedLevel = 0;
             IsQuit = false;
@@ -109,6 +110,18 @@ namespace UnityEngine
         public static void SetMouseButton(int button, bool down) => Input.mouseSet[button] = down;
         // Touches seen by Input during the next frame only.
         public static void SetTouches(params Touch[] touches) => Input.nextTouches = touches;
+
+        // A tap on a 3D object: a finger down and, a frame later, up over its collider's screen point through
+        // the main camera, raised as FingerGestures' events; then a frame runs.
+        public static void Tap(GameObject target)
+        {
+            Collider collider = target.GetComponent<Collider>();
+            Vector2 point = Camera.main.WorldToScreenPoint(collider != null ? collider.bounds.center : target.transform.position);
+            FingerGestures.RaiseFingerDown(0, point);
+            RunFrame();
+            FingerGestures.RaiseFingerUp(0, point, FrameTime);
+            RunFrame();
+        }
     }
 
     public static class Time

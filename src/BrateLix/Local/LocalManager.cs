@@ -91,6 +91,10 @@ namespace BrateLix.Local
                     reply.gotGoodsDic[id] = num + int.Parse(goods[i]["num"].ToString());
                 }
             }
+            if (json.ContainsKey("player"))
+            {
+                BrateLix.Scene.Characters.RoleManager.Instance.ResetPlayerData();
+            }
             if (json.ContainsKey("huodong"))
             {
                 JsonData huodong = json["huodong"];

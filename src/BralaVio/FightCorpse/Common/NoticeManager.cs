@@ -41,17 +41,24 @@ namespace BralaVio.FightCorpse.Common
 
         public bool CheckMailNotice()
         {
-            throw new NotImplementedException("home scene");
+            BaseModle m = new BaseModle();
+            JsonData cond = new JsonData();
+            cond["status"] = 0;
+            return m.M("mail").where(cond).find() != null;
         }
 
         public bool ChecFriendNotice()
         {
-            throw new NotImplementedException("home scene");
+            // The local server keeps no friend table, so there is never a friend request.
+            return false;
         }
 
         public bool CheckPlayerLevelUpNotice()
         {
-            throw new NotImplementedException("home scene");
+            // Below the level cap with an exp item (the server's GOODS_EXP) for UseDaoJuWin.
+            BaseModle m = new BaseModle();
+            return m.intval(m.PLAYER_INFO["level"]) < m.intval(m.C("MAX_LEVEL"))
+                && BrateLix.Scene.BackPack.GoodsListManage.Instance.GoodsNumByGoodsId(m.intval(m.C("GOODS_EXP"))) > 0;
         }
     }
 }

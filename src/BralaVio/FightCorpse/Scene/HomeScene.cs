@@ -394,7 +394,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void SetFunctionOpen()
         {
-            
+            Scene.OpenFunction.OpenFunctionManager.Instance.CheckNewFunctionOpen();
         }
 
         private void ShowTitle()

@@ -13,7 +13,10 @@ namespace BralaVio.FightCorpse.Utils
 
         public static DropVO GetDropVO(int id, int num)
         {
-            throw new NotImplementedException("gift and pay windows");
+            // num is the pack's price (drop 10014 is priced 30).
+            DropVO vo = GetDropVO(id);
+            vo.price = num;
+            return vo;
         }
     }
 }

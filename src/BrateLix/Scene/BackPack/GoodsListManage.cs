@@ -74,7 +74,16 @@ namespace BrateLix.Scene.BackPack
 
         public int GoodsNumByGoodsId(int goodsId)
         {
-            throw new NotImplementedException("home scene");
+            BrateLix.Local.BaseModle m = new BrateLix.Local.BaseModle();
+            int num = 0;
+            LitJson.JsonData cond = new LitJson.JsonData();
+            cond["goods_id"] = goodsId;
+            BrateLix.Local.DB.MData rows = m.M("goods").where(cond);
+            for (int i = 0; i < rows.Count; i++)
+            {
+                num += m.intval(rows[i]["num"]);
+            }
+            return num;
         }
 
         public TuJianVO GetTuJianVO(string key)

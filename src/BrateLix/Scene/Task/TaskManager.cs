@@ -37,12 +37,14 @@ namespace BrateLix.Scene.Task
 
         public int GetLoginDay()
         {
-            throw new NotImplementedException("home scene");
+            BrateLix.Local.BaseModle m = new BrateLix.Local.BaseModle();
+            BrateLix.Local.DB.MData loginDay = m.M("player_loginday");
+            return loginDay.IsNull ? 0 : m.intval(loginDay["total"]);
         }
 
         public TimeSpan GetOnLineTime()
         {
-            throw new NotImplementedException("home scene");
+            return TimeSpan.FromSeconds(UnityEngine.Time.time);
         }
 
         public void GetHuoDongAward(int taskId)
