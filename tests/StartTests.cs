@@ -28,6 +28,7 @@ public class StartTests
         int progress = -1;
         SceneManager.Instance.OnLoadingSenceDelegateEvent += (text, percent) => progress = Math.Max(progress, percent);
         StartGame();
+        BrateLix.Net.NetManager.Instance.SendData(30001, new BrateLix.Net.Command.CCMD30001 { step = "1" });
         Host.RunFrames(300);
         Assert.Equal(100, progress);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
@@ -44,6 +45,8 @@ public class StartTests
             (0, typeof(HomeScene)), (5, typeof(NewStepScene)), (2, typeof(ArenaScene)),
             (3, typeof(ChallengeScene)), (1, typeof(NGameSence)), (-1, typeof(StartSence)),
         };
+        // The data loaded and, for a new player, the tutorial's map entered (the fight scenes read it).
+        Host.RunFrames(120);
         foreach (var (type, scene) in scenes)
         {
             game.OnEntedSence(100 + type, type);
@@ -71,6 +74,7 @@ public class StartTests
     public void DelayCallFiresItsHandlerOnceAfterTheDelay()
     {
         GameMain game = StartGame();
+        BrateLix.Net.NetManager.Instance.SendData(30001, new BrateLix.Net.Command.CCMD30001 { step = "1" });
         int calls = 0;
         game.OnDelayCallDelegateEvent = () => calls++;
         game.DelayCall(1f);

@@ -36,6 +36,7 @@ namespace UnityEngine
             foreach (var g in world.ToList()) if (g.transform.parentT == null) g.Kill();
             world.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear();
             level = null; levelOp = null;
+            Physics.touching.Clear();
             DataFolder = Path.GetFullPath(dataFolder);
             Directory.CreateDirectory(DataFolder);
             PlayerPrefs.prefs = null;
@@ -59,6 +60,7 @@ namespace UnityEngine
             Input.NextFrame();
             foreach (var m in Live()) if (!m.started && m.live) { m.started = true; m.Call("Start"); }
             Pass("FixedUpdate");
+            Physics.Triggers();
             Resume(0);
             Pass("Update");
             foreach (var i in invokes.ToList())

@@ -44,6 +44,12 @@ namespace UnityEngine
             return near <= far;
         }
 
+        public bool Intersects(Bounds b)
+        {
+            Vector3 a0 = min, a1 = max, b0 = b.min, b1 = b.max;
+            return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
+        }
+
         public float SqrDistance(Vector3 point)
         {
             float[] p = A(point), lo = A(min), hi = A(max);
@@ -69,6 +75,7 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public bool enabled = true;
+        public bool isTrigger;
         public Vector3 center;
 
         protected abstract Vector3 LocalSize { get; }
@@ -154,6 +161,43 @@ namespace UnityEngine
             RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
             hitInfo = hits.Length > 0 ? hits[0] : default(RaycastHit);
             return hits.Length > 0;
+        }
+
+        internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // After FixedUpdate: OnTriggerEnter/OnTriggerExit to both objects of each pair of overlapping
+        // colliders where one is a trigger and one object has a Rigidbody.
+        internal static void Triggers()
+        {
+            List<Collider> all = new List<Collider>(Colliders(-1));
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < all.Count; i++)
+            {
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    Collider a = all[i], b = all[j];
+                    if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger)
+                        && (a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null) && a.bounds.Intersects(b.bounds))
+                    {
+                        now.Add((a, b));
+                    }
+                }
+            }
+            foreach (var p in now)
+            {
+                if (!touching.Contains(p)) SendTrigger(p.Item1, p.Item2, "OnTriggerEnter");
+            }
+            foreach (var p in touching)
+            {
+                if (!now.Contains(p) && all.Contains(p.Item1) && all.Contains(p.Item2)) SendTrigger(p.Item1, p.Item2, "OnTriggerExit");
+            }
+            touching = now;
+        }
+
+        private static void SendTrigger(Collider a, Collider b, string message)
+        {
+            foreach (MonoBehaviour m in a.gameObject.GetComponents<MonoBehaviour>()) m.Call(message, b, true);
+            foreach (MonoBehaviour m in b.gameObject.GetComponents<MonoBehaviour>()) m.Call(message, a, true);
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1)

@@ -79,6 +79,18 @@ namespace BrateLix.Local
                 {
                     field.SetValue(reply, int.Parse(json[key].ToString()));
                 }
+                else if (field != null && field.FieldType == typeof(string))
+                {
+                    field.SetValue(reply, json[key].ToString());
+                }
+                else if (field != null && field.FieldType == typeof(List<int>) && json[key].IsArray)
+                {
+                    List<int> list = (List<int>)field.GetValue(reply);
+                    for (int i = 0; i < json[key].Count; i++)
+                    {
+                        list.Add(int.Parse(json[key][i].ToString()));
+                    }
+                }
             }
             if (json.ContainsKey("gotGoods"))
             {

@@ -13,7 +13,7 @@ namespace BrateLix.Local
             switch (cmd)
             {
                 case 30001:
-                    PLAYER_INFO["step"] = ((CCMD30001)data).step;
+                    PLAYER_INFO["step"] = (PLAYER_INFO.ContainsKey("step") ? PLAYER_INFO["step"] + "|" : "") + ((CCMD30001)data).step;
                     M("player").Save();
                     break;
                 case 30018:

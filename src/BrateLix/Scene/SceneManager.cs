@@ -4,6 +4,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using BrateLix.HUD;
 using BrateLix.HUD.Windows;
+using BrateLix.Net;
+using BrateLix.Net.Command;
+using BrateLix.Scene.Map;
 using BrateLix.Scene.VO;
 using BralaVio.FightCorpse.Scene.Weapon;
 using BralaVio.FightCorpse.VO.drop;
@@ -27,6 +30,8 @@ namespace BrateLix.Scene
         public float price;
         public int reviveCost;
         public int CurMapId;
+        public int CurCityId;
+        public List<int> dropList = new List<int>();
         public int CurFubenLevel;
 
         public static SceneManager Instance
@@ -57,9 +62,36 @@ namespace BrateLix.Scene
             MainManager.Instance.OnEntedSence(0, 0);
         }
 
+        // 12005 takes the energy and makes the drops of the fight; then the map's scene loads.
         public void RequestEnterScence(int cityId, int mapId)
         {
-            throw new NotImplementedException("tutorial and fight");
+            CCMD12005 cmd = new CCMD12005();
+            cmd.cityId = cityId;
+            cmd.mapId = mapId;
+            cmd.model = CurFubenLevel;
+            _enterError = null;
+            NetManager.Instance.OnReceiveServerData += OnEnterScence;
+            NetManager.Instance.SendData(12005, cmd);
+            NetManager.Instance.OnReceiveServerData -= OnEnterScence;
+            if (_enterError != null)
+            {
+                HUDManager.Instance.AlertMessageTip(_enterError);
+                return;
+            }
+            CurCityId = cityId;
+            CurMapId = mapId;
+            MainManager.Instance.OnEntedSence(mapId, MapManager.Instance.GeMapVOById(cityId, mapId).type);
+        }
+
+        private string _enterError;
+
+        private void OnEnterScence(int cmd, BaseCommand data)
+        {
+            if (cmd == 12005)
+            {
+                dropList = ((SCMD12005)data).drop;
+                _enterError = ((SCMD12005)data).error;
+            }
         }
 
         public IEnumerator LoadSence(GameScene scene)

@@ -43,6 +43,12 @@ namespace BrateLix.HUD.Windows
 
         public virtual void OnClose(GameObject button)
         {
+            // A window that the close event opens again under this name must not be this closing one.
+            GameObject cached;
+            if (SceneManager.Instance.CurrentSence.WinDic.TryGetValue(gameObject.name, out cached) && cached == gameObject)
+            {
+                SceneManager.Instance.CurrentSence.WinDic.Remove(gameObject.name);
+            }
             if (OnCloseEvent != null)
             {
                 OnCloseEvent();

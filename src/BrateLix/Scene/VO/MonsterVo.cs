@@ -4,5 +4,8 @@ namespace BrateLix.Scene.VO
     {
         public int id;
         public int type;
+        public int hp;
+        public int attack;
+        public int skillId;
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace BralaVio.FightCorpse.Scene.Skill
@@ -15,9 +14,10 @@ namespace BralaVio.FightCorpse.Scene.Skill
             }
         }
 
+        // The bullets destroy themselves (BaseActItem.Dispose), so each search makes a new "Skill/<key>".
         public GameObject Search(string key)
         {
-            throw new NotImplementedException("tutorial and fight");
+            return BrateLix.Resources.ResourcesManager.Instance.InstantiateGameObject("Skill/" + key, Vector3.zero, Vector3.zero, Vector3.one);
         }
     }
 }

@@ -7,5 +7,7 @@ namespace BralaVio.FightCorpse.VO.Role
         public int job;
         public EquipVO bodyUp;
         public EquipVO weapon;
+        public int hp;
+        public int attack;
     }
 }

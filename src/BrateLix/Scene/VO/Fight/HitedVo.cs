@@ -2,5 +2,6 @@ namespace BrateLix.Scene.VO.Fight
 {
     public class HitedVo
     {
+        public int damage;
     }
 }

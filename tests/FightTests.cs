@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BralaVio.FightCorpse.Scene;
+using BralaVio.FightCorpse.Scene.NewStep;
+using BrateLix.Local;
+using BrateLix.Net;
+using BrateLix.Net.Command;
+using BrateLix.Scene;
+using BrateLix.Scene.Characters;
+using UnityEngine;
+using Xunit;
+
+public class FightTests
+{
+    const string Windows = "UIRoot/Windows/";
+
+    static void Click(string path, int frames = 30)
+    {
+        GameObject.Find(Windows + path).SendMessage("OnClick");
+        Host.RunFrames(frames);
+    }
+
+    // A guide step: the first click shows the whole text, the second does the step's action.
+    static void ClickStep()
+    {
+        Click("NewStepWindow", 1);
+        Click("NewStepWindow");
+    }
+
+    static Dictionary<int, Character> Monsters()
+    {
+        return (Dictionary<int, Character>)typeof(NGameSence).GetField("_monsterDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(SceneManager.Instance.CurrentSence);
+    }
+
+    static void Fight(int clicks)
+    {
+        for (int i = 0; i < clicks && Monsters().Count > 0; i++)
+        {
+            Click("ControlPanelWindow/btnAttack");
+        }
+    }
+
+    static void AssertOnlyOtherIssuesThrew()
+    {
+        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
+    }
+
+    [Fact]
+    public void ANewPlayerPlaysTheTutorialThroughTheBossToTheHome()
+    {
+        StartTests.StartGame();
+        Host.RunFrames(120);
+        Assert.IsType<NewStepScene>(SceneManager.Instance.CurrentSence);
+        ClickStep();
+        ClickStep();
+        Host.RunFrames(30);
+        Assert.Equal("2", NewStepManager.Instance.CurStep);
+        ClickStep();
+        Assert.Equal(2, Monsters().Count);
+        Fight(20);
+        Assert.Equal("3", NewStepManager.Instance.CurStep);
+        Assert.Empty(Monsters());
+        ClickStep();
+        Host.RunFrames(40);
+        Assert.Single(Monsters());
+        Assert.Equal("4", NewStepManager.Instance.CurStep);
+        ClickStep();
+        Host.RunFrames(60);
+        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
+        AssertOnlyOtherIssuesThrew();
+    }
+
+    [Fact]
+    public void AStartAfterTheFirstStepIsDoneGoesHome()
+    {
+        StartTests.StartGame();
+        NetManager.Instance.SendData(30001, new CCMD30001 { step = "1" });
+        Host.RunFrames(300);
+        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
+    }
+
+    static void EnterStage()
+    {
+        StartTests.StartGame();
+        NetManager.Instance.SendData(30001, new CCMD30001 { step = "1" });
+        Host.RunFrames(300);
+        SceneManager.Instance.RequestEnterScence(1, 101);
+        Host.RunFrames(10);
+        Assert.IsType<NGameSence>(SceneManager.Instance.CurrentSence);
+    }
+
+    [Fact]
+    public void BeatingAStagesMonstersSubmitsTheResultAndReturnsToTheWorldMap()
+    {
+        EnterStage();
+        Assert.Equal(3, Monsters().Count);
+        Fight(40);
+        Assert.Empty(Monsters());
+        Host.RunFrames(120);
+        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
+        Assert.True(SceneManager.Instance.isBack);
+        LitJson.JsonData cond = new LitJson.JsonData();
+        cond["map_id"] = 101;
+        Assert.Equal("2", new BaseModle().M("player_map").where(cond).find()["status_1"].ToString());
+        AssertOnlyOtherIssuesThrew();
+    }
+
+    [Fact]
+    public void EachBulletKindHitsAndDamagesAMonster()
+    {
+        EnterStage();
+        SceneManager.Instance.CurrentSence.StopAllAI(true);
+        Character player = SceneManager.Instance.CurrentSence.Player;
+        Character monster = Monsters()[1];
+        monster.transform.position = player.transform.position + new Vector3(0, 0, 9);
+        monster.DataVo.hp = monster.DataVo.maxHp = 10000;
+        foreach (int skill in new[] { 15001, 15002, 15003, 15004 })
+        {
+            int hp = monster.DataVo.hp;
+            ((BralaVio.FightCorpse.Scene.Characters.Player.PlayerCharacter)player).UserSkill(skill, 1);
+            Host.RunFrames(60);
+            Assert.True(monster.DataVo.hp < hp, "skill " + skill);
+        }
+        AssertOnlyOtherIssuesThrew();
+    }
+
+    [Fact]
+    public void ThePlayersDeathOpensTheReLifePanel()
+    {
+        EnterStage();
+        Character player = SceneManager.Instance.CurrentSence.Player;
+        player.DataVo.hp = 1;
+        for (int i = 0; i < 300 && GameObject.Find(Windows + "ReLifePanel") == null; i++)
+        {
+            Host.RunFrame();
+        }
+        Assert.Equal(Tags.DEATH, player.tag);
+        Assert.True(SceneManager.Instance.isDeath);
+        Assert.NotNull(GameObject.Find(Windows + "ReLifePanel"));
+    }
+
+    [Fact]
+    public void AChallengeFightEndsWithItsResultAndGoesBackToTheChallenge()
+    {
+        EnterStage();
+        SceneManager.Instance.RequestEnterScence(0, 602);
+        Host.RunFrames(10);
+        Assert.IsType<ChallengeScene>(SceneManager.Instance.CurrentSence);
+        Fight(40);
+        Host.RunFrames(40);
+        Assert.True(BrateLix.Scene.Challenge.ChallengeManager.Instance.isBack);
+        Click("ChallengeResultWindow/Anchor/btnOK", 60);
+        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
+        AssertOnlyOtherIssuesThrew();
+    }
+
+    [Fact]
+    public void AStageWithoutEnoughEnergyIsNotEntered()
+    {
+        EnterStage();
+        SceneManager.Instance.EnterHomeScence();
+        Host.RunFrames(30);
+        BaseModle model = new BaseModle();
+        model.PLAYER_INFO["energy"] = 0;
+        model.PLAYER_INFO["last_energy_time"] = model.time();
+        SceneManager.Instance.RequestEnterScence(1, 101);
+        Host.RunFrames(10);
+        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
+    }
+}
