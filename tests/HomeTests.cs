@@ -29,7 +29,7 @@ public class HomeTests
     private static HomeScene LoadHome(Action beforeLoad = null)
     {
         // One game runs per process in Unity: the first home load after login opens the functions.
-        StartTests.StartGame();
+        StartTests.StartGame(true);
         OpenFunctionManager.Instance.isLogin = true;
         LoadingSenceProgressDelegateEvent hook = (text, percent) =>
         {

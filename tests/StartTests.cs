@@ -12,13 +12,21 @@ using Xunit;
 
 public class StartTests
 {
-    public static GameMain StartGame()
+    // tutorialDone: the guide's first step is kept as done, so the start goes home.
+    public static GameMain StartGame(bool tutorialDone = false)
     {
         Host.Reset(Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N")));
         // One game runs per process in Unity: the pay manager keeps the first game's pay component.
         typeof(PayManager).GetField("_inited", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PayManager.Instance, false);
         GameMain game = new GameObject("GameMain").AddComponent<GameMain>();
         Host.RunFrame();
+        if (tutorialDone)
+        {
+            // Kept as 30001 keeps it; sent before the config is read, a command would log in too early.
+            BrateLix.Local.BaseModle model = new BrateLix.Local.BaseModle();
+            model.PLAYER_INFO["step"] = "1";
+            model.M("player").Save();
+        }
         return game;
     }
 
@@ -27,7 +35,7 @@ public class StartTests
     {
         int progress = -1;
         SceneManager.Instance.OnLoadingSenceDelegateEvent += (text, percent) => progress = Math.Max(progress, percent);
-        StartGame();
+        StartGame(true);
         Host.RunFrames(300);
         Assert.Equal(100, progress);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
@@ -44,6 +52,8 @@ public class StartTests
             (0, typeof(HomeScene)), (5, typeof(NewStepScene)), (2, typeof(ArenaScene)),
             (3, typeof(ChallengeScene)), (1, typeof(NGameSence)), (-1, typeof(StartSence)),
         };
+        // The data loaded and, for a new player, the tutorial's map entered (the fight scenes read it).
+        Host.RunFrames(120);
         foreach (var (type, scene) in scenes)
         {
             game.OnEntedSence(100 + type, type);
@@ -70,7 +80,7 @@ public class StartTests
     [Fact]
     public void DelayCallFiresItsHandlerOnceAfterTheDelay()
     {
-        GameMain game = StartGame();
+        GameMain game = StartGame(true);
         int calls = 0;
         game.OnDelayCallDelegateEvent = () => calls++;
         game.DelayCall(1f);

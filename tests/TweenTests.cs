@@ -177,7 +177,7 @@ public class TweenTests
     [Fact]
     public void TheSplashShowsTheStandardImageOffAndroid()
     {
-        StartTests.StartGame();
+        StartTests.StartGame(true);
         Host.RunFrame();
         Transform window = GameObject.Find("UIRoot/Windows/SceneLoadingWindow").transform;
         Assert.True(window.Find("Texture").gameObject.activeSelf);
@@ -187,7 +187,7 @@ public class TweenTests
     [Fact]
     public void TheCertificationButtonIsHiddenOnTheHomeOffAndroid()
     {
-        StartTests.StartGame();
+        StartTests.StartGame(true);
         Host.RunFrames(300);
         Transform home = GameObject.Find("UIRoot/Windows/HomeInfoWnd").transform;
         Assert.False(home.Find("btnAttestation").gameObject.activeSelf);
