@@ -14,6 +14,7 @@ using BrateLix.Scene.BackPack;
 using UnityEngine;
 using BrateLix.Scene.VO.BackPack;
 using BralaVio.FightCorpse.VO.Role;
+using BralaVio.FightCorpse.VO.LiBao;
 using SDK.Reference;
 
 namespace BrateLix.Local
@@ -46,7 +47,7 @@ namespace BrateLix.Local
 
 				break;
 			case 30007:
-
+				BuyLiBao((CCMD30007)data);
 				break;
 			case 30008:
 
@@ -1463,6 +1464,44 @@ namespace BrateLix.Local
 			SendPlayerInfo();
 		}
 
+
+		/**
+		 * 购买礼包
+		 * */
+		private void BuyLiBao(CCMD30007 data)
+		{
+			LiBaoVO libao = BrateLix.Scene.Shop.ShopManager.Instance.GetLiBaoVO(data.id);
+			if (libao == null || CheckTotalPay(libao.price))
+			{
+				return;
+			}
+			CheckOpenVip(libao.price);
+			JsonData gotGoods = new JsonData();
+			List<int> gotallid = new List<int>();
+			foreach (string goods in explode(",", libao.goods))
+			{
+				string[] info = explode("|", goods);
+				int goods_id = intval(info[0]);
+				int num = intval(info[1]);
+				if (info[0] == C("GOODS_GOLD") || info[0] == C("GOODS_CASH"))
+				{
+					string key = info[0] == C("GOODS_GOLD") ? "gold" : "cash";
+					PLAYER_INFO[key] = intval(PLAYER_INFO[key]) + num;
+				}
+				else
+				{
+					gotallid.Add(give_goods(goods_id + "|" + (info.Length > 2 ? info[2] : "0"), C("IN_BACKPACK"), num));
+				}
+				JsonData got = new JsonData();
+				got["goods_id"] = goods_id;
+				got["num"] = num;
+				gotGoods.Add(got);
+			}
+			M("player").Save();
+			RETURN_DATA["goods"] = getPlayerGoodsList(gotallid);
+			RETURN_DATA["gotGoods"] = gotGoods;
+			SendPlayerInfo();
+		}
 
 		public void OnPlayerReLife()
 		{

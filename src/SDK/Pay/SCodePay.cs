@@ -28,6 +28,10 @@ namespace SDK.Pay
 					});
 				}
 			}
+			else
+			{
+				Billing.Pay(this, identifier);
+			}
 		}
 		
 		public override void OnExit()

@@ -1,4 +1,3 @@
-using System;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.VO.drop;
 
@@ -11,9 +10,11 @@ namespace BralaVio.FightCorpse.Utils
             return DropManager.Instance.GetDropVOById(id).Clone();
         }
 
-        public static DropVO GetDropVO(int id, int num)
+        public static DropVO GetDropVO(int id, int price)
         {
-            throw new NotImplementedException("gift and pay windows");
+            DropVO vo = GetDropVO(id);
+            vo.price = price;
+            return vo;
         }
     }
 }
