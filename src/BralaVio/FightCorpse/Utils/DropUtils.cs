@@ -1,4 +1,3 @@
-using System;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.VO.drop;
 
@@ -11,11 +10,10 @@ namespace BralaVio.FightCorpse.Utils
             return DropManager.Instance.GetDropVOById(id).Clone();
         }
 
-        public static DropVO GetDropVO(int id, int num)
+        public static DropVO GetDropVO(int id, int price)
         {
-            // num is the pack's price (drop 10014 is priced 30).
             DropVO vo = GetDropVO(id);
-            vo.price = num;
+            vo.price = price;
             return vo;
         }
     }
