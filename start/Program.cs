@@ -32,6 +32,20 @@ public static class Program
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                     Host.RunFrame();
                     break;
+                case "drag":
+                    // drag <object path> <dx>: a swipe of dx pixels sideways on that object
+                    string[] swipe = arg.Split(' ');
+                    GameObject dragged = GameObject.Find(swipe[0]);
+                    if (dragged == null)
+                    {
+                        Console.WriteLine("no active object " + swipe[0]);
+                        break;
+                    }
+                    dragged.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+                    dragged.SendMessage("OnDrag", new Vector2(float.Parse(swipe[1]), 0f), SendMessageOptions.DontRequireReceiver);
+                    dragged.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+                    Host.RunFrame();
+                    break;
                 case "key":
                     Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
                     Host.RunFrame();

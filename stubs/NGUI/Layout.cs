@@ -69,11 +69,41 @@ public class UIScrollView : MonoBehaviour
     {
         transform.localPosition = mStartPos;
     }
+
+    private bool mDragging;
+
+    // A drag moves the view sideways; releasing the press ends the drag.
+    internal void Drag(Vector2 delta)
+    {
+        if (!mDragging)
+        {
+            mDragging = true;
+            if (onDragStarted != null) onDragStarted();
+        }
+        transform.localPosition += new Vector3(delta.x, 0f, 0f);
+    }
+
+    internal void Release()
+    {
+        if (!mDragging) return;
+        mDragging = false;
+        if (onDragFinished != null) onDragFinished();
+    }
 }
 
 public class UIDragScrollView : MonoBehaviour
 {
     public UIScrollView scrollView;
+
+    private void OnDrag(Vector2 delta)
+    {
+        if (scrollView != null) scrollView.Drag(delta);
+    }
+
+    private void OnPress(bool isPressed)
+    {
+        if (scrollView != null && !isPressed) scrollView.Release();
+    }
 }
 
 public class UIAnchor : MonoBehaviour

@@ -41,6 +41,9 @@ namespace BrateLix.Local
                 case 15030: case 15301:
                     model = new GoodsModel();
                     break;
+                case 15062:
+                    model = new EquipModel();
+                    break;
                 default:
                     model = new PlayerModel();
                     break;

@@ -1,4 +1,8 @@
+using System;
+using UnityEngine;
+using BrateLix.HUD;
 using BrateLix.Local;
+using BrateLix.Scene.BackPack;
 using BrateLix.Net.Command;
 
 namespace BrateLix.Net
@@ -33,8 +37,19 @@ namespace BrateLix.Net
         {
             _lastCmd = cmd;
             _lastData = data;
-            BaseCommand reply = LocalManager.Instance.HandleCommand(cmd, data);
+            BaseCommand reply;
+            try
+            {
+                reply = LocalManager.Instance.HandleCommand(cmd, data);
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e);
+                HUDManager.Instance.ShowModelWindow("NetErrorWindow");
+                return;
+            }
             _lastData = null;
+            GoodsListManage.Instance.ResetGoodsList();
             if (OnReceiveServerData != null)
             {
                 OnReceiveServerData(cmd, reply);

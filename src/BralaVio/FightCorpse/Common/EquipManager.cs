@@ -29,6 +29,16 @@ namespace BralaVio.FightCorpse.Common
             return vo;
         }
 
+        public int GetStrenCost(EquipVO vo)
+        {
+            return vo.basic.stren_gold * (vo.level + 1);
+        }
+
+        public bool CanStrenWithGold(EquipVO vo, int gold)
+        {
+            return vo.CanStren() && vo.level < MAX_STRAN_LEVEL && gold >= GetStrenCost(vo);
+        }
+
         public EquipVO GetEquipByGoodsInfo(GoodsInfo info)
         {
             EquipVO vo = new EquipVO();

@@ -1,6 +1,10 @@
 using System;
 using LitJson;
 using BrateLix.Local;
+using BrateLix.Scene.BackPack;
+using BrateLix.Scene.Skill;
+using BrateLix.Scene.VO.Skill;
+using BralaVio.FightCorpse.VO.Equip;
 
 namespace BralaVio.FightCorpse.Common
 {
@@ -18,17 +22,44 @@ namespace BralaVio.FightCorpse.Common
 
         public bool CheckEquipUpGrade()
         {
-            throw new NotImplementedException("equipment and HUD");
+            foreach (int id in GoodsListManage.Instance.GoodsList.Keys)
+            {
+                if (CheckEquipUpGrade(id))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public bool CheckEquipUpGrade(int goodsId)
         {
-            throw new NotImplementedException("equipment and HUD");
+            EquipVO vo = new EquipVO();
+            vo.id = goodsId;
+            vo.initProperties();
+            if (vo.basic == null || !vo.basic.isEquip())
+            {
+                return false;
+            }
+            BaseModle m = new BaseModle();
+            return EquipManager.Instance.CanStrenWithGold(vo, m.intval(m.PLAYER_INFO["gold"]));
         }
 
         public bool CheckSkillUpGrade()
         {
-            throw new NotImplementedException("equipment and HUD");
+            BaseModle m = new BaseModle();
+            JsonData skills = m.M("skill");
+            int gold = m.intval(m.PLAYER_INFO["gold"]);
+            for (int i = 0; i < skills.Count; i++)
+            {
+                SkillVo vo = SkillManager.Instance.GetSkillVOByTypeId(m.intval(skills[i]["skill_id"]));
+                int level = m.intval(skills[i]["level"]);
+                if (vo != null && vo.upgrade_gold > 0 && level < m.intval(m.PLAYER_INFO["level"]) && gold >= vo.upgrade_gold * level)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public bool CheckTaskNotice()

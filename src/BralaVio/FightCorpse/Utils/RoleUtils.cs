@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using BrateLix.Resources;
 using BralaVio.FightCorpse.VO.Equip;
@@ -30,7 +29,29 @@ namespace BralaVio.FightCorpse.Utils
 
         public static void ChangeRole(EquipVO vo, GameObject role)
         {
-            throw new NotImplementedException("equipment and HUD");
+            if (vo.basic == null)
+            {
+                vo.loadBasic();
+            }
+            if (vo.basic.type == 1)
+            {
+                Transform gun = role.transform.Find("gun");
+                while (gun.childCount > 0)
+                {
+                    Transform old = gun.GetChild(0);
+                    old.parent = null;
+                    UnityEngine.Object.Destroy(old.gameObject);
+                }
+                vo.modelId = vo.basicId.ToString();
+                WeaponUtils.GetWeaponByVO(vo, gun);
+            }
+            else
+            {
+                foreach (SkinnedMeshRenderer skin in role.GetComponentsInChildren<SkinnedMeshRenderer>())
+                {
+                    skin.material.mainTexture = ResourcesManager.Instance.LoadTexture("Role/" + vo.basicId + "_" + vo.sex);
+                }
+            }
         }
     }
 }

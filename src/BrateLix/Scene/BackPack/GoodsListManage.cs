@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using LitJson;
+using BrateLix.Local;
 using BrateLix.Scene.VO.BackPack;
 using BrateLix.Scene.VO.TuJian;
 using Welrinex.GameBase.SDK;
@@ -93,6 +95,38 @@ namespace BrateLix.Scene.BackPack
             foreach (TuJianVO vo in ConfigDataManager.Instance.LoadFileToList<TuJianVO>("tujian.txt"))
             {
                 TuJianDic[vo.goods_id + "_" + vo.star] = vo;
+            }
+        }
+
+        public void ResetGoodsList()
+        {
+            GoodsList.Clear();
+            CurEquipGoodsList.Clear();
+            BackPackGoodsList.Clear();
+            BaseModle m = new BaseModle();
+            JsonData rows = m.M("goods");
+            for (int i = 0; i < rows.Count; i++)
+            {
+                GoodsInfo info = new GoodsInfo();
+                info.id = m.intval(rows[i]["id"]);
+                info.goods_id = m.intval(rows[i]["goods_id"]);
+                info.type = m.intval(rows[i]["type"]);
+                info.star = m.intval(rows[i]["star"]);
+                info.level = m.intval(rows[i]["level"]);
+                info.stren_num = info.level;
+                info.num = m.intval(rows[i]["num"]);
+                info.location = m.intval(rows[i]["location"]);
+                GoodsBasic basic = getBasicGood(info.goods_id);
+                info.name = basic == null ? string.Empty : basic.goods_name;
+                GoodsList[info.id] = info;
+                if (info.location.ToString() == m.C("IN_EQUIP"))
+                {
+                    CurEquipGoodsList[info.id] = info;
+                }
+                else if (info.location.ToString() == m.C("IN_BACKPACK"))
+                {
+                    BackPackGoodsList[info.id] = info;
+                }
             }
         }
     }

@@ -27,6 +27,7 @@ namespace BrateLix.Scene.Characters
             roleBaseInfo.vipLevel = m.intval(p["vip"]);
             roleBaseInfo.isVip = roleBaseInfo.vipLevel > 0;
             roleBaseInfo.hp = roleBaseInfo.maxHp;
+            BrateLix.Scene.BackPack.GoodsListManage.Instance.ResetGoodsList();
         }
     }
 }

@@ -1,9 +1,33 @@
 using UnityEngine;
+using BrateLix.Scene;
+using BralaVio.FightCorpse.HUD.DelegateClass;
+using BralaVio.FightCorpse.VO.Equip;
 
 namespace BralaVio.FightCorpse.HUD.Windows
 {
     public class EnhancelScrollView : MonoBehaviour
     {
+        public WeaponItemUI weaponItemUI;
+        public RehandlingPlayer rehandlingPlayer;
+
+        void Awake()
+        {
+            DelegateBagWindow.Instance.OnSelInBag = OnSelInBag;
+            DelegateBagWindow.Instance.OnClickItem = OnClickItem;
+        }
+
+        private void OnSelInBag(EquipVO vo)
+        {
+            // only the first refresh adds the entry's click listener
+            weaponItemUI.reFlush(vo, weaponItemUI.equip == null);
+            rehandlingPlayer.ChangeEquip(vo);
+        }
+
+        private void OnClickItem(EquipVO vo)
+        {
+            SceneManager.Instance.CurrentSence.ShowWindow("SelEquipStrenWindow");
+        }
+
         public void OnPlayTweenPosition(bool isPlay)
         {
             foreach (TweenPosition tween in GetComponentsInChildren<TweenPosition>())

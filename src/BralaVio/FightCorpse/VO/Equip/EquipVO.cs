@@ -1,4 +1,3 @@
-using System;
 using BrateLix.Scene.BackPack;
 using BrateLix.Scene.VO.BackPack;
 
@@ -38,12 +37,38 @@ namespace BralaVio.FightCorpse.VO.Equip
 
         public void initProperties()
         {
-            throw new NotImplementedException("equipment and HUD");
+            GoodsInfo info = GoodsListManage.Instance.getGoodsInfo(id);
+            if (info != null)
+            {
+                basicId = info.goods_id;
+                star = info.star;
+                level = info.level;
+                stren_num = info.stren_num;
+                num = info.num;
+                location = info.location;
+            }
+            loadBasic();
+            if (basic == null)
+            {
+                return;
+            }
+            if (modelId == null)
+            {
+                modelId = basicId.ToString();
+            }
+            // each star and each strengthen level adds a tenth of the basic values
+            int rate = 10 + star + stren_num;
+            attack = basic.attack * rate / 10;
+            hit = basic.hit * rate / 10;
+            crit = basic.crit * rate / 10;
+            att_distan = basic.att_distan;
+            weapon_speed = basic.weapon_speed;
+            bullet_num = basic.bullet_num;
         }
 
         public bool CanStren()
         {
-            throw new NotImplementedException("equipment and HUD");
+            return basic != null && basic.stren_gold > 0;
         }
 
         public bool isEquip()

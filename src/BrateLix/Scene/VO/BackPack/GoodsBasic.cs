@@ -12,6 +12,13 @@ namespace BrateLix.Scene.VO.BackPack
         public int quality;
         public int color;
         public string icon;
+        public int attack;
+        public int hit;
+        public int crit;
+        public int att_distan;
+        public int weapon_speed;
+        public int bullet_num;
+        public int stren_gold;
 
         public Texture goodsIcon()
         {

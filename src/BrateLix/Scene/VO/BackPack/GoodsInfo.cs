@@ -8,5 +8,8 @@ namespace BrateLix.Scene.VO.BackPack
         public string name;
         public int star;
         public int stren_num;
+        public int level;
+        public int num;
+        public int location;
     }
 }

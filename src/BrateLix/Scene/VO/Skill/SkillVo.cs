@@ -8,5 +8,6 @@ namespace BrateLix.Scene.VO.Skill
         public int setCd;
         public int number;
         public float attarea;
+        public int upgrade_gold;
     }
 }

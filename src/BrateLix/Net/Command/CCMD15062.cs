@@ -1,0 +1,7 @@
+namespace BrateLix.Net.Command
+{
+    public class CCMD15062 : BaseCommand
+    {
+        public int id;
+    }
+}
