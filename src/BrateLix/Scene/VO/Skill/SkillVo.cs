@@ -18,5 +18,6 @@ namespace BrateLix.Scene.VO.Skill
         public int shakecount;
         public float shaketime;
         public float amplitude;
+        public int upgrade_gold;
     }
 }
