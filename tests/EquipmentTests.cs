@@ -14,7 +14,7 @@ public class EquipmentTests
 {
     private static void Start()
     {
-        StartTests.StartGame();
+        StartTests.StartGame(true);
         // windows of earlier tests were dropped with their level, not closed
         NetManager.Instance.OnReceiveServerData = null;
         Host.RunFrames(300);

@@ -29,7 +29,7 @@ public class GiftPayTests
 
     private static HomeScene StartAtHome()
     {
-        StartTests.StartGame();
+        StartTests.StartGame(true);
         Host.RunFrames(300);
         return (HomeScene)SceneManager.Instance.CurrentSence;
     }
