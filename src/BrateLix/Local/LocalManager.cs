@@ -48,7 +48,7 @@ namespace BrateLix.Local
             return MakeReply(cmd, JsonMapper.ToObject(model.HandleCMD(cmd, data)));
         }
 
-        private void Login()
+        public void Login()
         {
             if (_loginFolder == Application.persistentDataPath)
             {
@@ -78,6 +78,10 @@ namespace BrateLix.Local
                 if (field != null && field.FieldType == typeof(int))
                 {
                     field.SetValue(reply, int.Parse(json[key].ToString()));
+                }
+                else if (field != null && field.FieldType == typeof(string))
+                {
+                    field.SetValue(reply, json[key].ToString());
                 }
             }
             if (json.ContainsKey("gotGoods"))

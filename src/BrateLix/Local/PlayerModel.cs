@@ -43,6 +43,7 @@ namespace BrateLix.Local
             DialyCheckVO vo = DialyCheckManager.Instance.dialyCheckList.Find(v => v.id == id);
             if (M("player_dialy").where(row).find() != null || vo == null)
             {
+                RETURN_DATA["error"] = L("VIP_DIALYCHECKED");
                 return;
             }
             row["id"] = id;

@@ -1,3 +1,4 @@
+using BrateLix.HUD;
 using BrateLix.Local;
 using BrateLix.Net.Command;
 
@@ -35,6 +36,10 @@ namespace BrateLix.Net
             _lastData = data;
             BaseCommand reply = LocalManager.Instance.HandleCommand(cmd, data);
             _lastData = null;
+            if (!string.IsNullOrEmpty(reply.error))
+            {
+                HUDManager.Instance.AlertMessageTip(reply.error);
+            }
             if (OnReceiveServerData != null)
             {
                 OnReceiveServerData(cmd, reply);

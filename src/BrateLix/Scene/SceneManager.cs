@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using BrateLix.HUD;
 using BrateLix.HUD.Windows;
+using BrateLix.Net;
+using BrateLix.Net.Command;
 using BrateLix.Scene.VO;
 using BralaVio.FightCorpse.Scene.Weapon;
 using BralaVio.FightCorpse.VO.drop;
@@ -59,7 +61,28 @@ namespace BrateLix.Scene
 
         public void RequestEnterScence(int cityId, int mapId)
         {
-            throw new NotImplementedException("tutorial and fight");
+            CCMD12005 data = new CCMD12005();
+            data.cityId = cityId;
+            data.mapId = mapId;
+            data.model = CurFubenLevel;
+            NetManager.Instance.OnReceiveServerData += OnEnterScenceData;
+            NetManager.Instance.SendData(12005, data);
+        }
+
+        private void OnEnterScenceData(int cmd, BaseCommand data)
+        {
+            if (cmd != 12005)
+            {
+                return;
+            }
+            NetManager.Instance.OnReceiveServerData -= OnEnterScenceData;
+            SCMD12005 reply = (SCMD12005)data;
+            if (!string.IsNullOrEmpty(reply.error))
+            {
+                return;
+            }
+            CurMapId = reply.sceneid;
+            MainManager.Instance.OnEntedSence(reply.sceneid, senceDic[reply.sceneid].type);
         }
 
         public IEnumerator LoadSence(GameScene scene)

@@ -89,6 +89,7 @@ namespace BralaVio.FightCorpse.Scene
             FingerGestures.OnFingerUp += OnFingerUp;
             FingerGestures.OnFingerMoveBegin += OnFingerMoveBegin;
             RoleManager.Instance.ResetPlayerData();
+            BrateLix.Scene.Map.MapManager.Instance.ResetMapData();
             
             SceneManager.Instance.sceneLoadingRandBG = true;
             SetFunctionOpen();
@@ -394,7 +395,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void SetFunctionOpen()
         {
-            
+            Scene.OpenFunction.OpenFunctionManager.Instance.CheckNewFunctionOpen();
         }
 
         private void ShowTitle()

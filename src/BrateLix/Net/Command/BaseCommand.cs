@@ -7,5 +7,6 @@ namespace BrateLix.Net.Command
     {
         public Dictionary<int, int> gotGoodsDic = new Dictionary<int, int>();
         public List<TaskVO> huoDongList = new List<TaskVO>();
+        public string error;
     }
 }

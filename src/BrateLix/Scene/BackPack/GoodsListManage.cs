@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using LitJson;
+using BrateLix.Local;
 using BrateLix.Scene.VO.BackPack;
 using BrateLix.Scene.VO.TuJian;
 using Welrinex.GameBase.SDK;
@@ -74,7 +76,9 @@ namespace BrateLix.Scene.BackPack
 
         public int GoodsNumByGoodsId(int goodsId)
         {
-            throw new NotImplementedException("home scene");
+            BaseModle model = new BaseModle();
+            JsonData row = model.GetPlayerGoodsByGoodsId(goodsId);
+            return row == null ? 0 : model.intval(row["num"]);
         }
 
         public TuJianVO GetTuJianVO(string key)

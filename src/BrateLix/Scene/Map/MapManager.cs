@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using LitJson;
+using BrateLix.Local;
 using BrateLix.Scene.VO.map;
 using BralaVio.FightCorpse.VO.Player;
 using Welrinex.GameBase.SDK;
@@ -61,6 +63,27 @@ namespace BrateLix.Scene.Map
             foreach (CareerVO vo in ConfigDataManager.Instance.LoadFileToList<CareerVO>("career.txt"))
             {
                 CareerDic[vo.id] = vo;
+            }
+        }
+
+        // Opened stages and stars from the local server's player_map rows.
+        public void ResetMapData()
+        {
+            LocalManager.Instance.Login();
+            FlightModel model = new FlightModel();
+            JsonData rows = model.GetPlayerMap();
+            for (int i = 0; i < rows.Count; i++)
+            {
+                MapVO map = GeMapVOById(model.intval(rows[i]["city_id"]), model.intval(rows[i]["map_id"]));
+                if (map != null)
+                {
+                    map.isOpened = model.intval(rows[i]["status_1"]) > 0 && rows[i]["isshow"].ToString() == "1";
+                    map.star = model.intval(rows[i]["star_1"]);
+                }
+            }
+            foreach (CityVO city in CityDic.Values)
+            {
+                city.isOpened = city.maps.Exists(m => m.isOpened);
             }
         }
     }

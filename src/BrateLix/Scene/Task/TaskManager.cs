@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
+using BrateLix.Local;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using Welrinex.GameBase.SDK;
@@ -35,14 +37,16 @@ namespace BrateLix.Scene.Task
             return vo;
         }
 
+        // Consecutive login days as the local server counts them.
         public int GetLoginDay()
         {
-            throw new NotImplementedException("home scene");
+            BaseModle model = new BaseModle();
+            return model.intval(model.M("player_loginday")["total"]);
         }
 
         public TimeSpan GetOnLineTime()
         {
-            throw new NotImplementedException("home scene");
+            return TimeSpan.FromSeconds(Time.realtimeSinceStartup);
         }
 
         public void GetHuoDongAward(int taskId)

@@ -18,6 +18,7 @@ namespace BrateLix.Scene.VO.map
         public string exp;
         public int bossAppear;
         public bool isOpened;
+        public int star;
         public List<AreaVO> areas = new List<AreaVO>();
 
         public int GetMonsterNum()
