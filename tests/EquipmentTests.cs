@@ -15,8 +15,6 @@ public class EquipmentTests
     private static void Start()
     {
         StartTests.StartGame(true);
-        // windows of earlier tests were dropped with their level, not closed
-        NetManager.Instance.OnReceiveServerData = null;
         Host.RunFrames(300);
     }
 

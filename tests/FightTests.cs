@@ -83,6 +83,8 @@ public class FightTests
     static void EnterStage()
     {
         StartTests.StartGame(true);
+        // The world map's opening story was seen on the way to the stage.
+        BralaVio.FightCorpse.Common.GamePrefsManager.Instance.SaveOpenGame();
         Host.RunFrames(300);
         SceneManager.Instance.RequestEnterScence(1, 101);
         Host.RunFrames(10);

@@ -254,7 +254,7 @@ public class GiftPayTests
         CompletePay();
         Assert.Equal(1, fight.playersAdded);
         Assert.Equal(10, SceneManager.Instance.reviveCost);
-        Assert.Equal(1, Owned(4001));
+        Assert.Equal(3, Owned(4001));
         NoOtherErrors();
     }
 

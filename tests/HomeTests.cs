@@ -28,9 +28,7 @@ public class HomeTests
     // beforeLoad runs once the data is read, just before the home scene's OnSceneLoaded.
     private static HomeScene LoadHome(Action beforeLoad = null)
     {
-        // One game runs per process in Unity: the first home load after login opens the functions.
         StartTests.StartGame(true);
-        OpenFunctionManager.Instance.isLogin = true;
         LoadingSenceProgressDelegateEvent hook = (text, percent) =>
         {
             if (percent == 100 && beforeLoad != null)

@@ -18,6 +18,12 @@ public class StartTests
         Host.Reset(Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N")));
         // One game runs per process in Unity: the pay manager keeps the first game's pay component.
         typeof(PayManager).GetField("_inited", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PayManager.Instance, false);
+        // and the first home load of a game opens the functions that the player's level reaches.
+        BralaVio.FightCorpse.Scene.OpenFunction.OpenFunctionManager.Instance.isLogin = true;
+        // Windows of an earlier game were dropped with their level, not closed: none listens now.
+        BrateLix.Net.NetManager.Instance.OnReceiveServerData = null;
+        SceneManager.Instance.isBack = SceneManager.Instance.isDeath = false;
+        BrateLix.Scene.Challenge.ChallengeManager.Instance.isBack = BrateLix.Scene.Arena.ArenaManager.Instance.isBack = false;
         GameMain game = new GameObject("GameMain").AddComponent<GameMain>();
         Host.RunFrame();
         if (tutorialDone)

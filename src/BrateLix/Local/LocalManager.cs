@@ -51,7 +51,7 @@ namespace BrateLix.Local
             return MakeReply(cmd, JsonMapper.ToObject(model.HandleCMD(cmd, data)));
         }
 
-        private void Login()
+        public void Login()
         {
             if (_loginFolder == Application.persistentDataPath)
             {

@@ -50,6 +50,10 @@ namespace BrateLix.Net
             }
             _lastData = null;
             GoodsListManage.Instance.ResetGoodsList();
+            if (!string.IsNullOrEmpty(reply.error))
+            {
+                HUDManager.Instance.AlertMessageTip(reply.error);
+            }
             if (OnReceiveServerData != null)
             {
                 OnReceiveServerData(cmd, reply);

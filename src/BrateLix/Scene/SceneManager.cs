@@ -75,7 +75,6 @@ namespace BrateLix.Scene
             NetManager.Instance.OnReceiveServerData -= OnEnterScence;
             if (_enterError != null)
             {
-                HUDManager.Instance.AlertMessageTip(_enterError);
                 return;
             }
             CurCityId = cityId;

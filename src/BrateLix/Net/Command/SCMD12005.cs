@@ -5,6 +5,7 @@ namespace BrateLix.Net.Command
     public class SCMD12005 : BaseCommand
     {
         public List<int> drop = new List<int>();
-        public string error;
+        public int result;
+        public int sceneid;
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
+using BrateLix.Local;
 using BrateLix.Net;
 using BrateLix.Net.Command;
 using Welrinex.GameBase.SDK;
@@ -35,6 +37,7 @@ namespace BrateLix.Scene.Task
             return vo;
         }
 
+        // Consecutive login days as the local server counts them.
         public int GetLoginDay()
         {
             BrateLix.Local.BaseModle m = new BrateLix.Local.BaseModle();
@@ -44,7 +47,7 @@ namespace BrateLix.Scene.Task
 
         public TimeSpan GetOnLineTime()
         {
-            return TimeSpan.FromSeconds(UnityEngine.Time.time);
+            return TimeSpan.FromSeconds(Time.realtimeSinceStartup);
         }
 
         public void GetHuoDongAward(int taskId)
