@@ -110,6 +110,15 @@ namespace BrateLix.Local
             {
                 BrateLix.Scene.Characters.RoleManager.Instance.ResetPlayerData();
             }
+            if (json.ContainsKey("new_level"))
+            {
+                int oldLevel = int.Parse(json["old_level"].ToString());
+                int newLevel = int.Parse(json["new_level"].ToString());
+                if (newLevel > oldLevel)
+                {
+                    BrateLix.Scene.SceneManager.Instance.CurrentSence.OnPlayerLevelUp(oldLevel, newLevel);
+                }
+            }
             if (json.ContainsKey("huodong"))
             {
                 JsonData huodong = json["huodong"];

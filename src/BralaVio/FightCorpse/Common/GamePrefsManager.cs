@@ -57,5 +57,11 @@ namespace BralaVio.FightCorpse.Common
         {
             return career == RoleManager.Instance.roleBaseInfo.career || PlayerPrefs.GetInt(BUY_ROLE + career) == 1;
         }
+
+        public void SaveBuyRole(int career)
+        {
+            PlayerPrefs.SetInt(BUY_ROLE + career, 1);
+            PlayerPrefs.Save();
+        }
     }
 }

@@ -167,7 +167,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
             for (int i = 0; i < 10; i++)
             {
                 GameObject item = ResourcesManager.Instance.InstantiateHUDObject("ChallengeRankItem");
-                item.name = "name";
+                item.name = id.ToString();
+                UIEventListener.Get(item).onClick = OnShowUserInfo;
                 Transform transform = item.transform;
 
                 // Ranks 1 to 3 use medal sprites "arenajz01".."arenajz03"; from rank 4 a number

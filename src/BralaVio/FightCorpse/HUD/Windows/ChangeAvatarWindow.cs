@@ -96,6 +96,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             if (_homeScene.GetCamera.localPosition == _to)
             {
                 _isMoving = true;
+                return;
             }
 
             float x = _from.x - _to.x;
