@@ -173,4 +173,44 @@ public class EquipmentTests
         Assert.Equal(7, picked);
         Assert.True(win == null);
     }
+    [Fact]
+    public void ANewPlayersStartShowsTheIntroSlidesAndTheirEndEntersTheTutorial()
+    {
+        StartTests.StartGame();
+        Host.RunFrames(120);
+        GameObject intro = GameObject.Find("UIRoot/Windows/PianTouWindow");
+        Assert.IsType<BralaVio.FightCorpse.Scene.StartSence>(SceneManager.Instance.CurrentSence);
+        Click(intro);
+        Host.RunFrames(60);
+        Assert.IsType<BralaVio.FightCorpse.Scene.StartSence>(SceneManager.Instance.CurrentSence);
+        Click(intro);
+        Host.RunFrames(60);
+        Assert.IsType<BralaVio.FightCorpse.Scene.NewStepScene>(SceneManager.Instance.CurrentSence);
+        Assert.True(intro == null);
+    }
+
+    [Fact]
+    public void TheFightHudsBarShowsThePlayersHp()
+    {
+        Start();
+        GamePrefsManager.Instance.SaveOpenGame();
+        SceneManager.Instance.RequestEnterScence(1, 101);
+        Host.RunFrames(10);
+        PlayerInfoBar bar = GameObject.Find("UIRoot/Windows/ControlPanelWindow/PlayerInfoBar").GetComponent<PlayerInfoBar>();
+        BrateLix.Scene.VO.LiveThingVo hp = SceneManager.Instance.CurrentSence.Player.DataVo;
+        hp.hp = hp.maxHp / 4;
+        Host.RunFrame();
+        Assert.Equal(hp.hp + " /" + hp.maxHp, bar.labHp.text);
+        Assert.Equal(0.25f, bar.HPBar.value, 2);
+        Assert.Equal("seer_ztx_01", bar.tetAvatar.spriteName);
+    }
+
+    [Fact]
+    public void TheFriendListsListViewNamesItsTemplatesAndViewsThroughTheHudCamera()
+    {
+        Start();
+        GameObject list = Open("FriendWindow").transform.Find("List").gameObject;
+        Assert.Equal(LanguageManager.Instance.GetValueByKey("LABLE_193"), list.transform.Find("Offset/FriendItem/buttons/btnGive/labSel").GetComponent<UILabel>().text);
+        Assert.Same(BrateLix.HUD.HUDManager.mHUDCamera, list.GetComponent<BralaVio.FightCorpse.HUD.ListView>().listCamera.GetComponent<UIViewport>().sourceCamera);
+    }
 }

@@ -51,6 +51,8 @@ public class FightTests
     {
         StartTests.StartGame();
         Host.RunFrames(120);
+        Click("PianTouWindow");
+        Click("PianTouWindow", 60);
         Assert.IsType<NewStepScene>(SceneManager.Instance.CurrentSence);
         ClickStep();
         ClickStep();

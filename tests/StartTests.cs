@@ -58,8 +58,13 @@ public class StartTests
             (0, typeof(HomeScene)), (5, typeof(NewStepScene)), (2, typeof(ArenaScene)),
             (3, typeof(ChallengeScene)), (1, typeof(NGameSence)), (-1, typeof(StartSence)),
         };
-        // The data loaded and, for a new player, the tutorial's map entered (the fight scenes read it).
+        // The data loaded and, for a new player, the intro seen and the tutorial's map entered (the fight scenes read it).
         Host.RunFrames(120);
+        for (int slide = 0; slide < 2; slide++)
+        {
+            GameObject.Find("UIRoot/Windows/PianTouWindow").SendMessage("OnClick");
+            Host.RunFrames(60);
+        }
         foreach (var (type, scene) in scenes)
         {
             game.OnEntedSence(100 + type, type);

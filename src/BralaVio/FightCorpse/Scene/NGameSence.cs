@@ -46,6 +46,7 @@ namespace BralaVio.FightCorpse.Scene
             cameraGo.AddComponent<CameraFollow>().target = _player.transform;
             mJoystick = ShowWindow("JoystickWindow");
             mControlPanelWindow = ShowWindow("ControlPanelWindow");
+            mControlPanelWindow.GetComponentInChildren<PlayerInfoBar>().playerVo = RoleManager.Instance.roleBaseInfo;
             foreach (string name in skillButtons)
             {
                 UIEventListener.Get(mControlPanelWindow.transform.Find(name).gameObject).onClick = OnClickSkill;
@@ -161,7 +162,7 @@ namespace BralaVio.FightCorpse.Scene
                 _player = go.GetComponent<PlayerCharacter>();
                 _player.OnDeadEvent = OnPlayerDeath;
                 RoleVO role = RoleBasicConfig.Instance.GetBasicRoleById(RoleManager.Instance.roleBaseInfo.career);
-                _player.DataVo = new LiveThingVo();
+                _player.DataVo = RoleManager.Instance.roleBaseInfo;
                 _player.DataVo.maxHp = role.hp;
                 _player.DataVo.attack = role.attack;
                 Player = _player;

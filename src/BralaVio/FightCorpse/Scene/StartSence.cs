@@ -4,6 +4,7 @@ using BrateLix.Local;
 using BrateLix.Scene;
 using BrateLix.Scene.Map;
 using BrateLix.Scene.VO.map;
+using BralaVio.FightCorpse.HUD.Windows;
 using BralaVio.FightCorpse.Scene.NewStep;
 
 namespace BralaVio.FightCorpse.Scene
@@ -19,7 +20,7 @@ namespace BralaVio.FightCorpse.Scene
         }
 
         // The guide steps done (kept by 30001) are restored; a player whose first step is pending
-        // goes to the tutorial map (type 5), others home.
+        // sees the intro, then goes to the tutorial map (type 5), others home.
         private void OnDataInited()
         {
             MainManager.Instance.OnDataInited = null;
@@ -36,7 +37,9 @@ namespace BralaVio.FightCorpse.Scene
                     {
                         if (map.type == 5)
                         {
-                            SceneManager.Instance.RequestEnterScence(city.id, map.id);
+                            // the intro slides come first; their end enters the tutorial
+                            PianTouWindow intro = ShowWindow("PianTouWindow").GetComponent<PianTouWindow>();
+                            intro.PianTouEndDelegateEvent = delegate { SceneManager.Instance.RequestEnterScence(city.id, map.id); };
                             return;
                         }
                     }
