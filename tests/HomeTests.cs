@@ -80,12 +80,12 @@ public class HomeTests
     public void AHudButtonOpensItsWindowAndItsCloseLetsTapsWorkAgain()
     {
         LoadHomeAndCloseTheBox();
-        Click("HomeInfoWnd/Task");
-        Assert.NotNull(Window("TaskWindow"));
+        Click("HomeInfoWnd/Skill");
+        Assert.NotNull(Window("SkillWindow"));
         Host.Tap(GameObject.Find("HomeCamera/jiazi01"));
         Assert.Null(Window("MaterialWindow"));
 
-        Click("TaskWindow/closeBtn");
+        Click("SkillWindow/closeBtn");
         Host.Tap(GameObject.Find("HomeCamera/jiazi01"));
         Assert.NotNull(Window("MaterialWindow"));
         Assert.Empty(Host.Errors);
@@ -121,7 +121,25 @@ public class HomeTests
     }
 
     [Fact]
-    public void WithTheGuideDoneTheOfferChainLeadsFromDOverZJToVip()
+    public void AfterAStageTheHomesReplyReachesOnlyTheNewHud()
+    {
+        // With every role bought the home keeps showing the player's own one.
+        LoadHome(() => { PlayerPrefs.SetInt("BUY_ROLE_2", 1); PlayerPrefs.SetInt("BUY_ROLE_3", 1); });
+        // Role 2 on the first HUD too: a reply reaching it would touch its destroyed buttons.
+        Click("HomeInfoWnd/btnNext");
+        SceneManager.Instance.RequestEnterScence(1, 101);
+        Host.RunFrames(300);
+        SceneManager.Instance.EnterHomeScence();
+        Host.RunFrames(300);
+        Click("HomeInfoWnd/btnNext");
+        Click("HomeInfoWnd/btnEquip");
+        Assert.Equal("Fighter changed", Window("AlertWindow").GetComponent<AlertWindow>().labMessage.text);
+        Assert.True(Window("HomeInfoWnd").GetComponent<HomeInfoWnd>().btnUpgrade.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void WithTheGuideDoneTheOfferChainLeadsFromDOverZJToVipToTheCheckIn()
     {
         LoadHome(() => NewStepManager.Instance.UpdateNewStep(new List<string> { "20" }));
         Assert.Null(Window("DropJinXi"));
@@ -129,9 +147,9 @@ public class HomeTests
         Click("DOverZJ/closeBtn");
         Assert.Null(Window("DOverZJ"));
         Assert.NotEqual("", Window("VipWindow").GetComponent<VipWindow>().labMyVip.text);
-        // DOverZJ's weapon panel (EquipUtils) belongs to the equipment issue; the close of VipWindow
-        // (its cancel payment) to the pay issue.
-        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
+        Click("VipWindow/btnClose");
+        Assert.NotNull(Window("DialyCheckWindow"));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]

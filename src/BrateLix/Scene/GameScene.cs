@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BrateLix.HUD;
+using BrateLix.Net;
 using BrateLix.Scene.Characters;
 using SDK.Pay;
 
@@ -96,6 +97,15 @@ namespace BrateLix.Scene
             {
                 if (go != null)
                 {
+                    // Destroyed without OnClose, so the server handlers of its parts go here.
+                    foreach (System.Delegate handler in NetManager.Instance.OnReceiveServerData?.GetInvocationList() ?? new System.Delegate[0])
+                    {
+                        Component owner = handler.Target as Component;
+                        if (owner != null && owner.transform.IsChildOf(go.transform))
+                        {
+                            NetManager.Instance.OnReceiveServerData -= (ReceiveNetWorkData)handler;
+                        }
+                    }
                     Object.Destroy(go);
                 }
             }
