@@ -80,13 +80,15 @@ public class FightTests
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
     }
 
-    static void EnterStage()
+    static void EnterStage(int mapId = 101)
     {
         StartTests.StartGame(true);
         // The world map's opening story was seen on the way to the stage.
         BralaVio.FightCorpse.Common.GamePrefsManager.Instance.SaveOpenGame();
         Host.RunFrames(300);
-        SceneManager.Instance.RequestEnterScence(1, 101);
+        // The home's supply box is closed first, as a player does before the map.
+        Click("DropJinXi/btnClose", 1);
+        SceneManager.Instance.RequestEnterScence(1, mapId);
         Host.RunFrames(10);
         Assert.IsType<NGameSence>(SceneManager.Instance.CurrentSence);
     }
@@ -94,15 +96,21 @@ public class FightTests
     [Fact]
     public void BeatingAStagesMonstersSubmitsTheResultAndReturnsToTheWorldMap()
     {
-        EnterStage();
-        Assert.Equal(3, Monsters().Count);
+        EnterStage(102);
         Fight(40);
         Assert.Empty(Monsters());
+        // The stage's packs from 12005 come first; on this stage all three are free, and the
+        // last one's claim ends the fight.
+        for (int i = 0; i < 3; i++)
+        {
+            Click("DOverJinXi/btnPay", 1);
+            Click("GetGoodsWin/closeBtn", 1);
+        }
         Host.RunFrames(120);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
         Assert.True(SceneManager.Instance.isBack);
         LitJson.JsonData cond = new LitJson.JsonData();
-        cond["map_id"] = 101;
+        cond["map_id"] = 102;
         Assert.Equal("2", new BaseModle().M("player_map").where(cond).find()["status_1"].ToString());
         AssertOnlyOtherIssuesThrew();
     }

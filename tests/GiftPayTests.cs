@@ -195,6 +195,7 @@ public class GiftPayTests
         home.ShowZhiZunWindow();
         DOverZJ win = GameObject.Find("UIRoot/Windows/DOverZJ").GetComponent<DOverZJ>();
         Host.RunFrame();
+        Assert.False(win.spOwned.activeSelf);
         win.btnPay.SendMessage("OnClick");
         CompletePay();
         JsonData goods = new BaseModle().M("goods");
@@ -210,6 +211,11 @@ public class GiftPayTests
         Assert.Equal(1, new BaseModle().intval(weapon["location"]));
         Assert.True(weapon.ContainsKey("part_0"));
         Assert.Equal(30, Player("total_pay"));
+        home.ShowZhiZunWindow();
+        Host.RunFrame();
+        win = GameObject.Find("UIRoot/Windows/DOverZJ").GetComponent<DOverZJ>();
+        Assert.True(win.spOwned.activeSelf);
+        Assert.False(win.btnPay.activeSelf);
         NoOtherErrors();
     }
 

@@ -110,6 +110,18 @@ namespace BrateLix.Local
             {
                 BrateLix.Scene.Characters.RoleManager.Instance.ResetPlayerData();
             }
+            if (json.ContainsKey("odrop") && reply is SCMD12005)
+            {
+                JsonData odrop = json["odrop"];
+                for (int i = 0; i < odrop.Count; i++)
+                {
+                    TDropVO vo = new TDropVO();
+                    vo.code = odrop[i]["code"].ToString();
+                    vo.drop_id = int.Parse(odrop[i]["drop_id"].ToString());
+                    vo.itemStr = odrop[i]["items"].ToString();
+                    ((SCMD12005)reply).odrop.Add(vo);
+                }
+            }
             if (json.ContainsKey("huodong"))
             {
                 JsonData huodong = json["huodong"];

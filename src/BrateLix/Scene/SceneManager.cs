@@ -89,6 +89,7 @@ namespace BrateLix.Scene
             if (cmd == 12005)
             {
                 dropList = ((SCMD12005)data).drop;
+                overDropList = ((SCMD12005)data).odrop;
                 _enterError = ((SCMD12005)data).error;
             }
         }

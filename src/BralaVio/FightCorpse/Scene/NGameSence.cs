@@ -98,7 +98,16 @@ namespace BralaVio.FightCorpse.Scene
             FuBenEndTimerWin win = ShowWindow("FuBenEndTimerWin").GetComponent<FuBenEndTimerWin>();
             win.score = cmd.score;
             win.star = cmd.star;
-            win.ShowFightOverPanel();
+            // The packs of the stage (12005's odrop) come first; DOverJinXi's close shows the
+            // result, also when its last pack is claimed.
+            if (SDK.Reference.GiftManager.Instance.IsDropGiftA() && SceneManager.Instance.overDropList.Count > 0)
+            {
+                ShowWindow("DOverJinXi").GetComponent<DOverJinXi>().OnCloseEvent = win.ShowFightOverPanel;
+            }
+            else
+            {
+                win.ShowFightOverPanel();
+            }
         }
 
         public virtual void OnAddMonster(MonsterVo monsterVo)

@@ -20,6 +20,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         public void ShowFightOverPanel()
         {
             labResult.text = new string('*', star) + " " + score;
+            CancelInvoke("BackHome");
             Invoke("BackHome", 3f);
         }
 
