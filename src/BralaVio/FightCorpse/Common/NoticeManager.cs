@@ -89,7 +89,7 @@ namespace BralaVio.FightCorpse.Common
             // Below the level cap with an exp item (the server's GOODS_EXP) for UseDaoJuWin.
             BaseModle m = new BaseModle();
             return m.intval(m.PLAYER_INFO["level"]) < m.intval(m.C("MAX_LEVEL"))
-                && BrateLix.Scene.BackPack.GoodsListManage.Instance.GoodsNumByGoodsId(m.intval(m.C("GOODS_EXP"))) > 0;
+                && GoodsListManage.Instance.GoodsNumByGoodsId(m.intval(m.C("GOODS_EXP"))) > 0;
         }
     }
 }

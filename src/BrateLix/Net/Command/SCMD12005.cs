@@ -7,7 +7,5 @@ namespace BrateLix.Net.Command
     {
         public List<int> drop = new List<int>();
         public List<TDropVO> odrop = new List<TDropVO>();
-        public int result;
-        public int sceneid;
     }
 }

@@ -76,11 +76,11 @@ namespace BrateLix.Scene.BackPack
 
         public int GoodsNumByGoodsId(int goodsId)
         {
-            BrateLix.Local.BaseModle m = new BrateLix.Local.BaseModle();
+            BaseModle m = new BaseModle();
             int num = 0;
-            LitJson.JsonData cond = new LitJson.JsonData();
+            JsonData cond = new JsonData();
             cond["goods_id"] = goodsId;
-            BrateLix.Local.DB.MData rows = m.M("goods").where(cond);
+            JsonData rows = m.M("goods").where(cond);
             for (int i = 0; i < rows.Count; i++)
             {
                 num += m.intval(rows[i]["num"]);

@@ -40,7 +40,7 @@ namespace BrateLix.Scene.Task
         // Consecutive login days as the local server counts them.
         public int GetLoginDay()
         {
-            BrateLix.Local.BaseModle m = new BrateLix.Local.BaseModle();
+            BaseModle m = new BaseModle();
             BrateLix.Local.DB.MData loginDay = m.M("player_loginday");
             return loginDay.IsNull ? 0 : m.intval(loginDay["total"]);
         }
