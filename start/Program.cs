@@ -72,7 +72,7 @@ public static class Program
                 case "":
                     break;
                 default:
-                    Console.WriteLine("commands: frames N, click <object path>, tap <object path>, key <KeyCode>, show, quit");
+                    Console.WriteLine("commands: frames N, click <object path>, tap <object path>, drag <object path> <dx>, key <KeyCode>, show, quit");
                     break;
             }
         }
