@@ -179,4 +179,23 @@ public class FightTests
         Host.RunFrames(10);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
     }
+
+    [Fact]
+    public void AChallengesPickedDropsPayTheGoldItsResultShows()
+    {
+        StartTests.StartGame(true);
+        Host.RunFrames(100);
+        Click("HomeInfoWnd/Challenge", 1);
+        BaseModle db = new BaseModle();
+        int gold = db.intval(db.PLAYER_INFO["gold"]);
+        // This seed's pool drops gold.
+        UnityEngine.Random.seed = 1;
+        Click("ChallengeWindow/Anchor_Content/right/btnChallenge", 10);
+        Fight(40);
+        Host.RunFrames(40);
+        string got = GameObject.Find(Windows + "ChallengeResultWindow/Anchor/labGold").GetComponent<UILabel>().text;
+        Assert.NotEqual("0", got);
+        Assert.Equal(gold + int.Parse(got), db.intval(db.PLAYER_INFO["gold"]));
+        AssertOnlyOtherIssuesThrew();
+    }
 }

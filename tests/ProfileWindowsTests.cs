@@ -158,4 +158,18 @@ public class ProfileWindowsTests
         Assert.Equal(2, Find("BuyRoleWindow").GetComponent<BuyRoleWindow>().curRole);
         Assert.Null(Find("WorldMap"));
     }
+
+    [Fact]
+    public void TheStartingRoleStaysOwnedAfterAnotherIsEquipped()
+    {
+        StartHome();
+        Click("HomeInfoWnd/btnNext");
+        Click("HomeInfoWnd/btnBuy");
+        Find("BuyRoleWindow/btnBuy").SendMessage("OnClick");
+        UnityEngine.Object.FindObjectOfType<SCodePay>().PayComplete("9");
+        Host.RunFrame();
+        Click("HomeInfoWnd/btnPrev");
+        Assert.False(Find("HomeInfoWnd").GetComponent<HomeInfoWnd>().btnBuy.activeSelf);
+        AssertOnlyUnfinishedParts();
+    }
 }

@@ -55,7 +55,7 @@ namespace BralaVio.FightCorpse.Common
 
         public bool isBuyRole(int career)
         {
-            return career == RoleManager.Instance.roleBaseInfo.career || PlayerPrefs.GetInt(BUY_ROLE + career) == 1;
+            return career == 1 || career == RoleManager.Instance.roleBaseInfo.career || PlayerPrefs.GetInt(BUY_ROLE + career) == 1;
         }
 
         public void SaveBuyRole(int career)

@@ -1,0 +1,7 @@
+namespace BrateLix.Net.Command
+{
+    public class SCMD30010 : BaseCommand
+    {
+        public int gold;
+    }
+}
