@@ -92,6 +92,20 @@ public class HomeTests
     }
 
     [Fact]
+    public void APopupsBackgroundStopsTapsOnTheRoomUntilItCloses()
+    {
+        LoadHomeAndCloseTheBox();
+        Click("HomeInfoWnd/Vip");
+        Host.Tap(GameObject.Find("HomeCamera/wangge01"));
+        Assert.Null(Window("WeaponWindow"));
+
+        Click("VipWindow/btnClose");
+        Host.Tap(GameObject.Find("HomeCamera/wangge01"));
+        Assert.NotNull(Window("WeaponWindow"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void TheCarouselStepsThroughTheRolesAndEquipChangesTheFighter()
     {
         HomeScene home = LoadHome(() => PlayerPrefs.SetInt("BUY_ROLE_2", 1));

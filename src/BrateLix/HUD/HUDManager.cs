@@ -34,6 +34,11 @@ namespace BrateLix.HUD
             GameObject camera = new GameObject("Camera", typeof(Camera));
             camera.transform.parent = mRoot;
             mHUDCamera = camera.GetComponent<Camera>();
+            // As NGUI's UI camera: orthographic over the screen's pixels (the root is not scaled),
+            // its near plane far behind it, so that windows moved forward in depth stay seen.
+            mHUDCamera.orthographic = true;
+            mHUDCamera.orthographicSize = Screen.height / 2f;
+            mHUDCamera.nearClipPlane = -3600f;
             windowsPanel = new GameObject("Windows").transform;
             windowsPanel.parent = mRoot;
         }
