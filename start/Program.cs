@@ -1,6 +1,7 @@
 // The host's part: plays the Unity player for the game's code. It makes the first scene's
 // "GameMain" object, runs frames and reads typed commands (see README).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using BralaVio.FightCorpse.Main;
 using UnityEngine;
@@ -23,7 +24,7 @@ public static class Program
                     Host.RunFrames(int.Parse(arg));
                     break;
                 case "click":
-                    GameObject target = GameObject.Find(arg);
+                    GameObject target = Find(arg);
                     if (target == null)
                     {
                         Console.WriteLine("no active object " + arg);
@@ -33,7 +34,7 @@ public static class Program
                     Host.RunFrame();
                     break;
                 case "tap":
-                    GameObject tapped = GameObject.Find(arg);
+                    GameObject tapped = Find(arg);
                     if (tapped == null || Camera.main == null)
                     {
                         Console.WriteLine("no active object " + arg + " under a main camera");
@@ -44,7 +45,7 @@ public static class Program
                 case "drag":
                     // drag <object path> <dx>: a swipe of dx pixels sideways on that object
                     string[] swipe = arg.Split(' ');
-                    GameObject dragged = GameObject.Find(swipe[0]);
+                    GameObject dragged = Find(swipe[0]);
                     if (dragged == null)
                     {
                         Console.WriteLine("no active object " + swipe[0]);
@@ -76,6 +77,31 @@ public static class Program
                     break;
             }
         }
+    }
+
+    // An object path as GameObject.Find takes it; a segment "name[n]" is the n-th (from 1) active
+    // object of that name (among the same-named children of the segment before it).
+    private static GameObject Find(string path)
+    {
+        List<GameObject> objects = Host.AllObjects;
+        GameObject found = null;
+        foreach (string segment in path.Split('/'))
+        {
+            string[] name = segment.TrimEnd(']').Split('[');
+            List<GameObject> named = objects.FindAll(go => go.activeInHierarchy && go.name == name[0]);
+            int n = name.Length > 1 ? int.Parse(name[1]) : 1;
+            if (named.Count < n)
+            {
+                return null;
+            }
+            found = named[n - 1];
+            objects = new List<GameObject>();
+            foreach (Transform child in found.transform)
+            {
+                objects.Add(child.gameObject);
+            }
+        }
+        return found;
     }
 
     private static void Show(Transform node, string indent)
