@@ -74,6 +74,24 @@ public class FightTests
     }
 
     [Fact]
+    public void ARestartDuringTheTutorialFightReplaysItFromTheIntro()
+    {
+        StartTests.StartGame();
+        for (int start = 0; start < 2; start++)
+        {
+            Host.RunFrames(120);
+            Click("PianTouWindow");
+            Click("PianTouWindow", 60);
+            ClickStep();
+            ClickStep();
+            ClickStep();
+            Assert.Equal(2, Monsters().Count);
+            AssertOnlyOtherIssuesThrew();
+            StartTests.StartGame(false, Application.persistentDataPath);
+        }
+    }
+
+    [Fact]
     public void AStartAfterTheFirstStepIsDoneGoesHome()
     {
         StartTests.StartGame();
@@ -101,13 +119,14 @@ public class FightTests
         EnterStage(102);
         Fight(40);
         Assert.Empty(Monsters());
-        // The stage's packs from 12005 come first; on this stage all three are free, and the
-        // last one's claim ends the fight.
-        for (int i = 0; i < 3; i++)
+        // The stage's packs from 12005 come first: two free, the third priced, and its close
+        // ends the fight.
+        for (int i = 0; i < 2; i++)
         {
             Click("DOverJinXi/btnPay", 1);
             Click("GetGoodsWin/closeBtn", 1);
         }
+        Click("DOverJinXi/btnClose", 1);
         Host.RunFrames(120);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
         Assert.True(SceneManager.Instance.isBack);

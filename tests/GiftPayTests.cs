@@ -72,7 +72,7 @@ public class GiftPayTests
     }
 
     [Fact]
-    public void AFreePackFromTheHomeIsClaimedOnce()
+    public void APackFromTheHomeIsClaimedOnce()
     {
         HomeScene home = StartAtHome();
         DropBoxWindow win = home.ShowLBWindow(2);
@@ -80,7 +80,9 @@ public class GiftPayTests
         JsonData pool = new BaseModle().M("player_fuben2");
         string code = pool[pool.Count - 1]["id"].ToString();
         int gold = Player("gold");
-        Click(win.btnGet);
+        win.btnGet.SendMessage("OnClick");
+        CompletePay();
+        Host.RunFrame();
         Assert.True(win == null);
         Assert.Equal(1, Owned(2002));
         Assert.Equal(5, Owned(20012));
@@ -111,6 +113,20 @@ public class GiftPayTests
         // A late completion finds no pay waiting.
         CompletePay();
         Assert.Equal(0, Owned(1002));
+        NoOtherErrors();
+    }
+
+    [Fact]
+    public void TheDeluxeBoxUnpaidGrantsNothing()
+    {
+        StartAtHome();
+        int gold = Player("gold");
+        Click(GameObject.Find("UIRoot/Windows/HomeInfoWnd/ZhanDui"));
+        Click(GameObject.Find("UIRoot/Windows/DropHaoHua/btnGet"));
+        Host.RunFrame();
+        Assert.NotNull(GameObject.Find("UIRoot/Windows/DropHaoHua"));
+        Assert.Equal(0, Owned(2002));
+        Assert.Equal(gold, Player("gold"));
         NoOtherErrors();
     }
 
