@@ -224,6 +224,24 @@ public class HomeWindowsTests
     }
 
     [Fact]
+    public void AClaimedEventShowsClaimedAfterTheClaimAndAfterARestart()
+    {
+        HomeScene home = StartHome();
+        new BaseModle().M("player_loginday")["total"] = 3;
+        home.ShowHuodongWindow();
+        Host.RunFrame();
+        string claimed = "UIRoot/Windows/SQHuoDongWindow/content1/list/content/SQ_QD_Item/btnViewInfo/Background3";
+        Click("SQHuoDongWindow/content1/list/content/SQ_QD_Item/btnViewInfo");
+        Assert.NotNull(GameObject.Find(claimed));
+        StartTests.StartGame(true, Application.persistentDataPath);
+        Host.RunFrames(100);
+        ((HomeScene)SceneManager.Instance.CurrentSence).ShowHuodongWindow();
+        Host.RunFrame();
+        Assert.NotNull(GameObject.Find(claimed));
+        AssertOnlyUnfinishedParts();
+    }
+
+    [Fact]
     public void AGiftCodeGivesItsRewardOnceAndABadOneShowsItsTip()
     {
         HomeScene home = StartHome();

@@ -12,10 +12,10 @@ using Xunit;
 
 public class StartTests
 {
-    // tutorialDone: the guide's first step is kept as done, so the start goes home.
-    public static GameMain StartGame(bool tutorialDone = false)
+    // tutorialDone: the guide's first step is kept as done, so the start goes home; folder: a restart on an earlier game's data.
+    public static GameMain StartGame(bool tutorialDone = false, string folder = null)
     {
-        Host.Reset(Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N")));
+        Host.Reset(folder ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N")));
         // One game runs per process in Unity: the pay manager keeps the first game's pay component.
         typeof(PayManager).GetField("_inited", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PayManager.Instance, false);
         // and the first home load of a game opens the functions that the player's level reaches.

@@ -31,11 +31,12 @@ namespace BrateLix.Local
         /// <param name="data"></param>
         public override string HandleCMD(int cmd, BaseCommand data)
         {
-            // Unknown command ids, and 15607, change nothing and return whatever RETURN_DATA
-            // already holds.
+            // Unknown command ids change nothing and return whatever RETURN_DATA already holds;
+            // 15607 returns the player's event rows.
             switch (cmd)
             {
                 case 15607:
+                    RETURN_DATA["huodong"] = GetAllHuoDongInfo();
                     break;
                 case 15608:
                     // type 0 pays a quest from player_task; any other type goes to the event path,

@@ -68,6 +68,11 @@ namespace BrateLix.Scene.Task
             {
                 HuoDongDic[vo.task_id] = vo;
             }
+            // The events' states as the local server keeps them.
+            foreach (TaskVO vo in LocalManager.Instance.HandleCommand(15607, null).huoDongList)
+            {
+                HuoDongDic[vo.task_id].state = vo.state;
+            }
         }
     }
 }

@@ -249,9 +249,10 @@ namespace BralaVio.FightCorpse.HUD.Windows
 						foreach (HuoDongItem huoDongItem in reFreshItemList) {
 							TaskVO huoDongVo = huoDongItem.taskVO;
 							// Only the first entry of huoDongList is matched, and that item is
-							// marked complete.
+							// marked complete with the server's state.
 							if (huoDongVo.task_id == data.huoDongList [0].task_id) {
 								huoDongVo.num = huoDongVo.total_num;
+								huoDongVo.state = data.huoDongList [0].state;
 								huoDongItem.Refresh ();
 							}
 						}
