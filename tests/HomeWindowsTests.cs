@@ -93,7 +93,7 @@ public class HomeWindowsTests
         model.M("player").Save();
         OpenFirstStage();
         Click("FuBenWindow/btnEnter");
-        Assert.Equal("ENERGY_NOT_ENOUGH", Tip());
+        Assert.Equal("Not enough energy", Tip());
         Assert.Equal(2, model.intval(model.PLAYER_INFO["energy"]));
         Host.RunFrames(30);
         Assert.Same(home, SceneManager.Instance.CurrentSence);
@@ -120,7 +120,7 @@ public class HomeWindowsTests
         Host.RunFrame();
         Assert.Equal("已签", Text("DialyCheckWindow/btncheckIn/Lable"));
         Click("DialyCheckWindow/btncheckIn");
-        Assert.Equal("VIP_DIALYCHECKED", Tip());
+        Assert.Equal("Checked in today", Tip());
         Assert.Equal(110, model.intval(model.PLAYER_INFO["cash"]));
         AssertOnlyUnfinishedParts();
     }
@@ -250,10 +250,10 @@ public class HomeWindowsTests
         Click("SQHuoDongWindow/tab3");
         UIInput code = GameObject.Find("UIRoot/Windows/SQHuoDongWindow/content3/txtCode").GetComponent<UIInput>();
         Click("SQHuoDongWindow/content3/btnCode");
-        Assert.Equal("DUI_HUAN_NOT_INPUT", Tip());
+        Assert.Equal("Enter a gift code", Tip());
         code.value = "NOPE";
         Click("SQHuoDongWindow/content3/btnCode");
-        Assert.Equal("DUI_HUAN_ERROR1", Tip());
+        Assert.Equal("Invalid gift code", Tip());
         code.value = "gift1";
         Click("SQHuoDongWindow/content3/btnCode");
         BaseModle model = new BaseModle();
@@ -261,7 +261,7 @@ public class HomeWindowsTests
         Assert.Equal("", code.value);
         code.value = "gift1";
         Click("SQHuoDongWindow/content3/btnCode");
-        Assert.Equal("DUI_HUAN_ERROR2", Tip());
+        Assert.Equal("This gift code has been used", Tip());
         Assert.Equal(150, model.intval(model.PLAYER_INFO["cash"]));
         AssertOnlyUnfinishedParts();
     }

@@ -154,7 +154,7 @@ public class ProfileWindowsTests
         StartHome();
         Click("HomeInfoWnd/btnNext");
         Click("HomeInfoWnd/Map");
-        Assert.Equal("PLEASE_BUY_ROLE", Find("AlertWindow/labMessage").GetComponent<UILabel>().text);
+        Assert.Equal("Buy this fighter first", Find("AlertWindow/labMessage").GetComponent<UILabel>().text);
         Assert.Equal(2, Find("BuyRoleWindow").GetComponent<BuyRoleWindow>().curRole);
         Assert.Null(Find("WorldMap"));
     }
