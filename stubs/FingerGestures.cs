@@ -21,11 +21,6 @@ public static class FingerGestures
         if (OnFingerUp != null) OnFingerUp(fingerIndex, fingerPos, timeHeldDown);
     }
 
-    public static void RaiseFingerMoveBegin(int fingerIndex, Vector2 fingerPos)
-    {
-        if (OnFingerMoveBegin != null) OnFingerMoveBegin(fingerIndex, fingerPos);
-    }
-
     // A fresh world (Host.Reset) starts with no subscribers.
     internal static void Reset()
     {

@@ -22,14 +22,11 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string persistentDataPath => Host.DataFolder;
-        public static string dataPath => Host.DataFolder;
         public static string streamingAssetsPath => Host.DataFolder;
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; }
 
         // The level loads at the end of the current frame: every root but the DontDestroyOnLoad ones goes.
-        public static void LoadLevel(string name) { Host.level = name; Host.levelOp = null; }
-        public static void LoadLevel(int index) { LoadLevel(index.ToString()); loadedLevel = index; }
         public static AsyncOperation LoadLevelAsync(string name)
         {
             Host.level = name;
@@ -43,7 +40,6 @@ namespace UnityEngine
             Host.IsQuit = true;
             foreach (var m in Host.behaviours.ToList()) if (m.live) m.Call("OnApplicationQuit");
         }
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public static class SleepTimeout
@@ -55,7 +51,6 @@ namespace UnityEngine
     {
         public static int width => 1280;
         public static int height => 720;
-        public static float dpi => 96f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
@@ -90,8 +85,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
         public static bool HasKey(string key) => P.ContainsKey(key);
-        public static void DeleteKey(string key) { P.Remove(key); Save(); }
-        public static void DeleteAll() { P.Clear(); Save(); }
         public static void Save()
         {
             Directory.CreateDirectory(Host.DataFolder);
@@ -105,35 +98,17 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
         public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogError(object message, Object context) => LogError(message);
-        public static void LogException(Exception exception) => Console.WriteLine(exception);
-        public static void LogException(Exception exception, Object context) => LogException(exception);
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
 
     public static class Random
     {
         static System.Random r = new System.Random();
-        static int s;
-        public static int seed { get => s; set { s = value; r = new System.Random(value); } }
-        public static float value => (float)r.NextDouble();
         public static int Range(int min, int max) => max > min ? r.Next(min, max) : min;
         public static float Range(float min, float max) => min + (float)r.NextDouble() * (max - min);
-        public static Vector3 insideUnitSphere
-        {
-            get { Vector3 v; do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f); return v; }
-        }
-        public static Vector2 insideUnitCircle
-        {
-            get { Vector2 v; do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f); return v; }
-        }
     }
 }

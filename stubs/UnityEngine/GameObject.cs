@@ -153,18 +153,6 @@ namespace UnityEngine
             if (!got && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool got = false;
-            foreach (var g in Found(false).ToList())
-                foreach (var c in g.components.ToArray())
-                    if (c is MonoBehaviour m && !m.destroyed) got |= m.Call(methodName, parameter, true);
-            if (!got && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
 
         // Destroys the whole tree: OnDisable, then OnDestroy, then fake null.
         internal override void Kill()
@@ -213,10 +201,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
         public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
-        public void BroadcastMessage(string methodName) => go.BroadcastMessage(methodName);
-        public void BroadcastMessage(string methodName, object parameter) => go.BroadcastMessage(methodName, parameter);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => go.BroadcastMessage(methodName, parameter, options);
 
         internal override void Kill()
         {
@@ -241,6 +225,5 @@ namespace UnityEngine
             get => on;
             set { if (on == value) return; on = value; if (go != null && go.inWorld) Refresh(); }
         }
-        public bool isActiveAndEnabled => on && go.activeInHierarchy;
     }
 }

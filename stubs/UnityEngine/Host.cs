@@ -133,7 +133,6 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => unscaledTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0f; timeScale = 1f; frameCount = 0; }
@@ -153,9 +152,7 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -169,7 +166,6 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; } = true;
         public static Touch[] touches => (Touch[])now.Clone();
         public static int touchCount => now.Length;
-        public static Touch GetTouch(int index) => now[index];
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => held.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
@@ -182,10 +178,7 @@ namespace UnityEngine
             if (name.Length == 1 && char.IsDigit(name[0])) name = "Alpha" + name;
             return Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
         }
-        public static bool GetMouseButton(int button) => mouseNow[button];
         public static bool GetMouseButtonDown(int button) => mouseNow[button] && !mouseWas[button];
-        public static bool GetMouseButtonUp(int button) => !mouseNow[button] && mouseWas[button];
-        public static float GetAxis(string axisName) => 0f;
 
         // A pressed key is down (and held) for one frame, up in the frame after.
         internal static void NextFrame()

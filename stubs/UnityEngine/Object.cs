@@ -15,7 +15,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get => objName; set => objName = value; }
-        public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
         public override bool Equals(object o) => o is Object other ? this == other : o == null && !this;
         public override int GetHashCode() => id;

@@ -54,21 +54,11 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string name) => Find(name);
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.parent = null; }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-        public void SetAsLastSibling() => Sibling(-1);
-        public void SetAsFirstSibling() => Sibling(0);
-        void Sibling(int i)
-        {
-            if (parentT == null) return;
-            parentT.children.Remove(this);
-            parentT.children.Insert(i < 0 ? parentT.children.Count : i, this);
-        }
 
         public Vector3 localPosition { get => lp; set => lp = value; }
         public Quaternion localRotation { get => lr; set => lr = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
-        public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
         public Vector3 position
         {
             get => parentT != null ? parentT.TransformPoint(lp) : lp;
