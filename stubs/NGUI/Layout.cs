@@ -28,7 +28,10 @@ public class UITable : MonoBehaviour
         float w = 0f, h = 0f;
         foreach (Transform t in transform)
         {
-            if (!t.gameObject.activeSelf) continue;
+            if (!t.gameObject.activeSelf)
+            {
+                continue;
+            }
             list.Add(t);
             UIWidget widget = t.GetComponent<UIWidget>();
             if (widget != null)
@@ -78,16 +81,25 @@ public class UIScrollView : MonoBehaviour
         if (!mDragging)
         {
             mDragging = true;
-            if (onDragStarted != null) onDragStarted();
+            if (onDragStarted != null)
+            {
+                onDragStarted();
+            }
         }
         transform.localPosition += new Vector3(delta.x, 0f, 0f);
     }
 
     internal void Release()
     {
-        if (!mDragging) return;
+        if (!mDragging)
+        {
+            return;
+        }
         mDragging = false;
-        if (onDragFinished != null) onDragFinished();
+        if (onDragFinished != null)
+        {
+            onDragFinished();
+        }
     }
 }
 
@@ -97,12 +109,18 @@ public class UIDragScrollView : MonoBehaviour
 
     private void OnDrag(Vector2 delta)
     {
-        if (scrollView != null) scrollView.Drag(delta);
+        if (scrollView != null)
+        {
+            scrollView.Drag(delta);
+        }
     }
 
     private void OnPress(bool isPressed)
     {
-        if (scrollView != null && !isPressed) scrollView.Release();
+        if (scrollView != null && !isPressed)
+        {
+            scrollView.Release();
+        }
     }
 }
 
@@ -151,7 +169,10 @@ public class SpringPanel : MonoBehaviour
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
     {
         SpringPanel sp = go.GetComponent<SpringPanel>();
-        if (sp == null) sp = go.AddComponent<SpringPanel>();
+        if (sp == null)
+        {
+            sp = go.AddComponent<SpringPanel>();
+        }
         sp.target = pos;
         sp.strength = strength;
         sp.onFinished = null;
@@ -159,21 +180,22 @@ public class SpringPanel : MonoBehaviour
         return sp;
     }
 
-    // Share of the remaining way covered in deltaTime.
-    internal static float SpringLerp(float strength, float deltaTime)
+    // Moves pos the share of the remaining way covered in deltaTime; false once it is at the target.
+    internal static bool Spring(ref Vector3 pos, Vector3 target, float strength, float deltaTime)
     {
-        return 1f - Mathf.Exp(-strength * Mathf.Min(deltaTime, 1f));
+        pos += (target - pos) * (1f - Mathf.Exp(-strength * Mathf.Min(deltaTime, 1f)));
+        if ((target - pos).sqrMagnitude >= 0.01f)
+        {
+            return true;
+        }
+        pos = target;
+        return false;
     }
 
     private void Update()
     {
         Vector3 pos = transform.localPosition;
-        pos += (target - pos) * SpringLerp(strength, Time.unscaledDeltaTime);
-        if ((target - pos).sqrMagnitude < 0.01f)
-        {
-            pos = target;
-            enabled = false;
-        }
+        enabled = Spring(ref pos, target, strength, Time.unscaledDeltaTime);
         transform.localPosition = pos;
         if (!enabled && onFinished != null)
         {
@@ -192,7 +214,10 @@ public class SpringPosition : MonoBehaviour
     public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
     {
         SpringPosition sp = go.GetComponent<SpringPosition>();
-        if (sp == null) sp = go.AddComponent<SpringPosition>();
+        if (sp == null)
+        {
+            sp = go.AddComponent<SpringPosition>();
+        }
         sp.target = pos;
         sp.strength = strength;
         sp.enabled = true;
@@ -202,13 +227,14 @@ public class SpringPosition : MonoBehaviour
     private void Update()
     {
         Vector3 pos = worldSpace ? transform.position : transform.localPosition;
-        pos += (target - pos) * SpringPanel.SpringLerp(strength, ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime);
-        if ((target - pos).sqrMagnitude < 0.01f)
+        enabled = SpringPanel.Spring(ref pos, target, strength, ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime);
+        if (worldSpace)
         {
-            pos = target;
-            enabled = false;
+            transform.position = pos;
         }
-        if (worldSpace) transform.position = pos;
-        else transform.localPosition = pos;
+        else
+        {
+            transform.localPosition = pos;
+        }
     }
 }
