@@ -13,12 +13,18 @@ public static class FingerGestures
 
     public static void RaiseFingerDown(int fingerIndex, Vector2 fingerPos)
     {
-        if (OnFingerDown != null) OnFingerDown(fingerIndex, fingerPos);
+        if (OnFingerDown != null)
+        {
+            OnFingerDown(fingerIndex, fingerPos);
+        }
     }
 
     public static void RaiseFingerUp(int fingerIndex, Vector2 fingerPos, float timeHeldDown)
     {
-        if (OnFingerUp != null) OnFingerUp(fingerIndex, fingerPos, timeHeldDown);
+        if (OnFingerUp != null)
+        {
+            OnFingerUp(fingerIndex, fingerPos, timeHeldDown);
+        }
     }
 
     // A fresh world (Host.Reset) starts with no subscribers.

@@ -53,7 +53,10 @@ public class iTween : MonoBehaviour
     private void Update()
     {
         elapsed += Time.deltaTime;
-        if (elapsed < delay) return;
+        if (elapsed < delay)
+        {
+            return;
+        }
         float t = time > 0f ? Mathf.Clamp01((elapsed - delay) / time) : 1f;
         apply(t);
         if (t >= 1f)
@@ -82,8 +85,14 @@ public class iTween : MonoBehaviour
             float f = t * (path.Length - 1);
             int i = Mathf.Min((int)f, path.Length - 2);
             Vector3 p = path[i] + (path[i + 1] - path[i]) * (f - i);
-            if (local) tr.localPosition = p;
-            else tr.position = p;
+            if (local)
+            {
+                tr.localPosition = p;
+            }
+            else
+            {
+                tr.position = p;
+            }
         });
     }
 
@@ -117,7 +126,10 @@ public class iTween : MonoBehaviour
 
     public static void CameraFadeTo(float amount, float time)
     {
-        if (cameraFade == null) return;
+        if (cameraFade == null)
+        {
+            return;
+        }
         GUITexture gui = cameraFade.GetComponent<GUITexture>();
         Color c = gui.color;
         Launch(cameraFade, Hash("time", time), t => gui.color = new Color(c.r, c.g, c.b, c.a + (amount - c.a) * t));

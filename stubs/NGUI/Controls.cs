@@ -80,17 +80,26 @@ public class UIEventListener : MonoBehaviour
 
     private void OnClick()
     {
-        if (onClick != null) onClick(gameObject);
+        if (onClick != null)
+        {
+            onClick(gameObject);
+        }
     }
 
     private void OnPress(bool isPressed)
     {
-        if (onPress != null) onPress(gameObject, isPressed);
+        if (onPress != null)
+        {
+            onPress(gameObject, isPressed);
+        }
     }
 
     private void OnDrag(Vector2 delta)
     {
-        if (onDrag != null) onDrag(gameObject, delta);
+        if (onDrag != null)
+        {
+            onDrag(gameObject, delta);
+        }
     }
 }
 

@@ -30,7 +30,10 @@ public abstract class UITweener : MonoBehaviour
             mStarted = true;
             mStartTime = time + delay;
         }
-        if (time < mStartTime) return;
+        if (time < mStartTime)
+        {
+            return;
+        }
         mFactor += (duration > 0f ? 1f / duration : 1000f) * mDirection * delta;
         if (style == Style.Loop && mFactor > 1f)
         {
@@ -80,7 +83,10 @@ public abstract class UITweener : MonoBehaviour
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T comp = go.GetComponent<T>();
-        if (comp == null) comp = (T)go.AddComponent(typeof(T));
+        if (comp == null)
+        {
+            comp = (T)go.AddComponent(typeof(T));
+        }
         comp.mStarted = false;
         comp.mFactor = 0f;
         comp.mDirection = 1f;
@@ -195,9 +201,18 @@ public class TweenColor : UITweener
         {
             UIWidget w = GetComponent<UIWidget>();
             Renderer r = GetComponent<Renderer>();
-            if (w != null) w.color = value;
-            else if (r != null) r.material.color = value;
-            else mColor = value;
+            if (w != null)
+            {
+                w.color = value;
+            }
+            else if (r != null)
+            {
+                r.material.color = value;
+            }
+            else
+            {
+                mColor = value;
+            }
         }
     }
 
@@ -232,8 +247,14 @@ public class TweenAlpha : UITweener
         set
         {
             UIRect rect = GetComponent<UIRect>();
-            if (rect != null) rect.alpha = value;
-            else mAlpha = value;
+            if (rect != null)
+            {
+                rect.alpha = value;
+            }
+            else
+            {
+                mAlpha = value;
+            }
         }
     }
 

@@ -36,9 +36,18 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            if (Host.IsQuit) return;
+            if (Host.IsQuit)
+            {
+                return;
+            }
             Host.IsQuit = true;
-            foreach (var m in Host.behaviours.ToList()) if (m.live) m.Call("OnApplicationQuit");
+            foreach (var m in Host.behaviours.ToList())
+            {
+                if (m.live)
+                {
+                    m.Call("OnApplicationQuit");
+                }
+            }
         }
     }
 
@@ -64,7 +73,10 @@ namespace UnityEngine
         {
             get
             {
-                if (prefs != null) return prefs;
+                if (prefs != null)
+                {
+                    return prefs;
+                }
                 prefs = new Dictionary<string, object>();
                 if (System.IO.File.Exists(File))
                     foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, string[]>>(System.IO.File.ReadAllText(File)))

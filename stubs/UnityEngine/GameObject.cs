@@ -18,8 +18,15 @@ namespace UnityEngine
         {
             this.name = name;
             AddRaw(typeof(Transform));
-            if (building == 0) { inWorld = true; Host.world.Add(this); }
-            foreach (var t in components) AddComponent(t);
+            if (building == 0)
+            {
+                inWorld = true;
+                Host.world.Add(this);
+            }
+            foreach (var t in components)
+            {
+                AddComponent(t);
+            }
         }
 
         public Transform transform => (Transform)components[0];
@@ -32,7 +39,10 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (active == value) return;
+            if (active == value)
+            {
+                return;
+            }
             active = value;
             RefreshTree();
         }
@@ -41,14 +51,27 @@ namespace UnityEngine
         {
             yield return this;
             foreach (var c in transform.children.ToArray())
-                foreach (var g in c.gameObject.Tree()) yield return g;
+            {
+                foreach (var g in c.gameObject.Tree())
+                {
+                    yield return g;
+                }
+            }
         }
 
         internal void RefreshTree()
         {
-            if (!inWorld) return;
+            if (!inWorld)
+            {
+                return;
+            }
             foreach (var g in Tree().ToList())
-                foreach (var c in g.components.ToArray()) c.Refresh();
+            {
+                foreach (var c in g.components.ToArray())
+                {
+                    c.Refresh();
+                }
+            }
         }
 
         // Puts a built tree (a clone) into the world: Awake and OnEnable where active.
@@ -59,10 +82,21 @@ namespace UnityEngine
             {
                 g.inWorld = true;
                 Host.world.Add(g);
-                foreach (var c in g.components) if (c is MonoBehaviour m) Host.behaviours.Add(m);
+                foreach (var c in g.components)
+                {
+                    if (c is MonoBehaviour m)
+                    {
+                        Host.behaviours.Add(m);
+                    }
+                }
             }
             foreach (var g in all)
-                foreach (var c in g.components.ToArray()) c.Refresh();
+            {
+                foreach (var c in g.components.ToArray())
+                {
+                    c.Refresh();
+                }
+            }
         }
 
         internal Component AddRaw(Type type)
@@ -74,25 +108,44 @@ namespace UnityEngine
                 var old = transform;
                 t.lp = old.lp; t.lr = old.lr; t.ls = old.ls;
                 t.children.AddRange(old.children);
-                foreach (var ch in t.children) ch.parentT = t;
-                if (old.parentT != null) old.parentT.children[old.parentT.children.IndexOf(old)] = t;
+                foreach (var ch in t.children)
+                {
+                    ch.parentT = t;
+                }
+                if (old.parentT != null)
+                {
+                    old.parentT.children[old.parentT.children.IndexOf(old)] = t;
+                }
                 t.parentT = old.parentT;
                 old.destroyed = true;
                 components[0] = t;
             }
-            else components.Add(c);
+            else
+            {
+                components.Add(c);
+            }
             return c;
         }
 
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
                 foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
+                {
+                    if (t != null && GetComponent(t) == null)
+                    {
+                        AddComponent(t);
+                    }
+                }
+            }
             var c = AddRaw(type);
             if (inWorld)
             {
-                if (c is MonoBehaviour m) Host.behaviours.Add(m);
+                if (c is MonoBehaviour m)
+                {
+                    Host.behaviours.Add(m);
+                }
                 c.Refresh();
             }
             return c;
@@ -121,7 +174,10 @@ namespace UnityEngine
             for (var t = transform; t != null; t = t.parent)
             {
                 var c = t.gameObject.GetComponent(type);
-                if (c != null) return c;
+                if (c != null)
+                {
+                    return c;
+                }
             }
             return null;
         }
@@ -133,11 +189,20 @@ namespace UnityEngine
             int stop = name.StartsWith("/") ? 1 : 0;
             foreach (var g in Host.world)
             {
-                if (g.destroyed || !g.activeInHierarchy) continue;
+                if (g.destroyed || !g.activeInHierarchy)
+                {
+                    continue;
+                }
                 var t = g.transform;
                 int i = parts.Length - 1;
-                for (; i >= stop && t != null && t.name == parts[i]; i--) t = t.parent;
-                if (i < stop && (stop == 0 || t == null)) return g;
+                for (; i >= stop && t != null && t.name == parts[i]; i--)
+                {
+                    t = t.parent;
+                }
+                if (i < stop && (stop == 0 || t == null))
+                {
+                    return g;
+                }
             }
             return null;
         }
@@ -149,7 +214,12 @@ namespace UnityEngine
         {
             bool got = false;
             foreach (var c in components.ToArray())
-                if (c is MonoBehaviour m && !m.destroyed) got |= m.Call(methodName, value, true);
+            {
+                if (c is MonoBehaviour m && !m.destroyed)
+                {
+                    got |= m.Call(methodName, value, true);
+                }
+            }
             if (!got && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
@@ -157,16 +227,43 @@ namespace UnityEngine
         // Destroys the whole tree: OnDisable, then OnDestroy, then fake null.
         internal override void Kill()
         {
-            if (destroyed) return;
+            if (destroyed)
+            {
+                return;
+            }
             var all = Tree().ToList();
             foreach (var g in all)
-                foreach (var c in g.components.ToArray()) if (c is MonoBehaviour m && m.live) { m.live = false; m.Call("OnDisable"); }
+            {
+                foreach (var c in g.components.ToArray())
+                {
+                    if (c is MonoBehaviour m && m.live)
+                    {
+                        m.live = false;
+                        m.Call("OnDisable");
+                    }
+                }
+            }
             foreach (var g in all)
-                foreach (var c in g.components.ToArray()) if (c is MonoBehaviour m && m.awoken && !m.destroyed) m.Call("OnDestroy");
+            {
+                foreach (var c in g.components.ToArray())
+                {
+                    if (c is MonoBehaviour m && m.awoken && !m.destroyed)
+                    {
+                        m.Call("OnDestroy");
+                    }
+                }
+            }
             foreach (var g in all)
             {
                 g.destroyed = true;
-                foreach (var c in g.components) { c.destroyed = true; if (c is MonoBehaviour m) m.Forget(); }
+                foreach (var c in g.components)
+                {
+                    c.destroyed = true;
+                    if (c is MonoBehaviour m)
+                    {
+                        m.Forget();
+                    }
+                }
                 Host.world.Remove(g);
             }
             transform.Attach(null);
@@ -204,12 +301,26 @@ namespace UnityEngine
 
         internal override void Kill()
         {
-            if (destroyed) return;
-            if (this is Transform) { go.Kill(); return; }
+            if (destroyed)
+            {
+                return;
+            }
+            if (this is Transform)
+            {
+                go.Kill();
+                return;
+            }
             if (this is MonoBehaviour m)
             {
-                if (m.live) { m.live = false; m.Call("OnDisable"); }
-                if (m.awoken) m.Call("OnDestroy");
+                if (m.live)
+                {
+                    m.live = false;
+                    m.Call("OnDisable");
+                }
+                if (m.awoken)
+                {
+                    m.Call("OnDestroy");
+                }
                 m.Forget();
             }
             destroyed = true;
@@ -223,7 +334,18 @@ namespace UnityEngine
         public bool enabled
         {
             get => on;
-            set { if (on == value) return; on = value; if (go != null && go.inWorld) Refresh(); }
+            set
+            {
+                if (on == value)
+                {
+                    return;
+                }
+                on = value;
+                if (go != null && go.inWorld)
+                {
+                    Refresh();
+                }
+            }
         }
     }
 }

@@ -33,7 +33,13 @@ namespace UnityEngine
         // A fresh world whose data (persistentDataPath, PlayerPrefs) lives in dataFolder.
         public static void Reset(string dataFolder)
         {
-            foreach (var g in world.ToList()) if (g.transform.parentT == null) g.Kill();
+            foreach (var g in world.ToList())
+            {
+                if (g.transform.parentT == null)
+                {
+                    g.Kill();
+                }
+            }
             world.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear();
             level = null; levelOp = null;
             Physics.touching.Clear();
@@ -52,29 +58,58 @@ namespace UnityEngine
 
         public static void RunFrames(int n)
         {
-            for (int i = 0; i < n && !IsQuit; i++) RunFrame();
+            for (int i = 0; i < n && !IsQuit; i++)
+            {
+                RunFrame();
+            }
         }
 
         public static void RunFrame()
         {
             Time.Advance(FrameTime);
             Input.NextFrame();
-            foreach (var m in Live()) if (!m.started && m.live) { m.started = true; m.Call("Start"); }
+            foreach (var m in Live())
+            {
+                if (!m.started && m.live)
+                {
+                    m.started = true;
+                    m.Call("Start");
+                }
+            }
             Pass("FixedUpdate");
             Physics.Triggers();
             Resume(0);
             Pass("Update");
             foreach (var i in invokes.ToList())
             {
-                if (!invokes.Contains(i) || i.time > Time.time) continue;
-                if (i.repeat > 0f) i.time += i.repeat; else invokes.Remove(i);
-                if (!i.owner.Call(i.method)) Debug.LogError("Trying to Invoke method: " + i.method + " couldn't be called.");
+                if (!invokes.Contains(i) || i.time > Time.time)
+                {
+                    continue;
+                }
+                if (i.repeat > 0f)
+                {
+                    i.time += i.repeat;
+                }
+                else
+                {
+                    invokes.Remove(i);
+                }
+                if (!i.owner.Call(i.method))
+                {
+                    Debug.LogError("Trying to Invoke method: " + i.method + " couldn't be called.");
+                }
             }
             Resume(1);
             Pass("LateUpdate");
             Resume(2);
             foreach (var d in doomed.ToList())
-                if (d.time <= Time.time) { doomed.Remove(d); d.obj.Kill(); }
+            {
+                if (d.time <= Time.time)
+                {
+                    doomed.Remove(d);
+                    d.obj.Kill();
+                }
+            }
             LoadLevel();
         }
 
@@ -82,23 +117,53 @@ namespace UnityEngine
 
         static void Pass(string message)
         {
-            foreach (var m in Live()) if (m.started && m.live) m.Call(message);
+            foreach (var m in Live())
+            {
+                if (m.started && m.live)
+                {
+                    m.Call(message);
+                }
+            }
         }
 
         static void Resume(int phase)
         {
-            foreach (var c in coroutines.ToList()) if (!c.done && c.Ready(phase)) c.Step();
+            foreach (var c in coroutines.ToList())
+            {
+                if (!c.done && c.Ready(phase))
+                {
+                    c.Step();
+                }
+            }
             coroutines.RemoveAll(c => c.done);
         }
 
         static void LoadLevel()
         {
-            if (level == null) return;
-            if (levelOp != null && !levelOp.allowSceneActivation) { levelOp.progress = 0.9f; return; }
-            foreach (var g in world.ToList()) if (g.transform.parentT == null && !g.keep) g.Kill();
+            if (level == null)
+            {
+                return;
+            }
+            if (levelOp != null && !levelOp.allowSceneActivation)
+            {
+                levelOp.progress = 0.9f;
+                return;
+            }
+            foreach (var g in world.ToList())
+            {
+                if (g.transform.parentT == null && !g.keep)
+                {
+                    g.Kill();
+                }
+            }
             Application.loadedLevelName = level;
             level = null;
-            if (levelOp != null) { levelOp.progress = 1f; levelOp.isDone = true; levelOp = null; }
+            if (levelOp != null)
+            {
+                levelOp.progress = 1f;
+                levelOp.isDone = true;
+                levelOp = null;
+            }
         }
 
         internal static void Report(Exception e)
@@ -175,7 +240,10 @@ namespace UnityEngine
         static KeyCode Key(string name)
         {
             name = name.Replace(" ", "");
-            if (name.Length == 1 && char.IsDigit(name[0])) name = "Alpha" + name;
+            if (name.Length == 1 && char.IsDigit(name[0]))
+            {
+                name = "Alpha" + name;
+            }
             return Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
         }
         public static bool GetMouseButtonDown(int button) => mouseNow[button] && !mouseWas[button];

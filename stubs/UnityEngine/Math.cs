@@ -22,8 +22,24 @@ namespace UnityEngine
         public static int Min(int a, int b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
-        public static float Min(params float[] v) { float m = v[0]; foreach (var x in v) m = Min(m, x); return m; }
-        public static float Max(params float[] v) { float m = v[0]; foreach (var x in v) m = Max(m, x); return m; }
+        public static float Min(params float[] v)
+        {
+            float m = v[0];
+            foreach (var x in v)
+            {
+                m = Min(m, x);
+            }
+            return m;
+        }
+        public static float Max(params float[] v)
+        {
+            float m = v[0];
+            foreach (var x in v)
+            {
+                m = Max(m, x);
+            }
+            return m;
+        }
         public static float Floor(float f) => (float)Math.Floor(f);
         public static float Ceil(float f) => (float)Math.Ceiling(f);
         public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
@@ -50,7 +66,11 @@ namespace UnityEngine
             float tmp = (vel + o * ch) * dt;
             vel = (vel - o * tmp) * e;
             float r = target + (ch + tmp) * e;
-            if (orig - c > 0f == r > orig) { r = orig; vel = (r - orig) / dt; }
+            if (orig - c > 0f == r > orig)
+            {
+                r = orig;
+                vel = (r - orig) / dt;
+            }
             return r;
         }
     }
@@ -173,28 +193,66 @@ namespace UnityEngine
                 float m12 = 2f * (y * z - w * x), m02 = 2f * (x * z + w * y), m22 = 1f - 2f * (x * x + y * y);
                 float m10 = 2f * (x * y + w * z), m11 = 1f - 2f * (x * x + z * z), m00 = 1f - 2f * (y * y + z * z), m20 = 2f * (x * z - w * y);
                 float ex = Mathf.Asin(Mathf.Clamp(-m12, -1f, 1f)), ey, ez;
-                if (Mathf.Abs(m12) < 0.9999f) { ey = Mathf.Atan2(m02, m22); ez = Mathf.Atan2(m10, m11); }
-                else { ey = Mathf.Atan2(-m20, m00); ez = 0f; }
+                if (Mathf.Abs(m12) < 0.9999f)
+                {
+                    ey = Mathf.Atan2(m02, m22);
+                    ez = Mathf.Atan2(m10, m11);
+                }
+                else
+                {
+                    ey = Mathf.Atan2(-m20, m00);
+                    ez = 0f;
+                }
                 return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
             }
             set => this = Euler(value);
         }
-        static float Wrap(float a) { a %= 360f; if (a < 0f) a += 360f; return a >= 359.9999f ? 0f : a; }
+        static float Wrap(float a)
+        {
+            a %= 360f;
+            if (a < 0f)
+            {
+                a += 360f;
+            }
+            return a >= 359.9999f ? 0f : a;
+        }
 
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {
             var f = forward.normalized;
-            if (f == Vector3.zero) return identity;
+            if (f == Vector3.zero)
+            {
+                return identity;
+            }
             var r = Vector3.Cross(up, f).normalized;
-            if (r == Vector3.zero) r = Vector3.Cross(Vector3.forward, f).normalized;
+            if (r == Vector3.zero)
+            {
+                r = Vector3.Cross(Vector3.forward, f).normalized;
+            }
             var u = Vector3.Cross(f, r);
             float m00 = r.x, m01 = u.x, m02 = f.x, m10 = r.y, m11 = u.y, m12 = f.y, m20 = r.z, m21 = u.z, m22 = f.z, t = m00 + m11 + m22;
             Quaternion q;
-            if (t > 0f) { float s = Mathf.Sqrt(t + 1f) * 2f; q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s); }
-            else if (m00 > m11 && m00 > m22) { float s = Mathf.Sqrt(1f + m00 - m11 - m22) * 2f; q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s); }
-            else if (m11 > m22) { float s = Mathf.Sqrt(1f + m11 - m00 - m22) * 2f; q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s); }
-            else { float s = Mathf.Sqrt(1f + m22 - m00 - m11) * 2f; q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s); }
+            if (t > 0f)
+            {
+                float s = Mathf.Sqrt(t + 1f) * 2f;
+                q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
+            }
+            else if (m00 > m11 && m00 > m22)
+            {
+                float s = Mathf.Sqrt(1f + m00 - m11 - m22) * 2f;
+                q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
+            }
+            else if (m11 > m22)
+            {
+                float s = Mathf.Sqrt(1f + m11 - m00 - m22) * 2f;
+                q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
+            }
+            else
+            {
+                float s = Mathf.Sqrt(1f + m22 - m00 - m11) * 2f;
+                q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
+            }
             return Normalize(q);
         }
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
@@ -204,15 +262,25 @@ namespace UnityEngine
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
         {
-            if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+            if (Dot(a, b) < 0f)
+            {
+                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+            }
             return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
         }
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
         {
             t = Mathf.Clamp01(t);
             float d = Dot(a, b);
-            if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-            if (d > 0.9995f) return LerpUnclamped(a, b, t);
+            if (d < 0f)
+            {
+                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+                d = -d;
+            }
+            if (d > 0.9995f)
+            {
+                return LerpUnclamped(a, b, t);
+            }
             float th = Mathf.Acos(d), s = Mathf.Sin(th), wa = Mathf.Sin((1f - t) * th) / s, wb = Mathf.Sin(t * th) / s;
             return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
         }
@@ -313,21 +381,42 @@ namespace UnityEngine
         public int AddKey(Keyframe k)
         {
             int i = list.FindIndex(x => x.time >= k.time);
-            if (i >= 0 && list[i].time == k.time) return -1;
-            if (i < 0) i = list.Count;
+            if (i >= 0 && list[i].time == k.time)
+            {
+                return -1;
+            }
+            if (i < 0)
+            {
+                i = list.Count;
+            }
             list.Insert(i, k);
             return i;
         }
         public float Evaluate(float time)
         {
-            if (list.Count == 0) return 0f;
-            if (time <= list[0].time) return list[0].value;
-            if (time >= list[list.Count - 1].time) return list[list.Count - 1].value;
+            if (list.Count == 0)
+            {
+                return 0f;
+            }
+            if (time <= list[0].time)
+            {
+                return list[0].value;
+            }
+            if (time >= list[list.Count - 1].time)
+            {
+                return list[list.Count - 1].value;
+            }
             int i = 1;
-            while (list[i].time < time) i++;
+            while (list[i].time < time)
+            {
+                i++;
+            }
             Keyframe a = list[i - 1], b = list[i];
             float dt = b.time - a.time;
-            if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value;
+            if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent))
+            {
+                return a.value;
+            }
             float t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
             return (2f * t3 - 3f * t2 + 1f) * a.value + (t3 - 2f * t2 + t) * a.outTangent * dt + (-2f * t3 + 3f * t2) * b.value + (t3 - t2) * b.inTangent * dt;
         }
@@ -343,13 +432,24 @@ namespace UnityEngine
         public static int NameToLayer(string name)
         {
             int i = names.IndexOf(name);
-            if (i < 0 && !string.IsNullOrEmpty(name) && names.Count < 32) { names.Add(name); i = names.Count - 1; }
+            if (i < 0 && !string.IsNullOrEmpty(name) && names.Count < 32)
+            {
+                names.Add(name);
+                i = names.Count - 1;
+            }
             return i;
         }
         public static int GetMask(params string[] layers)
         {
             int m = 0;
-            foreach (var n in layers) { int i = NameToLayer(n); if (i >= 0) m |= 1 << i; }
+            foreach (var n in layers)
+            {
+                int i = NameToLayer(n);
+                if (i >= 0)
+                {
+                    m |= 1 << i;
+                }
+            }
             return m;
         }
     }

@@ -41,13 +41,23 @@ namespace UnityEngine
             wait = null;
             try
             {
-                if (!routine.MoveNext()) { done = true; return; }
+                if (!routine.MoveNext())
+                {
+                    done = true;
+                    return;
+                }
             }
             catch (Exception e) { done = true; Host.Report(e); return; }
             frame = Time.frameCount;
             wait = routine.Current;
-            if (wait is WaitForSeconds w) until = Time.time + w.seconds;
-            else if (wait is IEnumerator e) wait = owner.StartCoroutine(e);
+            if (wait is WaitForSeconds w)
+            {
+                until = Time.time + w.seconds;
+            }
+            else if (wait is IEnumerator e)
+            {
+                wait = owner.StartCoroutine(e);
+            }
         }
 
         // phase 0: fixed update, 1: after Update, 2: end of frame
@@ -72,7 +82,10 @@ namespace UnityEngine
 
         static MethodInfo Method(Type type, string name, bool withArg)
         {
-            if (methods.TryGetValue((type, name, withArg), out var m)) return m;
+            if (methods.TryGetValue((type, name, withArg), out var m))
+            {
+                return m;
+            }
             for (var t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 var all = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
@@ -86,14 +99,20 @@ namespace UnityEngine
         internal bool Call(string name, object arg = null, bool withArg = false)
         {
             var m = Method(GetType(), name, withArg);
-            if (m == null) return false;
+            if (m == null)
+            {
+                return false;
+            }
             try
             {
                 var ps = m.GetParameters();
                 object[] args = null;
                 if (ps.Length == 1)
                     args = new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
-                if (m.Invoke(this, args) is IEnumerator e) StartCoroutine(e);
+                if (m.Invoke(this, args) is IEnumerator e)
+                {
+                    StartCoroutine(e);
+                }
             }
             catch (TargetInvocationException e) { Host.Report(e.InnerException); }
             catch (Exception e) { Host.Report(e); }
@@ -102,17 +121,34 @@ namespace UnityEngine
 
         internal override void Refresh()
         {
-            if (destroyed || !go.inWorld) return;
+            if (destroyed || !go.inWorld)
+            {
+                return;
+            }
             if (go.activeInHierarchy && !awoken)
             {
                 awoken = true;
                 Call("Awake");
-                if (destroyed) return;
+                if (destroyed)
+                {
+                    return;
+                }
             }
             bool should = on && go.activeInHierarchy;
-            if (should && !live) { live = true; Call("OnEnable"); }
-            else if (!should && live) { live = false; Call("OnDisable"); }
-            if (!go.activeInHierarchy) StopAllCoroutines();
+            if (should && !live)
+            {
+                live = true;
+                Call("OnEnable");
+            }
+            else if (!should && live)
+            {
+                live = false;
+                Call("OnDisable");
+            }
+            if (!go.activeInHierarchy)
+            {
+                StopAllCoroutines();
+            }
         }
 
         internal void Forget()
@@ -128,7 +164,11 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = Method(GetType(), methodName, value != null);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            if (m == null)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
             return Run((IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null), methodName);
         }
         Coroutine Run(IEnumerator routine, string method)
@@ -141,13 +181,49 @@ namespace UnityEngine
                 return c;
             }
             c.Step();
-            if (!c.done) Host.coroutines.Add(c);
+            if (!c.done)
+            {
+                Host.coroutines.Add(c);
+            }
             return c;
         }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in Host.coroutines) if (c.owner == this && c.routine == routine) c.done = true; }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(string methodName) { foreach (var c in Host.coroutines) if (c.owner == this && c.method == methodName) c.done = true; }
-        public void StopAllCoroutines() { foreach (var c in Host.coroutines) if (c.owner == this) c.done = true; }
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (var c in Host.coroutines)
+            {
+                if (c.owner == this && c.routine == routine)
+                {
+                    c.done = true;
+                }
+            }
+        }
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null)
+            {
+                routine.done = true;
+            }
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var c in Host.coroutines)
+            {
+                if (c.owner == this && c.method == methodName)
+                {
+                    c.done = true;
+                }
+            }
+        }
+        public void StopAllCoroutines()
+        {
+            foreach (var c in Host.coroutines)
+            {
+                if (c.owner == this)
+                {
+                    c.done = true;
+                }
+            }
+        }
 
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>

@@ -32,17 +32,26 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t)
         {
-            if (obj) Host.doomed.Add((obj, Time.time + t));
+            if (obj)
+            {
+                Host.doomed.Add((obj, Time.time + t));
+            }
         }
         public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
         {
-            if (obj) obj.Kill();
+            if (obj)
+            {
+                obj.Kill();
+            }
         }
         public static void DontDestroyOnLoad(Object obj)
         {
             var go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go) go.transform.root.gameObject.keep = true;
+            if (go)
+            {
+                go.transform.root.gameObject.keep = true;
+            }
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
@@ -57,9 +66,21 @@ namespace UnityEngine
             var r = new List<Object>();
             foreach (var g in Host.world)
             {
-                if (g.destroyed || !g.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(g)) r.Add(g);
-                foreach (var c in g.components) if (type.IsInstanceOfType(c)) r.Add(c);
+                if (g.destroyed || !g.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (type.IsInstanceOfType(g))
+                {
+                    r.Add(g);
+                }
+                foreach (var c in g.components)
+                {
+                    if (type.IsInstanceOfType(c))
+                    {
+                        r.Add(c);
+                    }
+                }
             }
             return r.ToArray();
         }
@@ -85,7 +106,12 @@ namespace UnityEngine
             try { root = CloneTree(src, map); }
             finally { GameObject.building--; }
             foreach (var kv in map)
-                if (kv.Key is Component c) CopyFields(c, (Component)kv.Value, map);
+            {
+                if (kv.Key is Component c)
+                {
+                    CopyFields(c, (Component)kv.Value, map);
+                }
+            }
             root.name = src.name + "(Clone)";
             root.transform.localPosition = pos ?? src.transform.position;
             root.transform.localRotation = rot ?? src.transform.rotation;
@@ -105,40 +131,67 @@ namespace UnityEngine
             }
             var t = g.transform;
             t.lp = src.transform.lp; t.lr = src.transform.lr; t.ls = src.transform.ls;
-            foreach (var child in src.transform.children) CloneTree(child.gameObject, map).transform.Attach(t);
+            foreach (var child in src.transform.children)
+            {
+                CloneTree(child.gameObject, map).transform.Attach(t);
+            }
             return g;
         }
 
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
-            if (src is Behaviour b) ((Behaviour)dst).on = b.on;
+            if (src is Behaviour b)
+            {
+                ((Behaviour)dst).on = b.on;
+            }
             var stubs = typeof(Object).Assembly;
             for (var t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
+            {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    {
+                        continue;
+                    }
                     if (f.IsPublic || f.IsDefined(typeof(SerializeField)) || t.Assembly == stubs)
+                    {
                         f.SetValue(dst, Remap(f.GetValue(src), map, 0));
+                    }
                 }
+            }
         }
 
         // Copies a serialized value as Unity does: references into the cloned tree point at the clones.
         static object Remap(object v, Dictionary<Object, Object> map, int depth)
         {
-            if (v == null || v is string) return v;
-            if (v is Object o) return map.TryGetValue(o, out var c) ? c : o;
+            if (v == null || v is string)
+            {
+                return v;
+            }
+            if (v is Object o)
+            {
+                return map.TryGetValue(o, out var c) ? c : o;
+            }
             var t = v.GetType();
             if (v is Array a && a.Rank == 1)
             {
                 var r = (Array)a.Clone();
                 if (!t.GetElementType().IsValueType)
-                    for (int i = 0; i < a.Length; i++) r.SetValue(Remap(a.GetValue(i), map, depth + 1), i);
+                {
+                    for (int i = 0; i < a.Length; i++)
+                    {
+                        r.SetValue(Remap(a.GetValue(i), map, depth + 1), i);
+                    }
+                }
                 return r;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var l = (IList)Activator.CreateInstance(t);
-                foreach (var x in (IList)v) l.Add(Remap(x, map, depth + 1));
+                foreach (var x in (IList)v)
+                {
+                    l.Add(Remap(x, map, depth + 1));
+                }
                 return l;
             }
             if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !(v is Delegate) && depth < 8)

@@ -33,7 +33,10 @@ namespace UnityEngine
             {
                 if (Mathf.Abs(d[i]) < 1e-8f)
                 {
-                    if (o[i] < lo[i] || o[i] > hi[i]) return false;
+                    if (o[i] < lo[i] || o[i] > hi[i])
+                    {
+                        return false;
+                    }
                     continue;
                 }
                 float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
@@ -185,19 +188,31 @@ namespace UnityEngine
             }
             foreach (var p in now)
             {
-                if (!touching.Contains(p)) SendTrigger(p.Item1, p.Item2, "OnTriggerEnter");
+                if (!touching.Contains(p))
+                {
+                    SendTrigger(p.Item1, p.Item2, "OnTriggerEnter");
+                }
             }
             foreach (var p in touching)
             {
-                if (!now.Contains(p) && all.Contains(p.Item1) && all.Contains(p.Item2)) SendTrigger(p.Item1, p.Item2, "OnTriggerExit");
+                if (!now.Contains(p) && all.Contains(p.Item1) && all.Contains(p.Item2))
+                {
+                    SendTrigger(p.Item1, p.Item2, "OnTriggerExit");
+                }
             }
             touching = now;
         }
 
         private static void SendTrigger(Collider a, Collider b, string message)
         {
-            foreach (MonoBehaviour m in a.gameObject.GetComponents<MonoBehaviour>()) m.Call(message, b, true);
-            foreach (MonoBehaviour m in b.gameObject.GetComponents<MonoBehaviour>()) m.Call(message, a, true);
+            foreach (MonoBehaviour m in a.gameObject.GetComponents<MonoBehaviour>())
+            {
+                m.Call(message, b, true);
+            }
+            foreach (MonoBehaviour m in b.gameObject.GetComponents<MonoBehaviour>())
+            {
+                m.Call(message, a, true);
+            }
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1)

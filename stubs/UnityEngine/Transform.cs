@@ -17,7 +17,10 @@ namespace UnityEngine
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == parentT) return;
+            if (p == parentT)
+            {
+                return;
+            }
             Vector3 pos = position, sc = lossyScale;
             Quaternion rot = rotation;
             Attach(p);
@@ -41,20 +44,44 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
-        public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
+        public Transform root
+        {
+            get
+            {
+                var t = this;
+                while (t.parentT != null)
+                {
+                    t = t.parentT;
+                }
+                return t;
+            }
+        }
         public Transform Find(string name)
         {
             var t = this;
             foreach (var part in name.Split('/'))
             {
                 var next = t.children.Find(c => c.name == part);
-                if (next == null) return null;
+                if (next == null)
+                {
+                    return null;
+                }
                 t = next;
             }
             return t;
         }
         public Transform FindChild(string name) => Find(name);
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
+        public bool IsChildOf(Transform p)
+        {
+            for (var t = this; t != null; t = t.parentT)
+            {
+                if (t == p)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
 
         public Vector3 localPosition { get => lp; set => lp = value; }
         public Quaternion localRotation { get => lr; set => lr = value; }
@@ -100,8 +127,14 @@ namespace UnityEngine
         public void Rotate(Vector3 axis, float angle, Space relativeTo) => Turn(Quaternion.AngleAxis(angle, axis), relativeTo);
         void Turn(Quaternion q, Space s)
         {
-            if (s == Space.Self) lr = lr * q;
-            else rotation = q * rotation;
+            if (s == Space.Self)
+            {
+                lr = lr * q;
+            }
+            else
+            {
+                rotation = q * rotation;
+            }
         }
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
         public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
@@ -109,7 +142,10 @@ namespace UnityEngine
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
             var d = worldPosition - position;
-            if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
+            if (d != Vector3.zero)
+            {
+                rotation = Quaternion.LookRotation(d, worldUp);
+            }
         }
     }
 }
