@@ -147,7 +147,7 @@ namespace BralaVio.FightCorpse.Scene.NewStep
 					newStepWindow.CurNewStepVO = _dictNewStepVO[_curStep];
 				}
 			} else {
-				Debug.Log("NO STEP:"+key);
+				Debug.Log("NO STEP:"+_curStep);
 				return false;
 			}
 
