@@ -72,7 +72,7 @@ public class EquipmentTests
         Assert.Equal(LanguageManager.Instance.GetValueByKey("GOLD_NOT_ENOUGH"), TipShown());
         Assert.Equal(100, Gold());
         Assert.Equal(3, GoodsListManage.Instance.getGoodsInfo(id).level);
-        Assert.Empty(Host.Errors.Where(e => !(e is System.NotImplementedException)));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -103,7 +103,7 @@ public class EquipmentTests
         Assert.Single(bag.transform.Find("RolePreview").GetComponentsInChildren<Transform>(), t => t.name == "gunBody");
         Click(entry.gameObject);
         Assert.NotNull(GameObject.Find("UIRoot/Windows/SelEquipStrenWindow"));
-        Assert.Empty(Host.Errors.Where(e => !(e is System.NotImplementedException)));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -173,22 +173,6 @@ public class EquipmentTests
         Assert.Equal(7, picked);
         Assert.True(win == null);
     }
-    [Fact]
-    public void ANewPlayersStartShowsTheIntroSlidesAndTheirEndEntersTheTutorial()
-    {
-        StartTests.StartGame();
-        Host.RunFrames(120);
-        GameObject intro = GameObject.Find("UIRoot/Windows/PianTouWindow");
-        Assert.IsType<BralaVio.FightCorpse.Scene.StartSence>(SceneManager.Instance.CurrentSence);
-        Click(intro);
-        Host.RunFrames(60);
-        Assert.IsType<BralaVio.FightCorpse.Scene.StartSence>(SceneManager.Instance.CurrentSence);
-        Click(intro);
-        Host.RunFrames(60);
-        Assert.IsType<BralaVio.FightCorpse.Scene.NewStepScene>(SceneManager.Instance.CurrentSence);
-        Assert.True(intro == null);
-    }
-
     [Fact]
     public void TheFightHudsBarShowsThePlayersHp()
     {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using BralaVio.FightCorpse.Scene;
@@ -41,19 +40,16 @@ public class FightTests
         }
     }
 
-    static void AssertOnlyOtherIssuesThrew()
-    {
-        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
-    }
-
     [Fact]
     public void ANewPlayerPlaysTheTutorialThroughTheBossToTheHome()
     {
         StartTests.StartGame();
         Host.RunFrames(120);
         Click("PianTouWindow");
+        Assert.IsType<StartSence>(SceneManager.Instance.CurrentSence);
         Click("PianTouWindow", 60);
         Assert.IsType<NewStepScene>(SceneManager.Instance.CurrentSence);
+        Assert.Null(GameObject.Find(Windows + "PianTouWindow"));
         ClickStep();
         ClickStep();
         Host.RunFrames(30);
@@ -70,7 +66,7 @@ public class FightTests
         ClickStep();
         Host.RunFrames(60);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
-        AssertOnlyOtherIssuesThrew();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -114,7 +110,7 @@ public class FightTests
         LitJson.JsonData cond = new LitJson.JsonData();
         cond["map_id"] = 102;
         Assert.Equal("2", new BaseModle().M("player_map").where(cond).find()["status_1"].ToString());
-        AssertOnlyOtherIssuesThrew();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -133,7 +129,7 @@ public class FightTests
             Host.RunFrames(60);
             Assert.True(monster.DataVo.hp < hp, "skill " + skill);
         }
-        AssertOnlyOtherIssuesThrew();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -163,20 +159,7 @@ public class FightTests
         Assert.True(BrateLix.Scene.Challenge.ChallengeManager.Instance.isBack);
         Click("ChallengeResultWindow/Anchor/btnOK", 60);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
-        AssertOnlyOtherIssuesThrew();
+        Assert.Empty(Host.Errors);
     }
 
-    [Fact]
-    public void AStageWithoutEnoughEnergyIsNotEntered()
-    {
-        EnterStage();
-        SceneManager.Instance.EnterHomeScence();
-        Host.RunFrames(30);
-        BaseModle model = new BaseModle();
-        model.PLAYER_INFO["energy"] = 0;
-        model.PLAYER_INFO["last_energy_time"] = model.time();
-        SceneManager.Instance.RequestEnterScence(1, 101);
-        Host.RunFrames(10);
-        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
-    }
 }

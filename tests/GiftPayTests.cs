@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.HUD.Windows;
@@ -65,12 +64,6 @@ public class GiftPayTests
         return num;
     }
 
-    private static void NoOtherErrors()
-    {
-        // Parts owned by other jobs may still throw NotImplementedException; nothing else may.
-        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
-    }
-
     [Fact]
     public void AFreePackFromTheHomeIsClaimedOnce()
     {
@@ -92,7 +85,7 @@ public class GiftPayTests
         NetManager.Instance.SendData(30005, again);
         Assert.Equal(1, Owned(2002));
         Assert.Equal(gold + 500, Player("gold"));
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -111,7 +104,7 @@ public class GiftPayTests
         // A late completion finds no pay waiting.
         CompletePay();
         Assert.Equal(0, Owned(1002));
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -128,7 +121,7 @@ public class GiftPayTests
         Assert.Equal(20, Player("total_pay"));
         Assert.Equal(1, Player("vip"));
         Assert.Null(GameObject.Find("UIRoot/Windows/LoadingWindow"));
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -147,7 +140,7 @@ public class GiftPayTests
         Assert.Equal(1, Player("vip"));
         Host.RunFrame();
         Assert.True(win == null);
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -176,7 +169,7 @@ public class GiftPayTests
         Host.RunFrames(2);
         Assert.Equal(0, Owned(1002));
         Assert.False(win == null);
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     private static TDropVO Pack(int dropId, params int[] items)
@@ -216,7 +209,7 @@ public class GiftPayTests
         win = GameObject.Find("UIRoot/Windows/DOverZJ").GetComponent<DOverZJ>();
         Assert.True(win.spOwned.activeSelf);
         Assert.False(win.btnPay.activeSelf);
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -233,7 +226,7 @@ public class GiftPayTests
         Click(story.btnSkip2);
         Assert.True(story == null);
         Assert.False(GamePrefsManager.Instance.isOpenGame);
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     private static ReLifePanel Die(FightScene fight)
@@ -261,7 +254,7 @@ public class GiftPayTests
         Assert.Equal(1, fight.playersAdded);
         Assert.Equal(10, SceneManager.Instance.reviveCost);
         Assert.Equal(3, Owned(4001));
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -278,6 +271,6 @@ public class GiftPayTests
         Assert.Same(fight, SceneManager.Instance.CurrentSence);
         Host.RunFrames(62 * 30);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 }

@@ -54,7 +54,10 @@ public class HomeTests
     [Fact]
     public void TheHomeLoadsCleanAndItsLoadingWindowCloses()
     {
-        LoadHome();
+        bool loaded = false;
+        LoadHome(() => loaded = true);
+        Assert.True(loaded);
+        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
         Assert.Empty(Host.Errors);
         Assert.Null(Window("SceneLoadingWindow"));
         Assert.NotNull(Window("HomeInfoWnd"));

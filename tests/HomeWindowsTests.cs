@@ -1,4 +1,3 @@
-using System;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.Scene;
 using BralaVio.FightCorpse.Scene.OpenFunction;
@@ -41,11 +40,6 @@ public class HomeWindowsTests
         return text;
     }
 
-    private static void AssertOnlyUnfinishedParts()
-    {
-        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
-    }
-
     // Map button, the opening story skipped, back to the first city's page, its first stage.
     private static void OpenFirstStage()
     {
@@ -69,7 +63,7 @@ public class HomeWindowsTests
         Assert.Equal(44, new BaseModle().intval(new BaseModle().PLAYER_INFO["energy"]));
         Assert.Equal(101, SceneManager.Instance.CurMapId);
         Assert.IsType<NGameSence>(((BralaVio.FightCorpse.Main.GameMain)MainManager.Instance).CurentSence);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -81,7 +75,7 @@ public class HomeWindowsTests
         Click("WorldMap/TongGuan");
         Assert.NotNull(GameObject.Find("UIRoot/Windows/DropJinXi"));
         Assert.Null(GameObject.Find("UIRoot/Windows/WorldMap/TongGuan"));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -97,7 +91,7 @@ public class HomeWindowsTests
         Assert.Equal(2, model.intval(model.PLAYER_INFO["energy"]));
         Host.RunFrames(30);
         Assert.Same(home, SceneManager.Instance.CurrentSence);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -122,7 +116,7 @@ public class HomeWindowsTests
         Click("DialyCheckWindow/btncheckIn");
         Assert.Equal("VIP_DIALYCHECKED", Tip());
         Assert.Equal(110, model.intval(model.PLAYER_INFO["cash"]));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -131,7 +125,7 @@ public class HomeWindowsTests
         HomeScene home = StartHome();
         BaseModle model = new BaseModle();
         int first = model.PushGoodsInMail(1, "t1", "c1", "1", 500, "", "");
-        model.PushGoodsInMail(1, "t2", "c2", "2", 20, "", "");
+        model.PushGoodsInMail(1, "t2", "c2", "1001|2", 1, "", "");
         home.OnShowMailWin();
         Host.RunFrame();
         Transform list = GameObject.Find("UIRoot/Windows/MailWindow/list/content").transform;
@@ -144,12 +138,15 @@ public class HomeWindowsTests
         Assert.Null(GameObject.Find("UIRoot/Windows/MailDetailWindow"));
         Assert.Equal(1, list.childCount);
         Assert.Equal("t2", Text("MailWindow/list/content/MailItem/labTitle"));
+        Click("MailWindow/list/content/MailItem");
+        Click("MailDetailWindow/Anchor/btnGetAll");
+        Assert.Equal("2", model.GetPlayerGoodsByGoodsId(1001)["star"].ToString());
 
         CCMD61001 again = new CCMD61001();
         again.id = first;
         NetManager.Instance.SendData(61001, again);
         Assert.Equal(1500, model.intval(model.PLAYER_INFO["gold"]));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -164,7 +161,7 @@ public class HomeWindowsTests
         Click("ChallengeWindow/Anchor_Content/right/btnChallenge");
         Assert.Equal(602, SceneManager.Instance.CurMapId);
         Assert.IsType<ChallengeScene>(((BralaVio.FightCorpse.Main.GameMain)MainManager.Instance).CurentSence);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -181,7 +178,7 @@ public class HomeWindowsTests
         Host.RunFrames(30);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
         Assert.NotSame(home, SceneManager.Instance.CurrentSence);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -199,7 +196,7 @@ public class HomeWindowsTests
         Assert.Equal(0, sent);
         UnityEngine.Object.FindObjectOfType<SCodePay>().PayComplete("8");
         Assert.Equal(1, sent);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -220,7 +217,7 @@ public class HomeWindowsTests
         Click("SQHuoDongWindow/tab4");
         Host.RunFrames(31);
         Assert.StartsWith("您已累计在线：0小时0分", Text("SQHuoDongWindow/content4/labOnlineTime"));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -245,6 +242,6 @@ public class HomeWindowsTests
         Click("SQHuoDongWindow/content3/btnCode");
         Assert.Equal("DUI_HUAN_ERROR2", Tip());
         Assert.Equal(150, model.intval(model.PLAYER_INFO["cash"]));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 }

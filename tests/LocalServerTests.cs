@@ -133,14 +133,6 @@ public class LocalServerTests
     }
 
     [Fact]
-    public void ReviveAnswersTheCost()
-    {
-        Start();
-        SCMD20004 reply = (SCMD20004)Send(20004, null);
-        Assert.Equal(10, reply.reviveCost);
-    }
-
-    [Fact]
     public void ACityStarChestIsClaimedOnce()
     {
         BaseModle db = Start();
@@ -278,39 +270,6 @@ public class LocalServerTests
         Send(30018, career);
         Assert.Equal("3", db.PLAYER_INFO["step"].ToString());
         Assert.Equal(2, Num(db.PLAYER_INFO, "career"));
-    }
-
-    [Fact]
-    public void TheChallengeTimesAreAnswered()
-    {
-        Start();
-        SCMD59001 reply = (SCMD59001)Send(59001, null);
-        Assert.Equal(new[] { 5, 5 }, new[] { reply.left_times, reply.total_times });
-    }
-
-    [Fact]
-    public void TheDailyCheckPaysOnceADay()
-    {
-        BaseModle db = Start();
-        CCMD61000 cmd = new CCMD61000();
-        cmd.id = 1;
-        Assert.Equal(100, Send(61000, cmd).gotGoodsDic[1]);
-        cmd.id = 2;
-        Send(61000, cmd);
-        Assert.Equal(new[] { 1100, 100 }, new[] { Num(db.PLAYER_INFO, "gold"), Num(db.PLAYER_INFO, "cash") });
-    }
-
-    [Fact]
-    public void AMailAwardIsTakenOnce()
-    {
-        BaseModle db = Start();
-        int id = db.PushGoodsInMail(1, "t", "c", "1001|2", 1, "", "");
-        CCMD61001 cmd = new CCMD61001();
-        cmd.id = id;
-        Assert.Equal(1, Send(61001, cmd).gotGoodsDic[1001]);
-        Send(61001, cmd);
-        Assert.Equal(2, Num(Find(db, "goods", "goods_id", 1001), "star"));
-        Assert.Single(db.M("goods"));
     }
 
     [Fact]

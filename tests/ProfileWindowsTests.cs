@@ -1,4 +1,3 @@
-using System;
 using BralaVio.FightCorpse.Common;
 using BralaVio.FightCorpse.HUD.Windows;
 using BralaVio.FightCorpse.Scene;
@@ -31,11 +30,6 @@ public class ProfileWindowsTests
         Host.RunFrame();
     }
 
-    private static void AssertOnlyUnfinishedParts()
-    {
-        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
-    }
-
     [Fact]
     public void TheAvatarWindowMovesItsHighlightAndEasesTheCameraThereAndBack()
     {
@@ -52,7 +46,7 @@ public class ProfileWindowsTests
         Host.RunFrames(20);
         Assert.Null(Find("ChangeAvatarWindow"));
         Assert.True(home.GetCamera.localPosition == homePos);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -71,7 +65,7 @@ public class ProfileWindowsTests
         Click("NoticeWindow/btnCallPhone");
         Click("NoticeWindow/btnClose2");
         Assert.Null(Find("NoticeWindow"));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -85,7 +79,7 @@ public class ProfileWindowsTests
         Assert.False(window.btnClose2.activeSelf || window.btnCallPhone.activeSelf || window.btnCallQQ.activeSelf);
         Click("NoticeWindow/btnClose1");
         Assert.Equal(1, closed);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -103,7 +97,7 @@ public class ProfileWindowsTests
         PlayerLevelUpWin window = Find("PlayerLevelUpWin").GetComponent<PlayerLevelUpWin>();
         Assert.Equal("1", window.labOldLevel.text);
         Assert.Equal("2", window.labNewLevel.text);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -115,7 +109,7 @@ public class ProfileWindowsTests
         Assert.Equal(3, Find("UserInfoWindow").GetComponent<UserInfoWindow>().uid);
         Click("UserInfoWindow/closeBtn");
         Assert.Null(Find("UserInfoWindow"));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -131,7 +125,7 @@ public class ProfileWindowsTests
         Assert.Equal(2, new BaseModle().intval(new BaseModle().PLAYER_INFO["career"]));
         Assert.Null(Find("BuyRoleWindow"));
         Assert.True(Find("HomeInfoWnd/btnUpgrade").activeSelf);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     // The billing stand-in answers unpaid.
@@ -145,7 +139,7 @@ public class ProfileWindowsTests
         Host.RunFrames(2);
         Assert.False(GamePrefsManager.Instance.isBuyRole(2));
         Assert.NotNull(Find("BuyRoleWindow"));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]

@@ -37,19 +37,6 @@ public class StartTests
     }
 
     [Fact]
-    public void TheStartLoadsTheDataAndEntersTheHome()
-    {
-        int progress = -1;
-        SceneManager.Instance.OnLoadingSenceDelegateEvent += (text, percent) => progress = Math.Max(progress, percent);
-        StartGame(true);
-        Host.RunFrames(300);
-        Assert.Equal(100, progress);
-        Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
-        // The home's own later parts may still throw NotImplementedException; nothing else may.
-        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
-    }
-
-    [Fact]
     public void EachSceneTypeOpensItsSceneClass()
     {
         GameMain game = StartGame();
@@ -76,7 +63,7 @@ public class StartTests
             }
             Assert.Same(created, SceneManager.Instance.CurrentSence);
         }
-        Assert.All(Host.Errors, e => Assert.IsType<NotImplementedException>(e));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using BrateLix.Common;
-using BrateLix.LocalData;
 using UGUI;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -233,22 +232,5 @@ public class TweenTests
         Assert.Equal(string.Empty, ErrorStrUtil.getTaskStr(5));
         Assert.Equal("副本不能传送", ErrorStrUtil.getTransmitStr(31));
         Assert.Equal(string.Empty, ErrorStrUtil.getTransmitStr(17));
-    }
-
-    [Fact]
-    public void LocalPrefsAreKeptAcrossARestart()
-    {
-        string folder = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
-        Host.Reset(folder);
-        Assert.False(PlayerPrefs.HasKey("FISRT_BET"));
-        // As the tutorial scene does when it loads.
-        LocalDataManager.Instance.SaveFirstBet(0);
-        LocalDataManager.Instance.SaveFuBenModel(12, 2);
-        Host.Reset(folder);
-        Assert.True(PlayerPrefs.HasKey("FISRT_BET"));
-        Assert.Equal(0, LocalDataManager.Instance.GetFirstBet());
-        Assert.Equal(2, LocalDataManager.Instance.GetFuBenModel(12));
-        Assert.Equal(0, LocalDataManager.Instance.GetFuBenModel(13));
-        Assert.Equal(string.Empty, LocalDataManager.Instance.GetHomeURL());
     }
 }
