@@ -187,16 +187,7 @@ namespace UnityEngine
             }
             return c;
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in Host.coroutines)
-            {
-                if (c.owner == this && c.routine == routine)
-                {
-                    c.done = true;
-                }
-            }
-        }
+        public void StopCoroutine(IEnumerator routine) => Stop(c => c.routine == routine);
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null)
@@ -204,21 +195,13 @@ namespace UnityEngine
                 routine.done = true;
             }
         }
-        public void StopCoroutine(string methodName)
+        public void StopCoroutine(string methodName) => Stop(c => c.method == methodName);
+        public void StopAllCoroutines() => Stop(c => true);
+        void Stop(Predicate<Coroutine> which)
         {
             foreach (var c in Host.coroutines)
             {
-                if (c.owner == this && c.method == methodName)
-                {
-                    c.done = true;
-                }
-            }
-        }
-        public void StopAllCoroutines()
-        {
-            foreach (var c in Host.coroutines)
-            {
-                if (c.owner == this)
+                if (c.owner == this && which(c))
                 {
                     c.done = true;
                 }
