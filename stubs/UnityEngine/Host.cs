@@ -223,7 +223,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
         internal static bool[] mouseSet = new bool[3], mouseNow = new bool[3], mouseWas = new bool[3];
         internal static Touch[] nextTouches, now = new Touch[0];
 
@@ -231,29 +231,13 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; } = true;
         public static Touch[] touches => (Touch[])now.Clone();
         public static int touchCount => now.Length;
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => held.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool GetKey(string name) => GetKey(Key(name));
-        public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
-        static KeyCode Key(string name)
-        {
-            name = name.Replace(" ", "");
-            if (name.Length == 1 && char.IsDigit(name[0]))
-            {
-                name = "Alpha" + name;
-            }
-            return Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
-        }
         public static bool GetMouseButtonDown(int button) => mouseNow[button] && !mouseWas[button];
 
-        // A pressed key is down (and held) for one frame, up in the frame after.
+        // A pressed key is down for one frame.
         internal static void NextFrame()
         {
-            up = held;
             held = pending;
-            up.ExceptWith(held);
             pending = new HashSet<KeyCode>();
             mouseWas = mouseNow;
             mouseNow = (bool[])mouseSet.Clone();
@@ -263,7 +247,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            pending.Clear(); held.Clear(); up.Clear();
+            pending.Clear(); held.Clear();
             mouseSet = new bool[3]; mouseNow = new bool[3]; mouseWas = new bool[3];
             nextTouches = null; now = new Touch[0];
             mousePosition = Vector3.zero;

@@ -377,21 +377,6 @@ namespace UnityEngine
             get => list.ToArray();
             set { list = new List<Keyframe>(value ?? new Keyframe[0]); list.Sort((a, b) => a.time.CompareTo(b.time)); }
         }
-        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
-        public int AddKey(Keyframe k)
-        {
-            int i = list.FindIndex(x => x.time >= k.time);
-            if (i >= 0 && list[i].time == k.time)
-            {
-                return -1;
-            }
-            if (i < 0)
-            {
-                i = list.Count;
-            }
-            list.Insert(i, k);
-            return i;
-        }
         public float Evaluate(float time)
         {
             if (list.Count == 0)

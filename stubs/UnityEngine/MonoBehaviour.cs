@@ -213,8 +213,6 @@ namespace UnityEngine
             Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, time = Time.time + time, repeat = repeatRate });
         public void CancelInvoke() => Host.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking() => Host.invokes.Exists(i => i.owner == this);
-        public bool IsInvoking(string methodName) => Host.invokes.Exists(i => i.owner == this && i.method == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }
