@@ -24,7 +24,6 @@ namespace UnityEngine
         public static string persistentDataPath => Host.DataFolder;
         public static string streamingAssetsPath => Host.DataFolder;
         public static string loadedLevelName { get; internal set; } = "";
-        public static int loadedLevel { get; internal set; }
 
         // The level loads at the end of the current frame: every root but the DontDestroyOnLoad ones goes.
         public static AsyncOperation LoadLevelAsync(string name)
@@ -32,7 +31,6 @@ namespace UnityEngine
             Host.level = name;
             return Host.levelOp = new AsyncOperation();
         }
-        public static AsyncOperation LoadLevelAsync(int index) { loadedLevel = index; return LoadLevelAsync(index.ToString()); }
 
         public static void Quit()
         {

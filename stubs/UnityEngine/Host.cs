@@ -51,7 +51,6 @@ namespace UnityEngine
             Input.Reset();
             FingerGestures.Reset();
             Application.loadedLevelName = "";
-            Application.loadedLevel = 0;
             IsQuit = false;
             Errors.Clear();
         }
