@@ -161,5 +161,4 @@ public class FightTests
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
         Assert.Empty(Host.Errors);
     }
-
 }
