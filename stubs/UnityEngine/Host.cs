@@ -33,7 +33,13 @@ namespace UnityEngine
         // A fresh world whose data (persistentDataPath, PlayerPrefs) lives in dataFolder.
         public static void Reset(string dataFolder)
         {
-            foreach (var g in world.ToList()) if (g.transform.parentT == null) g.Kill();
+            foreach (var g in world.ToList())
+            {
+                if (g.transform.parentT == null)
+                {
+                    g.Kill();
+                }
+            }
             world.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear();
             level = null; levelOp = null;
             Physics.touching.Clear();
@@ -45,36 +51,64 @@ namespace UnityEngine
             Input.Reset();
             FingerGestures.Reset();
             Application.loadedLevelName = "";
-            Application.loadedLevel = 0;
             IsQuit = false;
             Errors.Clear();
         }
 
         public static void RunFrames(int n)
         {
-            for (int i = 0; i < n && !IsQuit; i++) RunFrame();
+            for (int i = 0; i < n && !IsQuit; i++)
+            {
+                RunFrame();
+            }
         }
 
         public static void RunFrame()
         {
             Time.Advance(FrameTime);
             Input.NextFrame();
-            foreach (var m in Live()) if (!m.started && m.live) { m.started = true; m.Call("Start"); }
+            foreach (var m in Live())
+            {
+                if (!m.started && m.live)
+                {
+                    m.started = true;
+                    m.Call("Start");
+                }
+            }
             Pass("FixedUpdate");
             Physics.Triggers();
             Resume(0);
             Pass("Update");
             foreach (var i in invokes.ToList())
             {
-                if (!invokes.Contains(i) || i.time > Time.time) continue;
-                if (i.repeat > 0f) i.time += i.repeat; else invokes.Remove(i);
-                if (!i.owner.Call(i.method)) Debug.LogError("Trying to Invoke method: " + i.method + " couldn't be called.");
+                if (!invokes.Contains(i) || i.time > Time.time)
+                {
+                    continue;
+                }
+                if (i.repeat > 0f)
+                {
+                    i.time += i.repeat;
+                }
+                else
+                {
+                    invokes.Remove(i);
+                }
+                if (!i.owner.Call(i.method))
+                {
+                    Debug.LogError("Trying to Invoke method: " + i.method + " couldn't be called.");
+                }
             }
             Resume(1);
             Pass("LateUpdate");
             Resume(2);
             foreach (var d in doomed.ToList())
-                if (d.time <= Time.time) { doomed.Remove(d); d.obj.Kill(); }
+            {
+                if (d.time <= Time.time)
+                {
+                    doomed.Remove(d);
+                    d.obj.Kill();
+                }
+            }
             LoadLevel();
         }
 
@@ -82,23 +116,53 @@ namespace UnityEngine
 
         static void Pass(string message)
         {
-            foreach (var m in Live()) if (m.started && m.live) m.Call(message);
+            foreach (var m in Live())
+            {
+                if (m.started && m.live)
+                {
+                    m.Call(message);
+                }
+            }
         }
 
         static void Resume(int phase)
         {
-            foreach (var c in coroutines.ToList()) if (!c.done && c.Ready(phase)) c.Step();
+            foreach (var c in coroutines.ToList())
+            {
+                if (!c.done && c.Ready(phase))
+                {
+                    c.Step();
+                }
+            }
             coroutines.RemoveAll(c => c.done);
         }
 
         static void LoadLevel()
         {
-            if (level == null) return;
-            if (levelOp != null && !levelOp.allowSceneActivation) { levelOp.progress = 0.9f; return; }
-            foreach (var g in world.ToList()) if (g.transform.parentT == null && !g.keep) g.Kill();
+            if (level == null)
+            {
+                return;
+            }
+            if (levelOp != null && !levelOp.allowSceneActivation)
+            {
+                levelOp.progress = 0.9f;
+                return;
+            }
+            foreach (var g in world.ToList())
+            {
+                if (g.transform.parentT == null && !g.keep)
+                {
+                    g.Kill();
+                }
+            }
             Application.loadedLevelName = level;
             level = null;
-            if (levelOp != null) { levelOp.progress = 1f; levelOp.isDone = true; levelOp = null; }
+            if (levelOp != null)
+            {
+                levelOp.progress = 1f;
+                levelOp.isDone = true;
+                levelOp = null;
+            }
         }
 
         internal static void Report(Exception e)
@@ -133,7 +197,6 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => unscaledTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0f; timeScale = 1f; frameCount = 0; }
@@ -153,15 +216,13 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
     public static class Input
     {
-        internal static HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
         internal static bool[] mouseSet = new bool[3], mouseNow = new bool[3], mouseWas = new bool[3];
         internal static Touch[] nextTouches, now = new Touch[0];
 
@@ -169,30 +230,13 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; } = true;
         public static Touch[] touches => (Touch[])now.Clone();
         public static int touchCount => now.Length;
-        public static Touch GetTouch(int index) => now[index];
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => held.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool GetKey(string name) => GetKey(Key(name));
-        public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
-        static KeyCode Key(string name)
-        {
-            name = name.Replace(" ", "");
-            if (name.Length == 1 && char.IsDigit(name[0])) name = "Alpha" + name;
-            return Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
-        }
-        public static bool GetMouseButton(int button) => mouseNow[button];
         public static bool GetMouseButtonDown(int button) => mouseNow[button] && !mouseWas[button];
-        public static bool GetMouseButtonUp(int button) => !mouseNow[button] && mouseWas[button];
-        public static float GetAxis(string axisName) => 0f;
 
-        // A pressed key is down (and held) for one frame, up in the frame after.
+        // A pressed key is down for one frame.
         internal static void NextFrame()
         {
-            up = held;
             held = pending;
-            up.ExceptWith(held);
             pending = new HashSet<KeyCode>();
             mouseWas = mouseNow;
             mouseNow = (bool[])mouseSet.Clone();
@@ -202,7 +246,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            pending.Clear(); held.Clear(); up.Clear();
+            pending.Clear(); held.Clear();
             mouseSet = new bool[3]; mouseNow = new bool[3]; mouseWas = new bool[3];
             nextTouches = null; now = new Touch[0];
             mousePosition = Vector3.zero;
