@@ -82,7 +82,7 @@ public class FightTests
             ClickStep();
             ClickStep();
             Assert.Equal(2, Monsters().Count);
-            AssertOnlyOtherIssuesThrew();
+            Assert.Empty(Host.Errors);
             StartTests.StartGame(false, Application.persistentDataPath);
         }
     }
@@ -197,6 +197,6 @@ public class FightTests
         string got = GameObject.Find(Windows + "ChallengeResultWindow/Anchor/labGold").GetComponent<UILabel>().text;
         Assert.NotEqual("0", got);
         Assert.Equal(gold + int.Parse(got), db.intval(db.PLAYER_INFO["gold"]));
-        AssertOnlyOtherIssuesThrew();
+        Assert.Empty(Host.Errors);
     }
 }

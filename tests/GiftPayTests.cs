@@ -120,7 +120,7 @@ public class GiftPayTests
         Assert.NotNull(GameObject.Find("UIRoot/Windows/DropHaoHua"));
         Assert.Equal(0, Owned(2002));
         Assert.Equal(gold, Player("gold"));
-        NoOtherErrors();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]

@@ -235,7 +235,7 @@ public class HomeWindowsTests
         ((HomeScene)SceneManager.Instance.CurrentSence).ShowHuodongWindow();
         Host.RunFrame();
         Assert.NotNull(GameObject.Find(claimed));
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]

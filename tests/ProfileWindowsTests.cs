@@ -164,6 +164,6 @@ public class ProfileWindowsTests
         Host.RunFrame();
         Click("HomeInfoWnd/btnPrev");
         Assert.False(Find("HomeInfoWnd").GetComponent<HomeInfoWnd>().btnBuy.activeSelf);
-        AssertOnlyUnfinishedParts();
+        Assert.Empty(Host.Errors);
     }
 }

@@ -118,6 +118,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random r = new System.Random();
+        public static int seed { set { r = new System.Random(value); } }
         public static int Range(int min, int max) => max > min ? r.Next(min, max) : min;
         public static float Range(float min, float max) => min + (float)r.NextDouble() * (max - min);
     }
