@@ -108,6 +108,7 @@ public class HomeWindowsTests
         Assert.Equal(110, model.intval(model.PLAYER_INFO["cash"]));
         Assert.EndsWith("x10", Text("GetGoodsWin/labGoods"));
         Assert.False(DialyCtrl.Instance.canDialy);
+        Assert.Equal("Month " + System.DateTime.Today.Month + ": checked in on 1 days", Text("DialyCheckWindow/labTip"));
 
         Click("DialyCheckWindow/btnClose");
         home.OnShowDialyCheckWin();
