@@ -23,7 +23,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string persistentDataPath => Host.DataFolder;
         public static string streamingAssetsPath => Host.DataFolder;
-        public static string loadedLevelName { get; internal set; } = "";
 
         // The level loads at the end of the current frame: every root but the DontDestroyOnLoad ones goes.
         public static AsyncOperation LoadLevelAsync(string name)

@@ -50,7 +50,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             FingerGestures.Reset();
-            Application.loadedLevelName = "";
             IsQuit = false;
             Errors.Clear();
         }
@@ -143,7 +142,7 @@ namespace UnityEngine
             {
                 return;
             }
-            if (levelOp != null && !levelOp.allowSceneActivation)
+            if (!levelOp.allowSceneActivation)
             {
                 levelOp.progress = 0.9f;
                 return;
@@ -155,14 +154,10 @@ namespace UnityEngine
                     g.Kill();
                 }
             }
-            Application.loadedLevelName = level;
             level = null;
-            if (levelOp != null)
-            {
-                levelOp.progress = 1f;
-                levelOp.isDone = true;
-                levelOp = null;
-            }
+            levelOp.progress = 1f;
+            levelOp.isDone = true;
+            levelOp = null;
         }
 
         internal static void Report(Exception e)
@@ -174,8 +169,6 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) => Input.pending.Add(key);
         public static void SetMouse(Vector3 position) => Input.mousePosition = position;
         public static void SetMouseButton(int button, bool down) => Input.mouseSet[button] = down;
-        // Touches seen by Input during the next frame only.
-        public static void SetTouches(params Touch[] touches) => Input.nextTouches = touches;
 
         // A tap on a 3D object: a finger down and, a frame later, up over its collider's screen point through
         // the main camera, raised as FingerGestures' events; then a frame runs.
@@ -210,26 +203,13 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public float deltaTime { get; set; }
-        public TouchPhase phase { get; set; }
-    }
-
     public static class Input
     {
         internal static HashSet<KeyCode> pending = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
         internal static bool[] mouseSet = new bool[3], mouseNow = new bool[3], mouseWas = new bool[3];
-        internal static Touch[] nextTouches, now = new Touch[0];
 
         public static Vector3 mousePosition { get; internal set; }
         public static bool multiTouchEnabled { get; set; } = true;
-        public static Touch[] touches => (Touch[])now.Clone();
-        public static int touchCount => now.Length;
         public static bool GetKeyDown(KeyCode key) => held.Contains(key);
         public static bool GetMouseButtonDown(int button) => mouseNow[button] && !mouseWas[button];
 
@@ -240,15 +220,12 @@ namespace UnityEngine
             pending = new HashSet<KeyCode>();
             mouseWas = mouseNow;
             mouseNow = (bool[])mouseSet.Clone();
-            now = nextTouches ?? new Touch[0];
-            nextTouches = null;
         }
 
         internal static void Reset()
         {
             pending.Clear(); held.Clear();
             mouseSet = new bool[3]; mouseNow = new bool[3]; mouseWas = new bool[3];
-            nextTouches = null; now = new Touch[0];
             mousePosition = Vector3.zero;
         }
     }
