@@ -22,7 +22,7 @@ public class CourseiTweenLine : MonoBehaviour
 			iTween.MoveUpdate(target, new Vector3(hitInfo.point.x, 0.1f, hitInfo.point.z), 0.1f);
 			paths[0] = go.transform.position;
 			paths[2] = hitInfo.point;
-			paths[1] = new Vector3(hitInfo.point.x / 2f, 3f, hitInfo.point.z / 2f);
+			paths[1] = new Vector3((paths[0].x + hitInfo.point.x) / 2f, 3f, (paths[0].z + hitInfo.point.z) / 2f);
 			iTween.MoveTo(go, iTween.Hash(
 				"path",
 				paths,

@@ -103,6 +103,13 @@ public class EquipmentTests
         Assert.Single(bag.transform.Find("RolePreview").GetComponentsInChildren<Transform>(), t => t.name == "gunBody");
         Click(entry.gameObject);
         Assert.NotNull(GameObject.Find("UIRoot/Windows/SelEquipStrenWindow"));
+        // Each refresh keeps the entry's one listener; with clicks off it answers none.
+        int clicks = 0;
+        BralaVio.FightCorpse.HUD.DelegateClass.DelegateBagWindow.Instance.OnClickItem += vo => clicks++;
+        Click(entry.gameObject);
+        entry.reFlush(entry.equip, false);
+        Click(entry.gameObject);
+        Assert.Equal(1, clicks);
         Assert.Empty(Host.Errors);
     }
 
@@ -164,6 +171,11 @@ public class EquipmentTests
         vo.num = 7;
         win.ShowData(vo);
         Assert.Equal("1-7", win.labLimit.text);
+        win.txtNum.value = "0";
+        Click(win.OKBtn);
+        Assert.Equal(LanguageManager.Instance.GetValueByKey("ILLGAL_INPUT"), TipShown());
+        Object.Destroy(GameObject.Find("UIRoot/Windows/AlertWindow"));
+        Host.RunFrame();
         win.txtNum.value = "8";
         Click(win.OKBtn);
         Assert.Equal(LanguageManager.Instance.GetValueByKey("SALE_MAX_NUM").Replace("#", "7"), TipShown());

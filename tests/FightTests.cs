@@ -50,8 +50,25 @@ public class FightTests
         Click("PianTouWindow", 60);
         Assert.IsType<NewStepScene>(SceneManager.Instance.CurrentSence);
         Assert.Null(GameObject.Find(Windows + "PianTouWindow"));
-        ClickStep();
-        ClickStep();
+        // A click with all but the last letter typed shows the whole text; the next one acts.
+        var step = GameObject.Find(Windows + "NewStepWindow").GetComponent<BralaVio.FightCorpse.HUD.Windows.NewStepWindow>();
+        string text = step.CurNewStepVO.message;
+        step.ShowStep();
+        while (step.labMessage.text.Length < text.Length - 1)
+        {
+            Host.RunFrame();
+        }
+        Click("NewStepWindow", 1);
+        Assert.Equal(text, step.labMessage.text);
+        Click("NewStepWindow");
+        // A step with no text takes its click once it shows.
+        var blank = step.CurNewStepVO;
+        text = blank.message;
+        blank.message = "";
+        step.ShowStep();
+        Host.RunFrames(20);
+        Click("NewStepWindow");
+        blank.message = text;
         Host.RunFrames(30);
         Assert.Equal("2", NewStepManager.Instance.CurStep);
         ClickStep();
@@ -66,6 +83,8 @@ public class FightTests
         ClickStep();
         Host.RunFrames(60);
         Assert.IsType<HomeScene>(SceneManager.Instance.CurrentSence);
+        // No step follows the last one.
+        NewStepManager.Instance.ShowNextStep();
         Assert.Empty(Host.Errors);
     }
 
@@ -141,14 +160,29 @@ public class FightTests
         Character monster = Monsters()[1];
         monster.transform.position = player.transform.position + new Vector3(0, 0, 9);
         monster.DataVo.hp = monster.DataVo.maxHp = 10000;
+        // A collider with no Character inside the blasts is passed over.
+        GameObject crate = new GameObject("crate");
+        crate.AddComponent<BoxCollider>();
+        crate.layer = monster.gameObject.layer;
+        crate.transform.position = monster.transform.position + new Vector3(2, 0, 0);
+        var shooter = (BralaVio.FightCorpse.Scene.Characters.Player.PlayerCharacter)player;
+        int oneHit = 0;
         foreach (int skill in new[] { 15001, 15002, 15003, 15004 })
         {
             int hp = monster.DataVo.hp;
-            ((BralaVio.FightCorpse.Scene.Characters.Player.PlayerCharacter)player).UserSkill(skill, 1);
+            shooter.UserSkill(skill, 1);
             Host.RunFrames(60);
             Assert.True(monster.DataVo.hp < hp, "skill " + skill);
+            oneHit = oneHit == 0 ? hp - monster.DataVo.hp : oneHit;
         }
         Assert.Empty(Host.Errors);
+
+        // Two monsters met in the same step burst the shell once: each takes one hit.
+        Monsters()[2].transform.position = monster.transform.position;
+        int before = monster.DataVo.hp;
+        shooter.UserSkill(15001, 1);
+        Host.RunFrames(60);
+        Assert.Equal(oneHit, before - monster.DataVo.hp);
     }
 
     [Fact]

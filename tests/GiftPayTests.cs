@@ -239,6 +239,9 @@ public class GiftPayTests
         Click(story.gameObject);
         Assert.Equal("Opening, page 1, line 2", story.Bg1Text2.text);
         Assert.True(story.Bg2.activeSelf);
+        // The tap stopped the typing it cut short: 2 s on, one typist has put 16 letters of the next line.
+        Host.RunFrames(60);
+        Assert.Equal("Opening, page 2,", story.Bg2Text1.text);
         Click(story.btnSkip2);
         Assert.True(story == null);
         Assert.False(GamePrefsManager.Instance.isOpenGame);

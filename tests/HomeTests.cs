@@ -61,6 +61,7 @@ public class HomeTests
         Assert.Empty(Host.Errors);
         Assert.Null(Window("SceneLoadingWindow"));
         Assert.NotNull(Window("HomeInfoWnd"));
+        Assert.Equal(3100, Window("HomeInfoWnd/Vip/vipuiEffect").GetComponent<Renderer>().material.renderQueue);
         Assert.NotNull(Window("DropJinXi"));
     }
 

@@ -109,6 +109,8 @@ public class HomeWindowsTests
         Assert.EndsWith("x10", Text("GetGoodsWin/labGoods"));
         Assert.False(DialyCtrl.Instance.canDialy);
         Assert.Equal("Month " + System.DateTime.Today.Month + ": checked in on 1 days", Text("DialyCheckWindow/labTip"));
+        Click("DialyCheckWindow/btncheckIn");
+        Assert.Empty(Host.Errors);
 
         Click("DialyCheckWindow/btnClose");
         home.OnShowDialyCheckWin();
@@ -158,7 +160,10 @@ public class HomeWindowsTests
         Assert.Equal(10, GameObject.Find("UIRoot/Windows/ChallengeWindow/Anchor_Content/left/list/content").transform.childCount);
         Assert.StartsWith("当前排名：", Text("ChallengeWindow/Anchor_Content/right/labChallengeTime"));
         NetManager.Instance.SendData(59001, null);
+        Host.RunFrame();
         Assert.Equal(5, ChallengeManager.Instance.playerChallengeInfoVO.left_times);
+        Assert.Equal(10, GameObject.Find("UIRoot/Windows/ChallengeWindow/Anchor_Content/left/list/content").transform.childCount);
+        Assert.EndsWith("\nChallenges left: 5/5", Text("ChallengeWindow/Anchor_Content/right/labChallengeTime"));
         Click("ChallengeWindow/Anchor_Content/right/btnChallenge");
         Assert.Equal(602, SceneManager.Instance.CurMapId);
         Assert.IsType<ChallengeScene>(((BralaVio.FightCorpse.Main.GameMain)MainManager.Instance).CurentSence);
@@ -229,13 +234,23 @@ public class HomeWindowsTests
         home.ShowHuodongWindow();
         Host.RunFrame();
         string claimed = "UIRoot/Windows/SQHuoDongWindow/content1/list/content/SQ_QD_Item/btnViewInfo/Background3";
+        int claims = 0;
+        NetManager.Instance.OnReceiveServerData += (cmd, data) => claims += cmd == 15608 ? 1 : 0;
         Click("SQHuoDongWindow/content1/list/content/SQ_QD_Item/btnViewInfo");
+        Click("SQHuoDongWindow/content1/list/content/SQ_QD_Item/btnViewInfo");
+        Assert.Equal(1, claims);
         Assert.NotNull(GameObject.Find(claimed));
         StartTests.StartGame(true, Application.persistentDataPath);
         Host.RunFrames(100);
         ((HomeScene)SceneManager.Instance.CurrentSence).ShowHuodongWindow();
         Host.RunFrame();
         Assert.NotNull(GameObject.Find(claimed));
+
+        // A five-hour online target counts whole hours: a minute online is still 0 of 5.
+        BrateLix.Scene.Task.TaskManager.Instance.HuoDongDic[3003].condition = "300";
+        Click("SQHuoDongWindow/tab4");
+        Host.RunFrames(1830);
+        Assert.EndsWith("(0/5)[-]", Text("SQHuoDongWindow/content4/list/content/SQ_QD_Item/labName"));
         Assert.Empty(Host.Errors);
     }
 

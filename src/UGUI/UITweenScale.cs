@@ -13,7 +13,7 @@ namespace UGUI
     {
         public Vector3 from = Vector3.one;
         public EIgnore ignore;
-        private RectTransform mRect;
+        private Transform mRect;
         public Vector3 to = Vector3.one;
 
         public static UITweenScale Begin(GameObject go, float duration, Vector3 scale)
@@ -62,7 +62,7 @@ namespace UGUI
             {
                 if (this.mRect == null)
                 {
-                    this.mRect = base.GetComponent<RectTransform>();
+                    this.mRect = base.transform;
                 }
                 return this.mRect;
             }

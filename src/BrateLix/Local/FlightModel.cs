@@ -744,7 +744,7 @@ namespace BrateLix.Local
 				{
 					//能量恢复
 					energy = energy + getencry;
-					if (energy >= maxenergy)
+					if (energy - PLAYER_RAND_NUM >= maxenergy)
 					{
 						energy = maxenergy + PLAYER_RAND_NUM;
 						energy_time = 0;

@@ -799,27 +799,26 @@ namespace BrateLix.Local
                     int give = give_goods(goods_id + "|" + star, C("IN_BACKPACK"), intval(num), 0);
                     array_push(packIds, give);
                 }
-                // Built and added once per award item, so an event with several rewards adds
-                // several player_huodong rows with the same id.
-                huodong = new JsonData();
-                huodong["id"] = id;
-                huodong["task_id"] = id;
-                if (tvo.type != 2)
-                {
-                    huodong["state"] = C("TASK_AWARD");
-                }
-                else
-                {
-                    // State 0 leaves the type-2 row outside the TASK_AWARD check above, so it can
-                    // be claimed again.
-                    huodong["state"] = 0; // 合成的活动 可以刷新
-                }
-                M("player_huodong").Add(huodong);
-
-                MData huodongData = new MData();
-                huodongData.Add(huodong);
-                RETURN_DATA["huodong"] = huodongData;
             }
+            // Built and added once per claim, after all the award items are given.
+            huodong = new JsonData();
+            huodong["id"] = id;
+            huodong["task_id"] = id;
+            if (tvo.type != 2)
+            {
+                huodong["state"] = C("TASK_AWARD");
+            }
+            else
+            {
+                // State 0 leaves the type-2 row outside the TASK_AWARD check above, so it can
+                // be claimed again.
+                huodong["state"] = 0; // 合成的活动 可以刷新
+            }
+            M("player_huodong").Add(huodong);
+
+            MData huodongData = new MData();
+            huodongData.Add(huodong);
+            RETURN_DATA["huodong"] = huodongData;
             if (packIds.Count > 0)
             {
                 RETURN_DATA["goods"] = getPlayerGoodsList(packIds);

@@ -8,7 +8,7 @@ namespace SDK.Pay
 		
 		private const string APPKEY = "YOUR_MM_APP_KEY";
 		
-		private AndroidJavaClass klass = new AndroidJavaClass("com.minigame.mmpay.MMPayUnity");
+		private AndroidJavaClass klass = Application.platform == RuntimePlatform.Android ? new AndroidJavaClass("com.minigame.mmpay.MMPayUnity") : null;
 		
 		public MMPay()
 		{

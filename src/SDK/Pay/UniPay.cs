@@ -12,9 +12,12 @@ namespace SDK.Pay
 		{
 			if (Application.platform == RuntimePlatform.Android)
 			{
-				AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				object[] args = new object[] { identifier };
-				androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity").Call("onPay", args);
+				using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+				using (AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+				{
+					object[] args = new object[] { identifier };
+					activity.Call("onPay", args);
+				}
 			}
 		}
 		
@@ -22,8 +25,11 @@ namespace SDK.Pay
 		{
 			if (Application.platform == RuntimePlatform.Android)
 			{
-				AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity").Call("onExit", new object[0]);
+				using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+				using (AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+				{
+					activity.Call("onExit", new object[0]);
+				}
 			}
 		}
 		

@@ -302,7 +302,7 @@ namespace BralaVio.FightCorpse.Main
         /// </summary>
         public void SetSamllLBDelay(string time)
         {
-            PlayerPrefs.SetFloat(C_SMALL_DELAY, float.Parse(time));
+            PlayerPrefs.SetFloat(C_SMALL_DELAY, float.Parse(time, System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.Save();
         }
         

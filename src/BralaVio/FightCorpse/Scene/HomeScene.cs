@@ -131,7 +131,7 @@ namespace BralaVio.FightCorpse.Scene
                     DropBoxWindow win = ShowLBWindow(1);
                     if (GiftManager.Instance.IsDropGiftD())
                     {
-                        win.OnCloseEvent = ShowLBWindowTwice;
+                        win.OnCloseEvent += ShowLBWindowTwice;
                     }
                 }
             } else if (BrateLix.Scene.Arena.ArenaManager.Instance.isBack)
@@ -760,6 +760,7 @@ namespace BralaVio.FightCorpse.Scene
             AnalysisManager.Instance.Event("showshop");
             var win = BrateLix.Scene.Shop.ShopManager.Instance.ShowLiBaoWin(1, "XinShowLiBao");
             win.isFromHome = true;
+            winTran = win.transform;
             HideBack(false);
         }
 

@@ -51,13 +51,13 @@ namespace BrateLix.HUD.Windows
         public void OnOK(GameObject button)
         {
             int num;
-            // Blank or non-numeric text is rejected with a tip and the window stays open.
-            if (!int.TryParse(txtNum.value.Trim(), out num))
+            // Blank, non-numeric or below-1 text is rejected with a tip and the window stays open.
+            if (!int.TryParse(txtNum.value.Trim(), out num) || num < 1)
             {
                 AlertMessageTip(LanguageManager.Instance.GetValueByKey("ILLGAL_INPUT"));
                 return;
             }
-            // Only the upper bound is checked; the "#" in the message is replaced with the stock.
+            // Above the stock; the "#" in the message is replaced with the stock.
             if (num > equipVO.num)
             {
                 string temp=LanguageManager.Instance.GetValueByKey("SALE_MAX_NUM");

@@ -153,15 +153,21 @@ namespace BralaVio.FightCorpse.HUD.Windows
             base.OnStart();
 
             ShowInfo();
+            // The attempt count shown comes from the server's 59001 reply.
+            SendDataToServer((ushort)59001);
         }
 
          
         /// <summary>
-        /// Builds ten new rows on each call, and ShowInfo also runs on every 59001 reply, so rows
-        /// from earlier calls are not reused here.
+        /// Builds ten new rows on each call, and ShowInfo also runs on every 59001 reply, so the
+        /// rows of an earlier call are removed first.
         /// </summary>
         private void ShowInfo()
         {
+            foreach (Transform row in listContent.transform)
+            {
+                Destroy(row.gameObject);
+            }
             int id = 1;
             string rank = string.Empty;
             for (int i = 0; i < 10; i++)
@@ -274,6 +280,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 string strChallengeNum = string.Format("{0}/{1}", ChallengeManager.Instance.playerChallengeInfoVO.left_times, ChallengeManager.Instance.playerChallengeInfoVO.total_times);
                 labChallengeNum = labChallengeNum.Replace("#", strChallengeNum);
             }            
+            labChallengeTime.text = "当前排名："+ paiming + "\n" + labChallengeNum;
         }
 
 

@@ -121,9 +121,10 @@ namespace BralaVio.FightCorpse.HUD.Windows
         private void ShowButton()
         {
             // Null means nothing is left to check in, so the button labels are greyed with a
-            // gradient and set to VIP_DIALYCHECKED.
+            // gradient and set to VIP_DIALYCHECKED, and neither button checks in any more.
             if (curDialyCheckItem == null)
             {
+                btncheckIn.GetComponent<UIEventListener>().onClick = null;
                 var label = btncheckIn.transform.FindChild("Lable")
                           .GetComponent<UILabel>();
                  label.applyGradient = true;
@@ -139,6 +140,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                     label.gradientTop = new Color(0.8666667f, 0.8745098f, 0.8862745f);
                     label.gradientBottom = new Color(0.4274510f, 0.4274510f, 0.4274510f);
                     label.text = LanguageManager.Instance.GetValueByKey("VIP_DIALYCHECKED");
+                    btnVIP.GetComponent<UIEventListener>().onClick = null;
                 }
                 else
                 {

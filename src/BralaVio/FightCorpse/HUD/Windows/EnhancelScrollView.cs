@@ -18,8 +18,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         private void OnSelInBag(EquipVO vo)
         {
-            // only the first refresh adds the entry's click listener
-            weaponItemUI.reFlush(vo, weaponItemUI.equip == null);
+            weaponItemUI.reFlush(vo);
             rehandlingPlayer.ChangeEquip(vo);
         }
 

@@ -157,6 +157,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             //搜索所有的按钮点击事件
             GetModular.GetTransformInChild(transform, _findName, _transforms);
             GetModular.GetTweenPosFormInchild(transform, _posName, _tweens);
+            GetModular.GetTransformInChild(transform, _effectName, _effecTransforms);
             // Each found button gets its label or layout set once, and every click goes through
             // OnAllClick, which dispatches by the object's name.
             if (_transforms.Any())

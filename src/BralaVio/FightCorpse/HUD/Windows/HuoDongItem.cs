@@ -104,9 +104,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
             if (taskVO.state == TaskState.TASK_NEW)
             {
                 icon.spriteName = "redeg01";
-                // AddComponent adds a further listener rather than reusing one; clearing onClick
-                // only affects the new one.
-                btnViewInfo.gameObject.AddComponent<UIEventListener>().onClick = null;
+                // The button's one listener is reused, so clearing onClick stops the claim.
+                UIEventListener.Get(btnViewInfo.gameObject).onClick = null;
                 btnViewInfo.FindChild("Background").GetComponent<UISprite>().spriteName = "target_but_01";
                 icon.spriteName = "challengebt03";
                 btnViewInfo.GetComponent<UIButton>().enabled = false;
@@ -124,12 +123,13 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 btnViewInfo.FindChild("labText").GetComponent<UILabel>().text = LanguageManager.Instance.GetValueByKey("GET_TASK_AWRAD");
                 // Lifts the label 2 units for the claim background.
                 btnViewInfo.FindChild("labText").transform.localPosition = new Vector3(0, 2, 0);
-                btnViewInfo.gameObject.AddComponent<UIEventListener>().onClick = OnGetHuoDongAward;
+                UIEventListener.Get(btnViewInfo.gameObject).onClick = OnGetHuoDongAward;
+                btnViewInfo.GetComponent<UIButton>().enabled = true;
                 btnViewInfo.GetComponent<UIButton>().tweenTarget = btnViewInfo.FindChild("Background2").gameObject;
             }
             else if (taskVO.state == TaskState.TASK_AWARD)
             {
-                btnViewInfo.gameObject.AddComponent<UIEventListener>().onClick = null;
+                UIEventListener.Get(btnViewInfo.gameObject).onClick = null;
                 icon.spriteName = "challengebt03";
                 btnViewInfo.GetComponent<UIButton>().enabled = false;
                 btnViewInfo.FindChild("labText").GetComponent<UILabel>().text = string.Empty;
@@ -170,7 +170,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             if (taskVO.state == TaskState.TASK_NEW)
             {
                 icon.spriteName = "redeg01";
-                btnViewInfo.gameObject.AddComponent<UIEventListener>().onClick = null;
+                UIEventListener.Get(btnViewInfo.gameObject).onClick = null;
                 btnViewInfo.FindChild("Background").GetComponent<UISprite>().spriteName = "target_but_01";
                 icon.spriteName = "challengebt03";
                 btnViewInfo.GetComponent<UIButton>().enabled = false;
@@ -187,12 +187,13 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 btnViewInfo.FindChild("Background3").gameObject.SetActive(false);
                 btnViewInfo.FindChild("labText").GetComponent<UILabel>().text = LanguageManager.Instance.GetValueByKey("GET_TASK_AWRAD");
                 btnViewInfo.FindChild("labText").transform.localPosition = new Vector3(0, 2, 0);
-                btnViewInfo.gameObject.AddComponent<UIEventListener>().onClick = OnGetHuoDongAward;
+                UIEventListener.Get(btnViewInfo.gameObject).onClick = OnGetHuoDongAward;
+                btnViewInfo.GetComponent<UIButton>().enabled = true;
                 btnViewInfo.GetComponent<UIButton>().tweenTarget = btnViewInfo.FindChild("Background2").gameObject;
             }
             else if (taskVO.state == TaskState.TASK_AWARD)
             {
-                btnViewInfo.gameObject.AddComponent<UIEventListener>().onClick = null;
+                UIEventListener.Get(btnViewInfo.gameObject).onClick = null;
                 icon.spriteName = "challengebt03";
                 btnViewInfo.GetComponent<UIButton>().enabled = false;
                 btnViewInfo.FindChild("labText").GetComponent<UILabel>().text = string.Empty;

@@ -81,8 +81,9 @@ namespace BralaVio.FightCorpse.HUD.Windows
        public void  ShowStep()
         {
             // A previous step may still be typing; without cancelling, two ShowText chains would
-            // write into the same label.
+            // write into the same label, and its hand may still be due to show again.
             CancelInvoke("ShowText");
+            CancelInvoke("ShowAnimation1");
             followTarget = null;
 
             arrowSprite.SetActive(true);
@@ -92,8 +93,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
             labMessage.text = string.Empty;
 
-            // Clicks stay off until ShowText has shown at least one character, so a tap during the
-            // 0.5 s delay cannot skip the step.
+            // Clicks on the window stay off until ShowText has shown at least one character, so a
+            // tap on it during the 0.5 s delay cannot skip the step; a hotspot is wired below.
             gameObject.GetComponent<UIEventListener>().onClick = null;
             btnClick.GetComponent<UIEventListener>().onClick = null;
             // Steps with a blank message hide the speaking avatar entirely.
@@ -195,7 +196,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         {
             // A click while text is still typing (and not on the hotspot) only completes the
             // message; a second click performs the action.
-            if (_curNewStepVO.message.Length > curIndex && btnClick != go)
+            if (_curNewStepVO.message.Length >= curIndex && btnClick != go)
             {
                 // Setting curIndex to the full length makes the next ShowText print the whole
                 // message and stop rescheduling.
@@ -331,9 +332,9 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 Invoke("ShowText", 0.1f);
                 Audio.AudioManager.Instance.PlaySound(SoundsManager.Instance.GetAudioVoById(1184), gameObject);
             }
-            // Re-enabled on every tick after the first character; assigning the same handler again
-            // is harmless.
-            if (curIndex >= 2)
+            // Re-enabled on every tick after the first character, or at once for a blank message;
+            // assigning the same handler again is harmless.
+            if (curIndex >= 2 || curIndex > _curNewStepVO.message.Length)
             {
                 gameObject.GetComponent<UIEventListener>().onClick = OnDoClick;
                 btnClick.GetComponent<UIEventListener>().onClick = OnDoClick;

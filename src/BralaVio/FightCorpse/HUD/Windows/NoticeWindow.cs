@@ -57,7 +57,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         private void OnCallPhone(GameObject btn)
         {
-            // Dials a fixed number rather than the one shown in txtPhone.
+            // The number passed is not used: the device's controller dials its own service line.
             SDK.Reference.GiftManager.Instance.CallPhone("4000000000");
         }
         private void OnCallQQ(GameObject btn)

@@ -163,9 +163,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 goboard.name = "weaponList" + i;
                 boardTr = goboard.transform;
                 boardTr.parent = boxTrans;
-                // Boards sit 890 units apart, which matches the -(WIDTH + 30) snap step in
-                // OnDragFinish.
-                boardTr.localPosition = new Vector3(i * 890 - 290, 0);
+                // Boards sit WIDTH + 30 = 885 units apart, the snap step in OnDragFinish.
+                boardTr.localPosition = new Vector3(i * (WIDTH + 30) - 290, 0);
 
                 for (int j = 0; j < ITEMCOUNT; j++)
                 {

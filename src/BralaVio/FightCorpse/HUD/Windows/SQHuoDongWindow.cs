@@ -280,10 +280,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
 				TaskVO activityVo = item.taskVO;
 				if (activityVo.state != TaskState.TASK_AWARD)
 				{
-					// This treats a total below 5 as hours, while ShowTaskList switches to hours
-					// at 60 minutes, so targets between 5 and 59 hours are counted in minutes
-					// here.
-					if(activityVo.total_num < 5){//如果设置的是小时
+					// A condition of 60 minutes or more was turned into hours by ShowTaskList.
+					if(int.Parse(activityVo.condition) >= 60){//如果设置的是小时
 						activityVo.num = Mathf.FloorToInt((float)t.TotalHours) <= activityVo.total_num?Mathf.FloorToInt((float)t.TotalHours):activityVo.total_num;
 					}
 					else{//如果是分钟

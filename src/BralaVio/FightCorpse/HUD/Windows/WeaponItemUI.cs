@@ -66,9 +66,10 @@ namespace BralaVio.FightCorpse.HUD.Windows
 	            return;
 	        }
 			if (_isclick) {
-	            // Adds a new listener on each refresh with clicks enabled, so repeated refreshes
-	            // stack listeners.
-	            trans.gameObject.AddComponent<UIEventListener>().onClick = OnClickHandler;
+	            // The entry's one listener is reused; a refresh with clicks off clears it.
+	            UIEventListener.Get(trans.gameObject).onClick = OnClickHandler;
+	        } else {
+	            UIEventListener.Get(trans.gameObject).onClick = null;
 	        }
 	        basic = _equip.basic;
 	        if (basic.color != 0) {

@@ -70,10 +70,14 @@ namespace BralaVio.FightCorpse.Scene.Action
             Character target = null;
             isPlayer = false;
             // Only the first Player collider in the blast is hit, so a player with several
-            // colliders takes damage once. A collider with no Character would throw here.
+            // colliders takes damage once. Colliders without a Character are skipped.
             foreach (Collider col in hitcols)
             {
                 target = GetTargetCharacter(col.gameObject);
+                if (target == null)
+                {
+                    continue;
+                }
                 if (target.CharacterType == CharacterType.PLAYER)
                 {
                     if (isPlayer)

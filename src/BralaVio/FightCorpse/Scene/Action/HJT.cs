@@ -42,12 +42,13 @@ namespace BralaVio.FightCorpse.Scene.Action
 
         void OnTriggerEnter(Collider other)
         {
-            // Bursts on anything but its owner, the player or another bullet.
-            if (other.tag != ownerTag && other.tag != "Player" && other.tag != "Bullet")
+            // Bursts once, on anything but its owner, the player or another bullet.
+            if (!isEnter && other.tag != ownerTag && other.tag != "Player" && other.tag != "Bullet")
             {
                 // Dispose only queues destruction, so the effect and splash below still run this
-                // frame.
+                // frame; isEnter keeps a second collider of the same step from bursting it again.
                 Dispose();
+                isEnter = true;
                 Vector3 effPos = transform.position;
                 effPos.y = 0;
                 if (effectName != "0")

@@ -81,8 +81,12 @@ namespace BralaVio.FightCorpse.Scene.NewStep
 		public void ShowNextStep()
 		{
 			// The next step is the key after CurStep in the table's order. If CurStep is unknown
-			// or is the last key, this lookup returns null.
+			// or is the last key, this lookup returns null and no step follows.
 			NewStepVO newStepVO = Instance.GetNextStepVO(Instance.CurStep);
+			if (newStepVO == null)
+			{
+				return;
+			}
 			Instance.CurStep = newStepVO.key;
 			ShowNewStep (newStepVO.key);
 		}
@@ -147,7 +151,7 @@ namespace BralaVio.FightCorpse.Scene.NewStep
 					newStepWindow.CurNewStepVO = _dictNewStepVO[_curStep];
 				}
 			} else {
-				Debug.Log("NO STEP:"+_curStep);
+				Debug.Log("NO STEP:"+key);
 				return false;
 			}
 
