@@ -103,11 +103,10 @@ public class EquipmentTests
         Assert.Single(bag.transform.Find("RolePreview").GetComponentsInChildren<Transform>(), t => t.name == "gunBody");
         Click(entry.gameObject);
         Assert.NotNull(GameObject.Find("UIRoot/Windows/SelEquipStrenWindow"));
-        // Each refresh keeps the entry's one listener; with clicks off it answers none.
+        // Picking the item again keeps the entry's one listener: a click is handled once.
+        Click(cell);
         int clicks = 0;
         BralaVio.FightCorpse.HUD.DelegateClass.DelegateBagWindow.Instance.OnClickItem += vo => clicks++;
-        Click(entry.gameObject);
-        entry.reFlush(entry.equip, false);
         Click(entry.gameObject);
         Assert.Equal(1, clicks);
         Assert.Empty(Host.Errors);

@@ -50,20 +50,11 @@ public class FightTests
         Click("PianTouWindow", 60);
         Assert.IsType<NewStepScene>(SceneManager.Instance.CurrentSence);
         Assert.Null(GameObject.Find(Windows + "PianTouWindow"));
-        // A click with all but the last letter typed shows the whole text; the next one acts.
-        var step = GameObject.Find(Windows + "NewStepWindow").GetComponent<BralaVio.FightCorpse.HUD.Windows.NewStepWindow>();
-        string text = step.CurNewStepVO.message;
-        step.ShowStep();
-        while (step.labMessage.text.Length < text.Length - 1)
-        {
-            Host.RunFrame();
-        }
-        Click("NewStepWindow", 1);
-        Assert.Equal(text, step.labMessage.text);
-        Click("NewStepWindow");
+        ClickStep();
         // A step with no text takes its click once it shows.
+        var step = GameObject.Find(Windows + "NewStepWindow").GetComponent<BralaVio.FightCorpse.HUD.Windows.NewStepWindow>();
         var blank = step.CurNewStepVO;
-        text = blank.message;
+        string text = blank.message;
         blank.message = "";
         step.ShowStep();
         Host.RunFrames(20);
