@@ -164,7 +164,10 @@ public class FightTests
             shooter.UserSkill(skill, 1);
             Host.RunFrames(60);
             Assert.True(monster.DataVo.hp < hp, "skill " + skill);
-            oneHit = oneHit == 0 ? hp - monster.DataVo.hp : oneHit;
+            if (skill == 15001)
+            {
+                oneHit = hp - monster.DataVo.hp;
+            }
         }
         Assert.Empty(Host.Errors);
 

@@ -221,8 +221,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
 
             labChallengeInfo.text =  "无尽模式\n累积全服排名\n前100名可获得奖励";
-            labChallengeTime.text = "当前排名："+ paiming;
 
+            // Writes the rank with the attempt count on labChallengeTime.
             ChallengeNumRestoreTime();
         }
 
