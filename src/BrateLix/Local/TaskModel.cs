@@ -267,7 +267,7 @@ namespace BrateLix.Local
             // Midnight of today. A row whose end_time is earlier came from a previous day;
             // end_time 0 marks a non-daily row, which is kept.
             long today = unix_time("{0:yyyy-MM-dd 00:00:00}", System.DateTime.Now);
-            bool flag = false;
+            bool changed = false;
             bool isFinish = false;
             MData taskData = M("player_task");
             for (int i = 0; i < taskData.Count; i++)
@@ -280,7 +280,7 @@ namespace BrateLix.Local
                     // Step back after RemoveAt so the row that moved into slot i is still checked.
                     i--;
                     isFinish = true;
-                    flag = true;
+                    changed = true;
                 }
             }
 
@@ -305,7 +305,7 @@ namespace BrateLix.Local
                     t["end_time"] = end_time;
                     t["state"] = intval(C("TASK_READ"));
                     M("player_task").AddData(t);
-                    flag = true;
+                    changed = true;
                 }
             }
 
@@ -346,12 +346,12 @@ namespace BrateLix.Local
                 JsonData t = MakeNewTask(task);
                 t["state"] = intval(C("TASK_NEW"));
                 M("player_task").AddData(t);
-                flag = true;
+                changed = true;
             }
 
             // The completion check also saves, and only when it changed a row. Removals and
             // additions alone are saved by a later Save on player_task.
-            if (flag)
+            if (changed)
             {
                 CheckTaskBefore();
             }
@@ -375,7 +375,7 @@ namespace BrateLix.Local
                 }
             }
 
-            bool flag = false;
+            bool changed = false;
             MData tmpData = null;
             foreach (JsonData task in unCompleteTasks)
             {
@@ -395,7 +395,7 @@ namespace BrateLix.Local
                             {
                                 task["num"] = 1;
                                 task["state"] = C("TASK_FINISH");
-                                flag = true;
+                                changed = true;
                                 break;
                             }
                         }
@@ -412,7 +412,7 @@ namespace BrateLix.Local
                                 {
                                     task["num"] = 1;
                                     task["state"] = C("TASK_FINISH");
-                                    flag = true;
+                                    changed = true;
                                     break;
                                 }
                             }
@@ -430,7 +430,7 @@ namespace BrateLix.Local
                                 {
                                     task["num"] = 1;
                                     task["state"] = C("TASK_FINISH");
-                                    flag = true;
+                                    changed = true;
                                     break;
                                 }
                             }
@@ -468,7 +468,7 @@ namespace BrateLix.Local
                         if (goodDatas.Count >= intval(condition[5]))
                         {
                             task["state"] = C("TASK_FINISH");
-                            flag = true;
+                            changed = true;
                         }
                         break;
                     case "qianghuadengji":
@@ -480,7 +480,7 @@ namespace BrateLix.Local
                             {
                                 task["num"] = 1;
                                 task["state"] = C("TASK_FINISH");
-                                flag = true;
+                                changed = true;
                                 break;
                             }
                         }
@@ -490,7 +490,7 @@ namespace BrateLix.Local
                 }
             }
 
-            if (flag)
+            if (changed)
             {
                 M("player_task").Save();
             }
@@ -686,15 +686,15 @@ namespace BrateLix.Local
                 // condition lists the valid codes separated by '|'. The match ignores case, and so
                 // does the used-code lookup below.
                 string[] tmpArr = tvo.condition.Split('|');
-                bool flag = false;
+                bool codeListed = false;
                 foreach (string code in tmpArr)
                 {
                     if (code.ToLower() == data.code.ToLower())
                     {
-                        flag = true;
+                        codeListed = true;
                     }
                 }
-                if (!flag)
+                if (!codeListed)
                 {
                     RETURN_DATA["error"] = L("DUI_HUAN_ERROR1");     //非法兑换码
                     return;
