@@ -399,17 +399,15 @@ namespace BrateLix.Local
 		{
 			var pool = this.M("player_fuben2");
 			string PartDrop = string.Empty;
-			int temid;
 			foreach (int itemid in itemList)
 			{
-				temid = itemid;
 				if (PartDrop == string.Empty)
 				{
-					PartDrop = temid.ToString();
+					PartDrop = itemid.ToString();
 				}
 				else
 				{
-					PartDrop =PartDrop + "|" + temid.ToString();
+					PartDrop =PartDrop + "|" + itemid.ToString();
 				}
 			}
 			//组件掉落
@@ -1238,8 +1236,7 @@ namespace BrateLix.Local
 			{
 				this.array_push(droplist, itm.probability);
 			}
-			int dInex = this.get_rand(droplist);
-			return dInex;
+			return this.get_rand(droplist);
 		}
 
 		/**
@@ -1264,7 +1261,6 @@ namespace BrateLix.Local
 				foreach (MapVO mapvo in cityvo.maps)
 				{
 					JsonData item = new JsonData();
-					item = new JsonData();
 					item["player_id"] = PLAYER_ID;
 					item["city_id"] = cityvo.id;
 					item["map_id"] = mapvo.id;
