@@ -692,12 +692,12 @@ namespace BrateLix.Local
 					getgoods.Add(info);
 				}
 
-				JsonData info2 = new JsonData();
-				info2["player_id"] = PLAYER_ID;
-				info2["cityid"] = cityId;
-				info2["star"] = star;
-				info2["status"] = 2;
-				M("player_fuben_award").AddData(info2);
+				JsonData awardRow = new JsonData();
+				awardRow["player_id"] = PLAYER_ID;
+				awardRow["cityid"] = cityId;
+				awardRow["star"] = star;
+				awardRow["status"] = 2;
+				M("player_fuben_award").AddData(awardRow);
 				M("player_fuben_award").Save();
 				RETURN_DATA["gotGoods"] = getgoods;
 
@@ -1401,15 +1401,15 @@ namespace BrateLix.Local
 							}
 							else
 							{
-								JsonData data3 = GetPlayerGoodsByGoodsId(goods_id);
-								if (data3 == null)
+								JsonData playerGoods = GetPlayerGoodsByGoodsId(goods_id);
+								if (playerGoods == null)
 								{
 									getid = this.give_goods(goods_id + "|" + goods_star, C("IN_BACKPACK"), 1);
 								}
 								else
 								{
-									data3["star"] = goods_star;
-									getid = this.intval(data3["id"]);
+									playerGoods["star"] = goods_star;
+									getid = this.intval(playerGoods["id"]);
 									M("goods").Save();
 								}
 								//放入部件列表
