@@ -3,8 +3,8 @@ namespace BrateLix.Common
     public class ErrorStrUtil
     {
         /// <summary>
-        /// Task result codes are mixed hex and decimal. 0x65 is 101, and the covered ranges are
-        /// 100–119 and 200–212. Codes below 100 return empty, as do unlisted codes and 0x66 (102).
+        /// Task result codes cover 100–119 and 200–212. Codes below 100 return empty, as do unlisted
+        /// codes and 102.
         /// </summary>
         public static string getTaskStr(int index)
         {
@@ -12,114 +12,113 @@ namespace BrateLix.Common
             {
                 return string.Empty;
             }
-            string str = string.Empty;
             switch (index)
             {
                 case 100:
                     return "成功";
 
-                case 0x65:
+                case 101:
                     return "没有这个任务，不能接！";
 
-                case 0x66:
+                case 102:
                     return string.Empty;
 
-                case 0x67:
+                case 103:
                     return "您的等级不足，不能接！";
 
-                case 0x68:
+                case 104:
                     return "您的部落不符合，不能接！";
 
-                case 0x69:
+                case 105:
                     return "您的职业不符合，不能接！";
 
-                case 0x6a:
+                case 106:
                     return "前置任务未完成，不能接！";
 
-                case 0x6b:
+                case 107:
                     return "不能重复接该任务！";
 
-                case 0x6c:
+                case 108:
                     return "循环次数不对";
 
-                case 0x6d:
+                case 109:
                     return "您还没有加入氏族，不能接！";
 
                 case 110:
                     return "兑换物品数量不足！";
 
-                case 0x6f:
+                case 111:
                     return "您的任务手续费不足，不能接！";
 
-                case 0x70:
+                case 112:
                     return "您的背包空间不足，不能接!";
 
-                case 0x71:
+                case 113:
                     return "超时";
 
-                case 0x72:
+                case 114:
                     return "已经有运镖任务";
 
-                case 0x73:
+                case 115:
                     return "今天接镖次数达到上限";
 
-                case 0x74:
+                case 116:
                     return "进入副本失败!不能接";
 
-                case 0x75:
+                case 117:
                     return "今天已经运完氏族镖，不能接";
 
-                case 0x76:
+                case 118:
                     return "您不是族长或者长老，不能接";
 
-                case 0x77:
+                case 119:
                     return "氏族运镖押金不足，不能接";
 
                 case 200:
                     return "战场状态不能氏族运镖";
 
-                case 0xc9:
+                case 201:
                     return "任务未完成";
 
-                case 0xca:
+                case 202:
                     return "背包空间不足！不能完成";
 
-                case 0xcb:
+                case 203:
                     return "没有加入氏族，不能完成";
 
-                case 0xcc:
+                case 204:
                     return "任务押金不足！不能完成";
 
-                case 0xcd:
+                case 205:
                     return "完成失败";
 
-                case 0xce:
+                case 206:
                     return "答题状态不能接镖";
 
-                case 0xcf:
+                case 207:
                     return "运镖状态不能跑商";
 
-                case 0xd0:
+                case 208:
                     return "当天跑商次数已满";
 
-                case 0xd1:
+                case 209:
                     return "运镖（跑商）场景不符合，不能接";
 
                 case 210:
                     return "运镖时间过短，请稍候再提交任务";
 
-                case 0xd3:
+                case 211:
                     return "跑商没有相应的商牌";
 
-                case 0xd4:
+                case 212:
                     return "你没有结婚，不能接该任务";
             }
-            return str;
+            return string.Empty;
         }
 
         /// <summary>
-        /// Teleport refusal codes are in three groups: 11–16, 21–22 (0x15–0x16) and 31–36
-        /// (0x1f–0x24). Codes below 11 and any unlisted code return empty.
+        /// Teleport refusal codes are in three groups: 11–16, 21–22 and 31–36. Codes below 11 and
+        /// any unlisted code return empty.
         /// </summary>
         public static string getTransmitStr(int index)
         {
@@ -127,7 +126,6 @@ namespace BrateLix.Common
             {
                 return string.Empty;
             }
-            string str = string.Empty;
             switch (index)
             {
                 case 11:
@@ -145,34 +143,34 @@ namespace BrateLix.Common
                 case 15:
                     return "凝神修炼状态不能传送";
 
-                case 0x10:
+                case 16:
                     return "挖矿状态不能传送";
 
-                case 0x15:
+                case 21:
                     return "红名（罪恶值>=450）状态不能传送";
 
-                case 0x16:
+                case 22:
                     return "运镖(跑商)状态不能传送";
 
-                case 0x1f:
+                case 31:
                     return "副本不能传送";
 
-                case 0x20:
+                case 32:
                     return "氏族领地不能传送";
 
-                case 0x21:
+                case 33:
                     return "竞技场不能传送";
 
-                case 0x22:
+                case 34:
                     return "封神台不能传送";
 
-                case 0x23:
+                case 35:
                     return "秘境不能传送";
 
-                case 0x24:
+                case 36:
                     return "神岛不能传送";
             }
-            return str;
+            return string.Empty;
         }
     }
 }
