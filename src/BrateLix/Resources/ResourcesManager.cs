@@ -41,7 +41,7 @@ namespace BrateLix.Resources
 
         private GameObject Instantiate(string path, string name)
         {
-            GameObject go = (GameObject)Object.Instantiate(Load<GameObject>(path));
+            GameObject go = Object.Instantiate(Load<GameObject>(path));
             go.name = name;
             return go;
         }
