@@ -440,7 +440,7 @@ namespace BrateLix.Local
 
 			// 获取掉落包
 			DropVO drop = DropManager.Instance.GetDropVOById(drop_id);
-			int tmp;
+			int itemId;
 			if (drop != null)
 			{
 				foreach (ItemVO itm in drop.items)
@@ -453,14 +453,14 @@ namespace BrateLix.Local
 				for (int i = 0; i < num; i++)
 				{
 					int dInex = this.get_rand(oudroplist);
-					tmp = droplist[dInex];
+					itemId = droplist[dInex];
 					if (allItem == string.Empty)
 					{
-						allItem = tmp.ToString();
+						allItem = itemId.ToString();
 					}
 					else
 					{
-						allItem = allItem + "|" + tmp.ToString();
+						allItem = allItem + "|" + itemId.ToString();
 					}
 					droplist.RemoveAt(dInex);
 					oudroplist.RemoveAt(dInex);
@@ -1182,7 +1182,7 @@ namespace BrateLix.Local
 				RETURN_DATA["skills"] = getPlayerSkillList(skills);
 			}
 			//做任务检查
-			string mapidtask = _monster_num.ToString();
+			string killnum = _monster_num.ToString();
 			string cidinfo = _cityId + "|" + _level;
 			if (IsNextCity)
 			{
@@ -1190,7 +1190,7 @@ namespace BrateLix.Local
 					"goods",
 					"guanka",
 					"wanmeitongguan",
-					"kill|" + mapidtask,
+					"kill|" + killnum,
 					"wanchengquyu|" + cidinfo
 				};
 				RETURN_DATA["task"] = CheckTask(chk);
@@ -1201,7 +1201,7 @@ namespace BrateLix.Local
 					"goods",
 					"guanka",
 					"wanmeitongguan",
-					"kill|" + mapidtask
+					"kill|" + killnum
 				};
 				RETURN_DATA["task"] = CheckTask(chk);
 			}
