@@ -655,8 +655,7 @@ namespace BrateLix.Local
         /// <returns></returns>
         public JsonData GetAllHuoDongInfo()
         {
-            JsonData huodongData = M("player_huodong");
-            return huodongData;
+            return M("player_huodong");
         }
 
         /// <summary>
