@@ -399,17 +399,15 @@ namespace BrateLix.Local
 		{
 			var pool = this.M("player_fuben2");
 			string PartDrop = string.Empty;
-			int temid;
 			foreach (int itemid in itemList)
 			{
-				temid = itemid;
 				if (PartDrop == string.Empty)
 				{
-					PartDrop = temid.ToString();
+					PartDrop = itemid.ToString();
 				}
 				else
 				{
-					PartDrop =PartDrop + "|" + temid.ToString();
+					PartDrop =PartDrop + "|" + itemid.ToString();
 				}
 			}
 			//组件掉落
@@ -442,7 +440,7 @@ namespace BrateLix.Local
 
 			// 获取掉落包
 			DropVO drop = DropManager.Instance.GetDropVOById(drop_id);
-			int tmp;
+			int itemId;
 			if (drop != null)
 			{
 				foreach (ItemVO itm in drop.items)
@@ -455,14 +453,14 @@ namespace BrateLix.Local
 				for (int i = 0; i < num; i++)
 				{
 					int dInex = this.get_rand(oudroplist);
-					tmp = droplist[dInex];
+					itemId = droplist[dInex];
 					if (allItem == string.Empty)
 					{
-						allItem = tmp.ToString();
+						allItem = itemId.ToString();
 					}
 					else
 					{
-						allItem = allItem + "|" + tmp.ToString();
+						allItem = allItem + "|" + itemId.ToString();
 					}
 					droplist.RemoveAt(dInex);
 					oudroplist.RemoveAt(dInex);
@@ -694,12 +692,12 @@ namespace BrateLix.Local
 					getgoods.Add(info);
 				}
 
-				JsonData info2 = new JsonData();
-				info2["player_id"] = PLAYER_ID;
-				info2["cityid"] = cityId;
-				info2["star"] = star;
-				info2["status"] = 2;
-				M("player_fuben_award").AddData(info2);
+				JsonData awardRow = new JsonData();
+				awardRow["player_id"] = PLAYER_ID;
+				awardRow["cityid"] = cityId;
+				awardRow["star"] = star;
+				awardRow["status"] = 2;
+				M("player_fuben_award").AddData(awardRow);
 				M("player_fuben_award").Save();
 				RETURN_DATA["gotGoods"] = getgoods;
 
@@ -1184,7 +1182,7 @@ namespace BrateLix.Local
 				RETURN_DATA["skills"] = getPlayerSkillList(skills);
 			}
 			//做任务检查
-			string mapidtask = _monster_num.ToString();
+			string killnum = _monster_num.ToString();
 			string cidinfo = _cityId + "|" + _level;
 			if (IsNextCity)
 			{
@@ -1192,7 +1190,7 @@ namespace BrateLix.Local
 					"goods",
 					"guanka",
 					"wanmeitongguan",
-					"kill|" + mapidtask,
+					"kill|" + killnum,
 					"wanchengquyu|" + cidinfo
 				};
 				RETURN_DATA["task"] = CheckTask(chk);
@@ -1203,7 +1201,7 @@ namespace BrateLix.Local
 					"goods",
 					"guanka",
 					"wanmeitongguan",
-					"kill|" + mapidtask
+					"kill|" + killnum
 				};
 				RETURN_DATA["task"] = CheckTask(chk);
 			}
@@ -1238,8 +1236,7 @@ namespace BrateLix.Local
 			{
 				this.array_push(droplist, itm.probability);
 			}
-			int dInex = this.get_rand(droplist);
-			return dInex;
+			return this.get_rand(droplist);
 		}
 
 		/**
@@ -1264,7 +1261,6 @@ namespace BrateLix.Local
 				foreach (MapVO mapvo in cityvo.maps)
 				{
 					JsonData item = new JsonData();
-					item = new JsonData();
 					item["player_id"] = PLAYER_ID;
 					item["city_id"] = cityvo.id;
 					item["map_id"] = mapvo.id;
@@ -1405,15 +1401,15 @@ namespace BrateLix.Local
 							}
 							else
 							{
-								JsonData data3 = GetPlayerGoodsByGoodsId(goods_id);
-								if (data3 == null)
+								JsonData playerGoods = GetPlayerGoodsByGoodsId(goods_id);
+								if (playerGoods == null)
 								{
 									getid = this.give_goods(goods_id + "|" + goods_star, C("IN_BACKPACK"), 1);
 								}
 								else
 								{
-									data3["star"] = goods_star;
-									getid = this.intval(data3["id"]);
+									playerGoods["star"] = goods_star;
+									getid = this.intval(playerGoods["id"]);
 									M("goods").Save();
 								}
 								//放入部件列表
