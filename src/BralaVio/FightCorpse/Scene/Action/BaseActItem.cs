@@ -24,9 +24,9 @@ namespace BralaVio.FightCorpse.Scene.Action
     {
         //攻击期间需要传入的参数
         [HideInInspector]
-        public string enmenyTag = "Monster";
+        public string enmenyTag = Tags.MONSTER;
         [HideInInspector]
-        public string ownerTag = "Player";
+        public string ownerTag = Tags.PLAYER;
         public LiveThingVo attacker = null;
         [HideInInspector]
         public string effectName = "0";

@@ -43,7 +43,7 @@ namespace BralaVio.FightCorpse.Scene.Action
         void OnTriggerEnter(Collider other)
         {
             // Bursts once, on anything but its owner, the player or another bullet.
-            if (!isEnter && other.tag != ownerTag && other.tag != "Player" && other.tag != "Bullet")
+            if (!isEnter && other.tag != ownerTag && other.tag != Tags.PLAYER && other.tag != Tags.BULLET)
             {
                 // Dispose only queues destruction, so the effect and splash below still run this
                 // frame; isEnter keeps a second collider of the same step from bursting it again.

@@ -66,7 +66,7 @@ namespace BralaVio.FightCorpse.Scene.Action
         /// </summary>
         protected virtual void OnTrigger(Collider other)
         {
-            if (other.tag != ownerTag && other.tag != "Bullet" && other.tag != "Death")
+            if (other.tag != ownerTag && other.tag != Tags.BULLET && other.tag != Tags.DEATH)
             {
                 character = GetTargetCharacter(other.gameObject);
                 if (character != null)
