@@ -447,7 +447,7 @@ namespace BralaVio.FightCorpse.Scene
                     {
                         Ray uiRay = camera.ScreenPointToRay(screenPos);
                         RaycastHit hitInfo;
-                        LayerMask uiLayer = 1 << LayerMask.NameToLayer("GUI");
+                        LayerMask uiLayer = 1 << LayerMask.NameToLayer(Layers.GUI);
                         if (Physics.Raycast(uiRay, out hitInfo, float.PositiveInfinity, uiLayer.value))
                         {
                             return;
@@ -459,7 +459,7 @@ namespace BralaVio.FightCorpse.Scene
                 RaycastHit hit;
                 // Only objects on the "mapsystem" layer are tappable. The press shows as a red
                 // tint and a 1.1x scale over 0.1s (half of showTimeIntval).
-                LayerMask layerMask = 1 << LayerMask.NameToLayer("mapsystem");
+                LayerMask layerMask = 1 << LayerMask.NameToLayer(Layers.MAP_BLOCK);
                 if (Physics.Raycast(ray, out hit, float.PositiveInfinity, layerMask.value))
                 {
                     clickObject = hit.transform.gameObject;
