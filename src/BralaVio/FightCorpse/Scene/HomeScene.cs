@@ -5,6 +5,7 @@ using BrateLix.Scene.Map;
 using UnityEngine;
 using BralaVio.FightCorpse.Main;
 using BralaVio.FightCorpse.Scene.NewStep;
+using BralaVio.FightCorpse.Scene.OpenFunction;
 using BralaVio.FightCorpse.HUD.Windows;
 using BralaVio.FightCorpse.Configs;
 using BrateLix.HUD;
@@ -655,7 +656,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowWorldMap()
         {
-            if (CheckCanOpen(3))
+            if (CheckCanOpen(FUNCTIONID.WORLD_MAP))
             {
                 if (GamePrefsManager.Instance.isOpenGame)
                 {
@@ -676,7 +677,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowStrenWindow()
         {
-            if (CheckCanOpen(16))
+            if (CheckCanOpen(FUNCTIONID.BAG))
             { 
             _curCareer = RoleManager.Instance.roleBaseInfo.career;
             ShowRole();
@@ -703,7 +704,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowBetWindow()
         {
-            if (CheckCanOpen(4))
+            if (CheckCanOpen(FUNCTIONID.BET_MARKET))
             {
                 winTran = ShowWindow("BetWindow").transform;
                 HideBack();
@@ -712,7 +713,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowEquipPolishWindow()
         {
-            if (CheckCanOpen(2))
+            if (CheckCanOpen(FUNCTIONID.EQUIP_POLISH))
             {
                 winTran = ShowWindow("EquipPolishWindow").transform;
                 HideBack();
@@ -721,7 +722,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowMaterialWindow()
         {
-            if (CheckCanOpen(8))
+            if (CheckCanOpen(FUNCTIONID.MATERIAL))
             {
                 winTran = ShowWindow("MaterialWindow").transform;
                 HideBack();
@@ -730,7 +731,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowWeaponWindow()
         {
-            if (CheckCanOpen(1))
+            if (CheckCanOpen(FUNCTIONID.WEAPON_PART))
             {
                 winTran = ShowWindow("WeaponWindow").transform;
                 HideBack();
@@ -739,7 +740,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowSkillWindow()
         {
-            if (CheckCanOpen(5))
+            if (CheckCanOpen(FUNCTIONID.SKILL))
             {
                 winTran = ShowWindow("SkillWindow").transform;
                 HideBack(false);
@@ -748,7 +749,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowFriendWindow()
         {
-            if (CheckCanOpen(7))
+            if (CheckCanOpen(FUNCTIONID.FRIEND))
             {
                 winTran = ShowWindow("FriendWindow").transform;
                 HideBack(false);
