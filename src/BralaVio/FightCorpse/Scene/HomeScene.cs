@@ -1035,8 +1035,7 @@ namespace BralaVio.FightCorpse.Scene
         }
         public GameObject MoveTo(string name)
         {
-            GameObject allobjs = GameObject.Find(name);
-            return allobjs;
+            return GameObject.Find(name);
         }
 
         public override void Dispose()

@@ -94,8 +94,7 @@ namespace BralaVio.FightCorpse.Scene.Action
         /// <returns></returns>
         protected Character GetTargetCharacter(GameObject go)
         {
-            Character target = go.GetComponent<Character>();
-            return target;
+            return go.GetComponent<Character>();
         }
 
         /// <summary>
