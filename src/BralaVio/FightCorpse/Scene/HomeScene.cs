@@ -269,12 +269,12 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         public void ShowRole()
         {
-            foreach (var position in roleList.Keys)
+            foreach (var career in roleList.Keys)
             {
-                if (position == _curCareer)
+                if (career == _curCareer)
                 {
-                    roleList[position].SetActive(true);
-                    Animator animator = roleList[position].GetComponent<Animator>();
+                    roleList[career].SetActive(true);
+                    Animator animator = roleList[career].GetComponent<Animator>();
                     if (animator != null)
                     {
                         animator.SetInteger("moveType", 10);
@@ -282,7 +282,7 @@ namespace BralaVio.FightCorpse.Scene
                 }
                 else
                 {
-                    roleList[position].SetActive(false);
+                    roleList[career].SetActive(false);
                 }
             }
             _homeInfoWnd.ShowRoleBuy(true);
@@ -375,21 +375,21 @@ namespace BralaVio.FightCorpse.Scene
                 roleVO.weapon.basicId = gunBodyId;
                 roleVO.weapon.gunBodyId = gunBodyId;
                 roleVO.weapon.loadBasic();
-                var trans =  roleList[career];
-                bool isActive = trans.activeInHierarchy;
+                var role =  roleList[career];
+                bool isActive = role.activeInHierarchy;
                 // The object is activated during the rebuild, and its earlier state is restored at
                 // the end.
-                trans.SetActive(true);
-                trans = RoleUtils.CreateRole(roleVO, trans);
-                trans.transform.localPosition = Vector3.zero;
-                trans.transform.localRotation = Quaternion.Euler(Vector3.zero);
-                trans.transform.localScale = Vector3.one * 1.3f;
-                Animator animator = trans.GetComponent<Animator>();
+                role.SetActive(true);
+                role = RoleUtils.CreateRole(roleVO, role);
+                role.transform.localPosition = Vector3.zero;
+                role.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                role.transform.localScale = Vector3.one * 1.3f;
+                Animator animator = role.GetComponent<Animator>();
                 if (animator != null)
                 {
                     animator.SetInteger("moveType", 10);
                 }
-                trans.SetActive(isActive);
+                role.SetActive(isActive);
             }
             
         }
