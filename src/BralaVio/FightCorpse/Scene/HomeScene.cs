@@ -124,7 +124,7 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         private void ShowOther()
         {
-            var list = new[] { "20", };
+            var list = new[] { NEW_STEP.NEW_STEP_SCENE_END, };
             if (NewStepManager.Instance.CheckNewStep(list))
             {
                 if (GiftManager.Instance.IsDropGiftA())
