@@ -5,6 +5,7 @@ using BrateLix.Scene.Map;
 using UnityEngine;
 using BralaVio.FightCorpse.Main;
 using BralaVio.FightCorpse.Scene.NewStep;
+using BralaVio.FightCorpse.Scene.OpenFunction;
 using BralaVio.FightCorpse.HUD.Windows;
 using BralaVio.FightCorpse.Configs;
 using BrateLix.HUD;
@@ -123,7 +124,7 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         private void ShowOther()
         {
-            var list = new[] { "20", };
+            var list = new[] { NEW_STEP.NEW_STEP_SCENE_END, };
             if (NewStepManager.Instance.CheckNewStep(list))
             {
                 if (GiftManager.Instance.IsDropGiftA())
@@ -268,12 +269,12 @@ namespace BralaVio.FightCorpse.Scene
         /// </summary>
         public void ShowRole()
         {
-            foreach (var position in roleList.Keys)
+            foreach (var career in roleList.Keys)
             {
-                if (position == _curCareer)
+                if (career == _curCareer)
                 {
-                    roleList[position].SetActive(true);
-                    Animator animator = roleList[position].GetComponent<Animator>();
+                    roleList[career].SetActive(true);
+                    Animator animator = roleList[career].GetComponent<Animator>();
                     if (animator != null)
                     {
                         animator.SetInteger("moveType", 10);
@@ -281,7 +282,7 @@ namespace BralaVio.FightCorpse.Scene
                 }
                 else
                 {
-                    roleList[position].SetActive(false);
+                    roleList[career].SetActive(false);
                 }
             }
             _homeInfoWnd.ShowRoleBuy(true);
@@ -374,21 +375,21 @@ namespace BralaVio.FightCorpse.Scene
                 roleVO.weapon.basicId = gunBodyId;
                 roleVO.weapon.gunBodyId = gunBodyId;
                 roleVO.weapon.loadBasic();
-                var trans =  roleList[career];
-                bool isActive = trans.activeInHierarchy;
+                var role =  roleList[career];
+                bool isActive = role.activeInHierarchy;
                 // The object is activated during the rebuild, and its earlier state is restored at
                 // the end.
-                trans.SetActive(true);
-                trans = RoleUtils.CreateRole(roleVO, trans);
-                trans.transform.localPosition = Vector3.zero;
-                trans.transform.localRotation = Quaternion.Euler(Vector3.zero);
-                trans.transform.localScale = Vector3.one * 1.3f;
-                Animator animator = trans.GetComponent<Animator>();
+                role.SetActive(true);
+                role = RoleUtils.CreateRole(roleVO, role);
+                role.transform.localPosition = Vector3.zero;
+                role.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                role.transform.localScale = Vector3.one * 1.3f;
+                Animator animator = role.GetComponent<Animator>();
                 if (animator != null)
                 {
                     animator.SetInteger("moveType", 10);
                 }
-                trans.SetActive(isActive);
+                role.SetActive(isActive);
             }
             
         }
@@ -447,7 +448,7 @@ namespace BralaVio.FightCorpse.Scene
                     {
                         Ray uiRay = camera.ScreenPointToRay(screenPos);
                         RaycastHit hitInfo;
-                        LayerMask uiLayer = 1 << LayerMask.NameToLayer("GUI");
+                        LayerMask uiLayer = 1 << LayerMask.NameToLayer(Layers.GUI);
                         if (Physics.Raycast(uiRay, out hitInfo, float.PositiveInfinity, uiLayer.value))
                         {
                             return;
@@ -459,7 +460,7 @@ namespace BralaVio.FightCorpse.Scene
                 RaycastHit hit;
                 // Only objects on the "mapsystem" layer are tappable. The press shows as a red
                 // tint and a 1.1x scale over 0.1s (half of showTimeIntval).
-                LayerMask layerMask = 1 << LayerMask.NameToLayer("mapsystem");
+                LayerMask layerMask = 1 << LayerMask.NameToLayer(Layers.MAP_BLOCK);
                 if (Physics.Raycast(ray, out hit, float.PositiveInfinity, layerMask.value))
                 {
                     clickObject = hit.transform.gameObject;
@@ -655,7 +656,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowWorldMap()
         {
-            if (CheckCanOpen(3))
+            if (CheckCanOpen(FUNCTIONID.WORLD_MAP))
             {
                 if (GamePrefsManager.Instance.isOpenGame)
                 {
@@ -676,7 +677,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowStrenWindow()
         {
-            if (CheckCanOpen(16))
+            if (CheckCanOpen(FUNCTIONID.BAG))
             { 
             _curCareer = RoleManager.Instance.roleBaseInfo.career;
             ShowRole();
@@ -703,7 +704,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowBetWindow()
         {
-            if (CheckCanOpen(4))
+            if (CheckCanOpen(FUNCTIONID.BET_MARKET))
             {
                 winTran = ShowWindow("BetWindow").transform;
                 HideBack();
@@ -712,7 +713,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowEquipPolishWindow()
         {
-            if (CheckCanOpen(2))
+            if (CheckCanOpen(FUNCTIONID.EQUIP_POLISH))
             {
                 winTran = ShowWindow("EquipPolishWindow").transform;
                 HideBack();
@@ -721,7 +722,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowMaterialWindow()
         {
-            if (CheckCanOpen(8))
+            if (CheckCanOpen(FUNCTIONID.MATERIAL))
             {
                 winTran = ShowWindow("MaterialWindow").transform;
                 HideBack();
@@ -730,7 +731,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowWeaponWindow()
         {
-            if (CheckCanOpen(1))
+            if (CheckCanOpen(FUNCTIONID.WEAPON_PART))
             {
                 winTran = ShowWindow("WeaponWindow").transform;
                 HideBack();
@@ -739,7 +740,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowSkillWindow()
         {
-            if (CheckCanOpen(5))
+            if (CheckCanOpen(FUNCTIONID.SKILL))
             {
                 winTran = ShowWindow("SkillWindow").transform;
                 HideBack(false);
@@ -748,7 +749,7 @@ namespace BralaVio.FightCorpse.Scene
 
         public void OnShowFriendWindow()
         {
-            if (CheckCanOpen(7))
+            if (CheckCanOpen(FUNCTIONID.FRIEND))
             {
                 winTran = ShowWindow("FriendWindow").transform;
                 HideBack(false);
@@ -1034,8 +1035,7 @@ namespace BralaVio.FightCorpse.Scene
         }
         public GameObject MoveTo(string name)
         {
-            GameObject allobjs = GameObject.Find(name);
-            return allobjs;
+            return GameObject.Find(name);
         }
 
         public override void Dispose()
