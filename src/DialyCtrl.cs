@@ -25,9 +25,7 @@ public class DialyCtrl
 	{
 		get
 		{
-			int result = 0;
-			result = PlayerPrefs.GetInt("DialyIndex");
-			return result;
+			return PlayerPrefs.GetInt(Key_DialyIndex);
 		}
 	}
 	
@@ -49,17 +47,17 @@ public class DialyCtrl
 	
 	public void SaveDialyDate()
 	{
-		PlayerPrefs.SetString("DialyDay", DateTime.Today.ToString());
-		PlayerPrefs.SetInt("DialyIndex", this.DialyIndex + 1);
+		PlayerPrefs.SetString(Key_DialyDay, DateTime.Today.ToString());
+		PlayerPrefs.SetInt(Key_DialyIndex, this.DialyIndex + 1);
 	}
 	
 	private DateTime GetDialyDate()
 	{
 		DateTime result = DateTime.Today.AddDays(-1.0);
-		string @string = PlayerPrefs.GetString("DialyDay");
-		if (@string != null && @string != string.Empty)
+		string savedDay = PlayerPrefs.GetString(Key_DialyDay);
+		if (savedDay != null && savedDay != string.Empty)
 		{
-			result = Convert.ToDateTime(@string);
+			result = Convert.ToDateTime(savedDay);
 		}
 		return result;
 	}
