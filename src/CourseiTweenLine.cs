@@ -16,7 +16,7 @@ public class CourseiTweenLine : MonoBehaviour
 	{
 		Ray ray = GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
 		RaycastHit hitInfo;
-		if (Physics.Raycast(ray, out hitInfo) && hitInfo.transform.gameObject.tag == "Terrain" && Input.GetMouseButtonDown(0))
+		if (Physics.Raycast(ray, out hitInfo) && hitInfo.transform.gameObject.tag == Tags.TERRAIN && Input.GetMouseButtonDown(0))
 		{
 			Debug.Log("GetMouseButtonDown");
 			iTween.MoveUpdate(target, new Vector3(hitInfo.point.x, 0.1f, hitInfo.point.z), 0.1f);
