@@ -247,7 +247,7 @@ namespace UGUI
 				// as outer would destroy the child, then inner would destroy the same child again.
 				if (obj is Transform)
 				{
-					obj = ((Transform)obj as Transform).gameObject;
+					obj = ((Transform)obj).gameObject;
 				}
 
 				if (Application.isPlaying)
@@ -696,8 +696,7 @@ namespace UGUI
 
 			// The size is scaled and rotated into world units. z is dropped when it is returned as
 			// a Vector2.
-			Vector3 scale = rectTrans.TransformVector (rectTrans.rect.size);
-			return scale;
+			return rectTrans.TransformVector (rectTrans.rect.size);
 		}
 	}
 
