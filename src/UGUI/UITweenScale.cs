@@ -18,15 +18,15 @@ namespace UGUI
 
         public static UITweenScale Begin(GameObject go, float duration, Vector3 scale)
         {
-            UITweenScale scale2 = Begin<UITweenScale>(go, duration);
-            scale2.from = scale2.value;
-            scale2.to = scale;
+            UITweenScale tween = Begin<UITweenScale>(go, duration);
+            tween.from = tween.value;
+            tween.to = scale;
             if (duration <= 0f)
             {
-                scale2.Sample(1f, true);
-                scale2.enabled = false;
+                tween.Sample(1f, true);
+                tween.enabled = false;
             }
-            return scale2;
+            return tween;
         }
 
         /// <summary>
