@@ -51,10 +51,10 @@ namespace UGUI
 
         protected override void Update()
         {
-            float num = !base.ignoreTimeScale ? TimeManager.deltaTime : TimeManager.unscaledDeltaTime;
+            float delta = !base.ignoreTimeScale ? TimeManager.deltaTime : TimeManager.unscaledDeltaTime;
             float time = !base.ignoreTimeScale ? TimeManager.time : TimeManager.unscaledTime;
             // Rate scales elapsed time, so rate 2 finishes in half the computed duration.
-            this.Atom_Update(time, num * this.rate);
+            this.Atom_Update(time, delta * this.rate);
         }
 
         public RectTransform cachedTransform
