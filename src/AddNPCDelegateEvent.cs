@@ -3,4 +3,4 @@ using BrateLix.Scene.VO;
 /// <summary>
 /// Handlers get the full NPCVo rather than an id.
 /// </summary>
-public delegate void AddNPCDelegateEvent(NPCVo nPCVo);
+public delegate void AddNPCDelegateEvent(NPCVo npcVo);
