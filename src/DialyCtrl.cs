@@ -33,11 +33,11 @@ public class DialyCtrl
 	{
 		get
 		{
-			DateTime dateTime = this.GetDialyDate();
-			DateTime d = DateTime.Today;
-			Debug.Log("上次签到=" + dateTime);
-			Debug.Log("当前日期=" + d);
-			return d > dateTime;
+			DateTime lastDay = this.GetDialyDate();
+			DateTime today = DateTime.Today;
+			Debug.Log("上次签到=" + lastDay);
+			Debug.Log("当前日期=" + today);
+			return today > lastDay;
 		}
 	}
 	
