@@ -30,8 +30,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         public override void OnStart()
         {
-            ((Component)base.transform.FindChild("Anchor/btnGetAll/Label")).GetComponent<UILabel>().text = LanguageManager.Instance.GetValueByKey("LABLE_10");
-            ((Component)this.btnGetGoods).gameObject.AddComponent<UIEventListener>().onClick = this.OnGetGoods;
+            base.transform.FindChild("Anchor/btnGetAll/Label").GetComponent<UILabel>().text = LanguageManager.Instance.GetValueByKey("LABLE_10");
+            this.btnGetGoods.gameObject.AddComponent<UIEventListener>().onClick = this.OnGetGoods;
             NetManager.Instance.OnReceiveServerData += new ReceiveNetWorkData(this.OnReceiveServerData);
             base.OnStart();
         }
@@ -112,8 +112,8 @@ namespace BralaVio.FightCorpse.HUD.Windows
             else
             {
                 this.goods_content.SetActive(false);
-                ((Component)base.transform.FindChild("Anchor/btnGetAll/Label")).GetComponent<UILabel>().text = LanguageManager.Instance.GetValueByKey("LABLE_10");
-                ((Component)this.btnGetGoods).gameObject.SetActive(false);
+                base.transform.FindChild("Anchor/btnGetAll/Label").GetComponent<UILabel>().text = LanguageManager.Instance.GetValueByKey("LABLE_10");
+                this.btnGetGoods.gameObject.SetActive(false);
                 CCMD61001 cmd = new CCMD61001();
                 cmd.id = this.mailVO.id;
                 this.SendDataToServer(61001, cmd);
