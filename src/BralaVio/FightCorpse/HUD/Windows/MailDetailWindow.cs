@@ -96,7 +96,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                             if (!basicGood.isEquip())
                             {
                                 this.goodsIcon.mainTexture = basicGood.goodsIcon();
-                                this.goodsIcon.width = this.goodsIcon.height = 0x4e;
+                                this.goodsIcon.width = this.goodsIcon.height = 78;
                                 EquipUtils.ShowStar(this.goodsbg.transform, 0);
                             }
                             else
