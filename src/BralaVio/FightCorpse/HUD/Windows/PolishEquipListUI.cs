@@ -177,11 +177,11 @@ namespace BralaVio.FightCorpse.HUD.Windows
                     cube.AddComponent<UIDragScrollView>().scrollView = view;
                     cube.AddComponent<UIEventListener>().onClick = this.SelectWeapon;
                     cubeTr.parent = boardTr;
-                    // row is actually the column within the page (0..8) and col the line (0..1);
+                    // col is the column within the page (0..8) and row the line (0..1);
                     // cell j = 10 lands at x = 95*1 - 50 = 45, y = 100 - 101 = -1.
-                    row = j % ROW_NUM;
-                    col = j / ROW_NUM;
-                    cubeTr.localPosition = new Vector3(95 * row - 50, 100 - col * 101, 0);
+                    col = j % ROW_NUM;
+                    row = j / ROW_NUM;
+                    cubeTr.localPosition = new Vector3(95 * col - 50, 100 - row * 101, 0);
                     cubeTr.localScale = vec3;
                     // uiList order is page-major, so cell j shows goodsList[j] and page p holds
                     // items 18p..18p+17.
