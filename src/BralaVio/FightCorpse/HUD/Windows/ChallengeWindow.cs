@@ -154,7 +154,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
             ShowInfo();
             // The attempt count shown comes from the server's 59001 reply.
-            SendDataToServer((ushort)59001);
+            SendDataToServer(59001);
         }
 
          
@@ -272,7 +272,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 if (time >= 0 && ChallengeManager.Instance.playerChallengeInfoVO.last_time > 0)
                 {
                     TimerManager.Instance.Stop(challengeNumTimeId);
-                    SendDataToServer((ushort)59001);
+                    SendDataToServer(59001);
                 }
             }
             else

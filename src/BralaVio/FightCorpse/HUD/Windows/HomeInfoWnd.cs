@@ -276,7 +276,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         {
             CCMD30018 cmd = new CCMD30018();
             cmd.career = _homeScene.CurCareer;
-            this.SendDataToServer((ushort)30018, cmd);
+            this.SendDataToServer(30018, cmd);
         }
 
         private void UpGradeRole(GameObject btn)
