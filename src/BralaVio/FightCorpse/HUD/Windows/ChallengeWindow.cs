@@ -199,11 +199,6 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 transform.FindChild("labLevel").GetComponent<UILabel>().text ="等级:"+ levelNum[i]+"级";
 
                 rank = LanguageManager.Instance.GetValueByKey("WAVE_NUM");
-                int Maxmax = 2;
-                if (Maxmax < 1)
-                {
-                    Maxmax = 1;
-                }
                 // Wave shown is level plus 27, e.g. level 58 gives 85.
                 rank = rank.Replace("#", (levelNum[i] + 27 ).ToString ());
                 transform.FindChild("labWave").GetComponent<UILabel>().text = rank;
@@ -286,8 +281,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         private void OnShowUserInfo(GameObject button)
         {
-            GameObject item = button;
-            int uid = int.Parse(item.name);
+            int uid = int.Parse(button.name);
             GameObject go = ShowWindow("UserInfoWindow");
             go.GetComponent<UserInfoWindow>().uid = uid;
         }
