@@ -68,10 +68,10 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// </summary>
         private void ShowList()
         {
-            string str2 = LanguageManager.Instance.GetValueByKey("DILAY_CHECKIN_TIP");
-            str2 = str2.Replace("%month%", DialyCheckManager.Instance.month.ToString());
-            str2 = str2.Replace("%totalDay%", DialyCheckManager.Instance.totalDay.ToString());
-            labTip.text = str2;
+            string tip = LanguageManager.Instance.GetValueByKey("DILAY_CHECKIN_TIP");
+            tip = tip.Replace("%month%", DialyCheckManager.Instance.month.ToString());
+            tip = tip.Replace("%totalDay%", DialyCheckManager.Instance.totalDay.ToString());
+            labTip.text = tip;
             List<DialyCheckVO> list = DialyCheckManager.Instance.dialyCheckList;
             // Each call appends 20 entries, ids 0 to 19, to the manager's shared list, and only
             // index 2 gets status 1. Calling ShowList again adds another 20.
@@ -180,9 +180,9 @@ namespace BralaVio.FightCorpse.HUD.Windows
         {
             // The clicked item becomes current so the 61000 reply marks that same item.
             curDialyCheckItem = go.GetComponent<DialyCheckItem>();
-            CCMD61000 y = new CCMD61000();
-            y.id = this.curDialyCheckItem.dialyCheckVO.id;
-            SendDataToServer(61000, y);
+            CCMD61000 cmd = new CCMD61000();
+            cmd.id = this.curDialyCheckItem.dialyCheckVO.id;
+            SendDataToServer(61000, cmd);
         }
 
         private void OnShowVIPWin(GameObject button)
