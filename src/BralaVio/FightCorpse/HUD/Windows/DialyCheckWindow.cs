@@ -211,7 +211,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                     curDialyCheckItem.SetCheked();
                     if (data.gotGoodsDic.Values.Count > 0)
                     {
-                        GetGoodsWin win = ShowWindow("GetGoodsWin").GetComponent<GetGoodsWin>(); ;
+                        GetGoodsWin win = ShowWindow("GetGoodsWin").GetComponent<GetGoodsWin>();
                         win.SetData(data.gotGoodsDic);
                     }
                     // Cleared before ShowButton so the buttons switch to the checked-in state.

@@ -285,7 +285,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 						activityVo.num = Mathf.FloorToInt((float)t.TotalHours) <= activityVo.total_num?Mathf.FloorToInt((float)t.TotalHours):activityVo.total_num;
 					}
 					else{//如果是分钟
-						activityVo.num = Mathf.FloorToInt((float)t.TotalMinutes) <= activityVo.total_num?Mathf.FloorToInt((float)t.TotalMinutes):activityVo.total_num;;
+						activityVo.num = Mathf.FloorToInt((float)t.TotalMinutes) <= activityVo.total_num?Mathf.FloorToInt((float)t.TotalMinutes):activityVo.total_num;
 					}
 				}
 				else
