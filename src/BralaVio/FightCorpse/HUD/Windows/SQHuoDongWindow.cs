@@ -145,7 +145,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
 			Dictionary<int, TaskVO> tDic = TaskManager.Instance.HuoDongDic;
 			int loginDay = TaskManager.Instance.GetLoginDay ();
-			int num2019 = GoodsListManage.Instance.GoodsNumByGoodsId (20012);
+			int goodsNum = GoodsListManage.Instance.GoodsNumByGoodsId (20012);
 			int onLineTime = (int)TaskManager.Instance.GetOnLineTime ().TotalMinutes;
 			float t = 60f;
 			
@@ -170,7 +170,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 						listContent = listContentList [1];
 						item.total_num = int.Parse (item.condition);
 						if (item.state != TaskState.TASK_AWARD)
-							item.num = num2019 <= item.total_num ? num2019 : item.total_num;
+							item.num = goodsNum <= item.total_num ? goodsNum : item.total_num;
 						else
 							item.num = item.total_num;
 					}
