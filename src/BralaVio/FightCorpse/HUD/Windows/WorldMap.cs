@@ -55,13 +55,10 @@ namespace BralaVio.FightCorpse.HUD.Windows
             cityItemArr = new List<CityItem>();
             pageItemArr = new List<UIToggle>();
 
-            CityVO cityVO;
-
             // Cities with id 0 or below get neither a page nor a toggle, so cityItemArr and
             // pageItemArr stay the same length and share indices.
-            foreach (CityVO cVO in MapManager.Instance.CityDic.Values)
+            foreach (CityVO cityVO in MapManager.Instance.CityDic.Values)
             {
-                cityVO = cVO;
                 if (cityVO.id > 0)
                 {
                     // One table column per city keeps every city on a single row, which the
