@@ -36,7 +36,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 // resolution.
                 tex.transform.localPosition = new Vector3(Screen.width * 2, 0, 0);
             }
-            TweenPosition tp = TweenPosition.Begin(textureArr[0].gameObject, 1.1f, Vector3.zero);
+            TweenPosition.Begin(textureArr[0].gameObject, 1.1f, Vector3.zero);
             gameObject.AddComponent<UIEventListener>().onClick = OnNext;
             AudioManager.Instance.PlaySound(SoundsManager.Instance.GetAudioVoById(1014), gameObject);
         }
