@@ -1,3 +1,4 @@
+using BrateLix.Constant;
 using BrateLix.HUD.Windows;
 using UnityEngine;
 using BralaVio.FightCorpse.Common;
@@ -68,7 +69,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
         public override void OnClose(GameObject button)
         {
             // Home scene needs PlayPosition(false) when this closes; other scenes need nothing.
-            if (SceneManager.Instance.CurrentSence.SceneType == 0)
+            if (SceneManager.Instance.CurrentSence.SceneType == (int)SceneTypeID.CITY)
             {
                 HomeScene homeScene = (HomeScene)SceneManager.Instance.CurrentSence;
                 homeScene.PlayPosition(false);
