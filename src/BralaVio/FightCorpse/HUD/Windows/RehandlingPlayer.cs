@@ -59,7 +59,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             }
             player.transform.localPosition = Vector3.zero;
             player.transform.localRotation = Quaternion.Euler(Vector3.zero);
-            player.tag = "Player";
+            player.tag = Tags.PLAYER;
             playerTrans = player.transform;
             playerTrans.parent = transform;
             //画面截图放到特殊层
