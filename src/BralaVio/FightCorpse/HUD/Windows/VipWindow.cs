@@ -148,9 +148,9 @@ namespace BralaVio.FightCorpse.HUD.Windows
             int nextLevel = RoleManager.Instance.roleBaseInfo.vipLevel + 1;
             // Clamps to maxVipLevel's value, so a player already at level 5 is shown level 5's
             // perks again.
-            if (nextLevel > 5)
+            if (nextLevel > maxVipLevel)
             {
-                nextLevel = 5;
+                nextLevel = maxVipLevel;
             }
             VIPVO nextLevelVO = EquipManager.Instance.GetVIPVO(nextLevel);
 
