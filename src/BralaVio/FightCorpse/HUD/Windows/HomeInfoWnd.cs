@@ -407,7 +407,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 return;
             }
 
-            var isName = string.Empty;
+            var labelText = string.Empty;
             //点击当前 影藏当前右侧的窗口，打开对引的窗口
             //没有点击时 下方和右侧添加文体数据
             switch (trans.name)
@@ -415,7 +415,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 case "Task":
                     if (isOnClick == false)
                     {
-                        isName = LanguageManager.Instance.GetValueByKey("LABLE_63");
+                        labelText = LanguageManager.Instance.GetValueByKey("LABLE_63");
                     }
                     else
                     {
@@ -425,7 +425,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 case "Friend":
                     if (isOnClick == false)
                     {
-                        isName = LanguageManager.Instance.GetValueByKey("HOME_TILE_FRIEND");
+                        labelText = LanguageManager.Instance.GetValueByKey("HOME_TILE_FRIEND");
                     }
                     else
                     {
@@ -470,7 +470,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 case "Vip":
                     if (isOnClick == false)
                     {
-                        isName = LanguageManager.Instance.GetValueByKey("BTN_VIP");
+                        labelText = LanguageManager.Instance.GetValueByKey("BTN_VIP");
                     }
                     else
                     {
@@ -480,7 +480,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 case "Shop":
                     if (isOnClick == false)
                     {
-                        isName = LanguageManager.Instance.GetValueByKey("LABLE_68");
+                        labelText = LanguageManager.Instance.GetValueByKey("LABLE_68");
                     }
                     else
                     {
@@ -497,7 +497,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 case "Challenge":
                     if (isOnClick == false)
                     {
-                        isName = LanguageManager.Instance.GetValueByKey("LABLE_67");
+                        labelText = LanguageManager.Instance.GetValueByKey("LABLE_67");
                     }
                     else
                     {
@@ -515,7 +515,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 case "Rank":
                     if (isOnClick == false)
                     {
-                        isName = LanguageManager.Instance.GetValueByKey("RANK_BTN");
+                        labelText = LanguageManager.Instance.GetValueByKey("RANK_BTN");
                     }
                     else
                     {
@@ -525,7 +525,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 case "Avatar":
                     if (isOnClick == false)
                     {
-                        isName = LanguageManager.Instance.GetValueByKey("AVATAR_BTN");
+                        labelText = LanguageManager.Instance.GetValueByKey("AVATAR_BTN");
                     }
                     else
                     {
@@ -649,9 +649,9 @@ namespace BralaVio.FightCorpse.HUD.Windows
             else
             {
                 var text = trans.FindChild("Label");
-                if (text != null && !string.IsNullOrEmpty(isName))
+                if (text != null && !string.IsNullOrEmpty(labelText))
                 {
-                    text.GetComponent<UILabel>().text = isName;
+                    text.GetComponent<UILabel>().text = labelText;
                 }
             }
         }
