@@ -31,7 +31,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
             {
                 // Recomputed every physics step; maxHp of 0 gives NaN or infinity rather than an
                 // exception.
-                HPBar.value = (float)playerVo.hp / (float)playerVo.maxHp;
+                HPBar.value = (float)playerVo.hp / playerVo.maxHp;
                 labHp.text = playerVo.hp + " /" + playerVo.maxHp;
             }
 
