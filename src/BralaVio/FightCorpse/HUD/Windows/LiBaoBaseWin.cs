@@ -169,15 +169,15 @@ namespace BralaVio.FightCorpse.HUD.Windows
                     go = false;
 
                     item = this.InstantiateHUDObject("WeaponItem").GetComponent<WeaponItem>();
-                    ((Component)item).transform.parent = goodsList.transform;
+                    item.transform.parent = goodsList.transform;
 
-                    NGUITools.SetLayer(((Component)item).gameObject, goodsList.gameObject.layer);
-                    NGUITools.SetChildLayer(((Component)item).transform, goodsList.gameObject.layer);
+                    NGUITools.SetLayer(item.gameObject, goodsList.gameObject.layer);
+                    NGUITools.SetChildLayer(item.transform, goodsList.gameObject.layer);
 
-                    ((Component)item).transform.localPosition = new Vector3((float)(cloum * 125), 0f, 0f);
+                    item.transform.localPosition = new Vector3(cloum * 125, 0f, 0f);
 
 
-                    ((Component)item).transform.localScale = Vector3.one;
+                    item.transform.localScale = Vector3.one;
                     item.showNum = true;
                     item.width = iconWidth;
                     item.height = iconWidth;
