@@ -249,9 +249,9 @@ namespace BralaVio.FightCorpse.HUD.Windows
         /// <summary>
         /// 设置选中状态
         /// </summary>
-        public void SetSelect(bool flag)
+        public void SetSelect(bool isSel)
         {
-            selected = flag;
+            selected = isSel;
             if (check != null)
             {
                 check.SetActive(selected);
