@@ -154,7 +154,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
             ShowInfo();
             // The attempt count shown comes from the server's 59001 reply.
-            SendDataToServer((ushort)59001);
+            SendDataToServer(59001);
         }
 
          
@@ -199,11 +199,6 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 transform.FindChild("labLevel").GetComponent<UILabel>().text ="等级:"+ levelNum[i]+"级";
 
                 rank = LanguageManager.Instance.GetValueByKey("WAVE_NUM");
-                int Maxmax = 2;
-                if (Maxmax < 1)
-                {
-                    Maxmax = 1;
-                }
                 // Wave shown is level plus 27, e.g. level 58 gives 85.
                 rank = rank.Replace("#", (levelNum[i] + 27 ).ToString ());
                 transform.FindChild("labWave").GetComponent<UILabel>().text = rank;
@@ -272,7 +267,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
                 if (time >= 0 && ChallengeManager.Instance.playerChallengeInfoVO.last_time > 0)
                 {
                     TimerManager.Instance.Stop(challengeNumTimeId);
-                    SendDataToServer((ushort)59001);
+                    SendDataToServer(59001);
                 }
             }
             else
@@ -286,8 +281,7 @@ namespace BralaVio.FightCorpse.HUD.Windows
 
         private void OnShowUserInfo(GameObject button)
         {
-            GameObject item = button;
-            int uid = int.Parse(item.name);
+            int uid = int.Parse(button.name);
             GameObject go = ShowWindow("UserInfoWindow");
             go.GetComponent<UserInfoWindow>().uid = uid;
         }
